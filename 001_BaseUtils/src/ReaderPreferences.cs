@@ -168,9 +168,9 @@ namespace BaseUtils
                             // Protocols are comma-separated, and an entry ending in "_d" sets
                             // IsDefaultProto for the entry read at that point.
                             power = value[1].Split(',');
-                            Protocol tempProto = new Protocol();
                             foreach (string str in power)
                             {
+                                Protocol tempProto = new Protocol();
                                 if (str.EndsWith("_d"))
                                 {
                                     tempProto.IsDefaultProto = true;
@@ -180,9 +180,8 @@ namespace BaseUtils
                                 {
                                     tempProto.setProto(str);
                                 } 
-                              // The same tempProto instance is added once for each token, so every
-                              // list entry refers to the last protocol read and shares its default
-                              // flag.
+                              // Each token gets its own Protocol, so every entry keeps its name and
+                              // default flag.
                               reader.reader_protocols.Add(tempProto);
                             }
                             break;

@@ -193,7 +193,7 @@ public partial class CAENRFIDReader : IDisposable
         short EventModeH = 0x00;
         short myLength = HEADER_SIZE;
 
-        if(EventMode == CAENRFIDEventMode.INVENTORY_MODE)
+        if(EventMode == CAENRFIDEventMode.READCYCLE_MODE)
             EventModeH = 0x00;
 
         if(EventMode == CAENRFIDEventMode.TIME_MODE)

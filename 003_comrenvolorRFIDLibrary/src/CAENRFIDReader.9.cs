@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using com.renvolor.RFIDLibrary.Data;
-using com.renvolor.RFIDLibrary.Config;
 using System.IO.Ports;
 using System.Net.Sockets;
 
@@ -169,6 +168,37 @@ namespace com.renvolor.RFIDLibrary
             AVP_BATTERY_LEVEL = 0x80,
             AVP_LONG_LENGTH = 0x81,
             AVP_LONG_ADDRESS = 130
+        }
+
+        protected internal enum Command_EPC_C1G2
+        {
+            COMMAND_PROGRAM_NSI = Commands.G2PROGRAMID_COMMAND,
+            COMMAND_READ = Commands.G2READTAG_COMMAND,
+            COMMAND_WRITE = Commands.G2WRITETAG_COMMAND,
+            COMMAND_LOCK = Commands.G2LOCKTAG_COMMAND,
+            COMMAND_KILL = Commands.G2KILLTAG_COMMAND,
+            COMMAND_QUERY = Commands.G2QUERYTAG_COMMAND,
+            COMMAND_QUERY_ACK = Commands.G2QUERYACK_COMMAND,
+            COMMAND_BLOCK_PERMALOCK = Commands.G2LOCKBLOCKPERMABLOCK_COMMAND,
+            COMMAND_BLOCK_PERMALOCK_READ = Commands.G2READBLOCKPERMALOCK_COMMAND,
+            COMMAND_UNTRACEABLE = Commands.UNTRACEABLE_COMMAND,
+            COMMAND_AUTHENTICATE = Commands.AUTHENTICATE_COMMAND
+        }
+
+        protected internal enum AVP_EPC_C1G2
+        {
+            ATTRIBUTE_LENGTH = AVPCommands.AVP_TAGIDLENGTH,
+            ATTRIBUTE_EPC = AVPCommands.AVP_TAGID,
+            ATTRIBUTE_TAGARRAY = AVPCommands.AVP_TAG_VALUE,
+            ATTRIBUTE_ADDRESS = AVPCommands.AVP_TAGADDRESS,
+            ATTRIBUTE_NBYTE = AVPCommands.AVP_LENGTH,
+            ATTRIBUTE_MEMBANK = AVPCommands.AVP_MEMBANCK,
+            ATTRIBUTE_LOCK_PAYLOAD = AVPCommands.AVP_PAYLOAD,
+            ATTRIBUTE_PASSWORD = AVPCommands.AVP_G2PWD,
+            ATTRIBUTE_NSI = AVPCommands.AVP_G2NSI,
+            // No other attribute uses 131; it carries the control word of Untraceable and Authenticate.
+            ATTRIBUTE_CONTROLDATA = 131,
+            ATTRIBUTE_SOURCE = AVPCommands.AVP_SOURCE_NAME
         }
 
         protected internal enum Proto
