@@ -730,7 +730,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(83);
+            packetOk = ioBuffer.CheckCommand(167);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {

@@ -329,6 +329,14 @@ namespace ReaderStandIn
                 Utc = r.Get(77).Value;
                 return 0;
             }
+            if (r.Command == 168 && r.Get(121).Value[0] == 0x10)
+            {
+                // The EAS alarm is a broadcast: any tag on the source with its EAS bit set answers.
+                SimTag alarmed = Tags.FirstOrDefault(t => !t.Killed && t.ReadPoints.Overlaps(Sources[source]) && Kept(t, 0x0F, 2)[1] == 1);
+                if (alarmed == null) return 202;
+                w.Data(77, alarmed.Banks[SimTag.TID].Reverse().Take(8).ToArray());
+                return 0;
+            }
             if (r.Command == 0x9A || r.Command == 0x9D)
             {
                 SimTag first = Target(r, source);
@@ -461,10 +469,6 @@ namespace ReaderStandIn
                 case 0x0E:
                     if (!pwd.HasValue || pwd.Value != tag.AccessPassword) return 209;
                     tag.Custom.Remove(0x0D);
-                    break;
-                case 0x10:
-                    if (Kept(tag, 0x0F, 2)[1] != 1) return 202;
-                    reply = tag.Banks[SimTag.TID].Reverse().Take(8).ToArray();
                     break;
                 case 0x11:
                     reply = tag.Banks[SimTag.USER].Concat(new byte[34]).Take(34).ToArray();

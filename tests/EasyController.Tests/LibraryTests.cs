@@ -1,20 +1,31 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using BaseUtils;
 using com.renvolor.RFIDLibrary;
 using ReaderStandIn;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EasyController.Tests
 {
+    /// <summary>
+    /// The library's public calls over TCP against the reader stand-in.
+    /// </summary>
     public class LibraryTests : IDisposable
     {
         private Reader _standIn = new Reader();
         private CAENRFIDReader _reader = new CAENRFIDReader();
+        private CAENRFIDLogicalSource _source0;
 
         public LibraryTests()
         {
             int port = _standIn.Start(0);
             _reader.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + port);
+            _source0 = _reader.GetSource("Source_0");
         }
 
         public void Dispose()
@@ -23,8 +34,15 @@ namespace EasyController.Tests
             _standIn.Stop();
         }
 
+        private static string Hex(byte[] b) { return BitConverter.ToString(b).Replace("-", ""); }
+
+        private CAENRFIDTag Find(string epc)
+        {
+            return _source0.InventoryTag().First(t => Hex(t.GetId()) == epc);
+        }
+
         [Fact]
-        public void ReaderInfoAndFirmware()
+        public void ConnectReadsReaderInfoAndFirmware()
         {
             CAENRFIDReaderInfo info = _reader.GetReaderInfo();
             Assert.Equal("Simulator", info.GetModel());
@@ -33,10 +51,232 @@ namespace EasyController.Tests
         }
 
         [Fact]
-        public void InventoryOnSource()
+        public void DisconnectSendsTheAbortAndAClosedPortRefusesEveryCommand()
         {
-            CAENRFIDTag[] tags = _reader.GetSource("Source_0").InventoryTag();
-            Assert.Equal(2, tags.Length);
+            _reader.Disconnect();
+            Thread.Sleep(200);
+            Assert.Equal(1, _standIn.AbortsSeen);
+
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int closed = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            CAENRFIDReader refused = new CAENRFIDReader();
+            refused.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + closed);
+            CAENRFIDException e = Assert.Throws<CAENRFIDException>(() => refused.GetReaderInfo());
+            Assert.Contains("Communication Error", e.Message);
+        }
+
+        [Fact]
+        public void SettingsAreSetAndReadBack()
+        {
+            _reader.SetPower(500);
+            _reader.SetProtocol(CAENRFIDProtocol.CAENRFID_EPC_C1G2);
+            _reader.SetRFRegulation(CAENRFIDRFRegulations.FCC_US);
+            _reader.SetRFChannel(7);
+            _reader.SetBitRate(CAENRFIDBitRate.PR_ASK_M4_TX40RX250);
+            Assert.Equal(500, _reader.GetPower());
+            Assert.Equal(CAENRFIDProtocol.CAENRFID_EPC_C1G2, _reader.GetProtocol());
+            Assert.Equal(CAENRFIDRFRegulations.FCC_US, _reader.GetRFRegulation());
+            Assert.Equal(7, _reader.GetRFChannel());
+            Assert.Equal(CAENRFIDBitRate.PR_ASK_M4_TX40RX250, _reader.GetBitRate());
+        }
+
+        [Fact]
+        public void AFailingStatusBecomesAnExceptionWithItsText()
+        {
+            CAENRFIDException e = Assert.Throws<CAENRFIDException>(() => _reader.SetPower(5000));
+            Assert.Equal("RFID Error:  Power value out of range", e.Message);
+            Assert.Equal(316, _reader.GetPower());
+            Assert.Throws<CAENRFIDException>(() => _source0.AddReadPoint("Ant9"));
+        }
+
+        [Fact]
+        public void GpioRegistersAreWrittenAndReadBack()
+        {
+            _reader.SetIODIRECTION(0x0F);
+            _reader.SetIO(0x05);
+            Assert.Equal(0x0F, _reader.GetIODirection());
+            Assert.Equal(0x05, _reader.GetIO());
+            Assert.Equal(0x05, _standIn.IOValue);
+        }
+
+        [Fact]
+        public void SourceConfigurationAndReadPoints()
+        {
+            _source0.SetReadCycle(3);
+            _source0.SetSession_EPC_C1G2(CAENRFIDLogicalSourceConstants.EPC_C1G2_SESSION_S2);
+            Assert.Equal(3, _source0.GetReadCycle());
+            Assert.Equal(CAENRFIDLogicalSourceConstants.EPC_C1G2_SESSION_S2, _source0.GetSession_EPC_C1G2());
+
+            Assert.True(_source0.isReadPointPresent("Ant0"));
+            Assert.False(_source0.isReadPointPresent("Ant1"));
+            _source0.AddReadPoint("Ant1");
+            Assert.True(_source0.isReadPointPresent("Ant1"));
+            Assert.Equal(4, _source0.InventoryTag().Length);
+            _source0.RemoveReadPoint("Ant0");
+            Assert.Equal(new[] { "Ant1", "Ant1" }, _source0.InventoryTag().Select(t => t.GetReadPoint()));
+        }
+
+        [Fact]
+        public void InventoryWithFlagsAndWithAMask()
+        {
+            _source0.AddReadPoint("Ant1");
+            short flags = (short)(CAENRFIDLogicalSource.InventoryFlag.RSSI | CAENRFIDLogicalSource.InventoryFlag.TID_READING |
+                CAENRFIDLogicalSource.InventoryFlag.XPC | CAENRFIDLogicalSource.InventoryFlag.PC);
+            CAENRFIDTag[] tags = _source0.InventoryTag(new byte[0], 0, 0, flags);
+            Assert.Equal(4, tags.Length);
+            CAENRFIDTag first = tags[0];
+            Assert.Equal("E20000000000000000000001", Hex(first.GetId()));
+            Assert.Equal("Ant0", first.GetReadPoint());
+            Assert.Equal(-52, first.GetRSSI());
+            Assert.Equal("E28011052000000000000001", Hex(first.GetTID()));
+            Assert.Equal(new byte[] { 0x30, 0x00 }, first.GetPC());
+
+            CAENRFIDTag[] compact = _source0.InventoryTag(new byte[0], 0, 0, (short)CAENRFIDLogicalSource.InventoryFlag.COMPACT);
+            Assert.Equal(tags.Select(t => Hex(t.GetId())), compact.Select(t => Hex(t.GetId())));
+
+            // A mask over the EPC's first bytes, and one over the TID bank.
+            CAENRFIDTag[] masked = _source0.InventoryTag(new byte[] { 0x30, 0x08 }, 2, 0);
+            Assert.Equal("300833B2DDD9014000000004", Hex(masked.Single().GetId()));
+            Assert.Null(_source0.InventoryTag(2, new byte[] { 0x00, 0x09 }, 2, 10));
+            Assert.Single(_source0.InventoryTag(2, new byte[] { 0x00, 0x03 }, 2, 10));
+        }
+
+        [Fact]
+        public void EventInventoryStreamsTagsUntilAborted()
+        {
+            int seen = 0, nullEvents = 0;
+            _reader.CAENRFIDEvent += (sender, e) =>
+            {
+                if (e == null) nullEvents++;
+                else Interlocked.Add(ref seen, e.Data.Length);
+            };
+            short flags = (short)(CAENRFIDLogicalSource.InventoryFlag.FRAMED | CAENRFIDLogicalSource.InventoryFlag.CONTINUOS |
+                CAENRFIDLogicalSource.InventoryFlag.RSSI);
+            Assert.True(_source0.EventInventoryTag(new byte[0], 0, 0, flags));
+            Thread.Sleep(500);
+            _reader.InventoryAbort();
+            int afterAbort = seen;
+            Assert.True(afterAbort >= 4, "events: " + afterAbort);
+            Assert.Equal(1, _standIn.AbortsSeen);
+            Thread.Sleep(200);
+            Assert.Equal(afterAbort, seen);
+            // The link answers normally afterwards.
+            Assert.Equal(2, _source0.InventoryTag().Length);
+        }
+
+        [Fact]
+        public void TagMemoryReadWriteLockAndKill()
+        {
+            CAENRFIDTag tag = Find("E20000000000000000000001");
+            _source0.WriteTagData_EPC_C1G2(tag, 3, 0, 4, new byte[] { 1, 2, 3, 4 });
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, _source0.ReadTagData_EPC_C1G2(tag, 3, 0, 4));
+
+            // Set an access password, then lock the user bank to password-only writes.
+            _source0.WriteTagData_EPC_C1G2(tag, 0, 4, 4, new byte[] { 0xCA, 0xFE, 0xBA, 0xBE });
+            int cafebabe = unchecked((int)0xCAFEBABE);
+            _source0.LockTag_EPC_C1G2(tag, 0xC00 | 2, cafebabe);
+            CAENRFIDException locked = Assert.Throws<CAENRFIDException>(() => _source0.WriteTagData_EPC_C1G2(tag, 3, 0, 2, new byte[] { 9, 9 }));
+            Assert.Contains("Tag Locked", locked.Message);
+            Assert.Throws<CAENRFIDException>(() => _source0.WriteTagData_EPC_C1G2(tag, 3, 0, 2, new byte[] { 9, 9 }, 0x1234));
+            _source0.WriteTagData_EPC_C1G2(tag, 3, 0, 2, new byte[] { 9, 9 }, cafebabe);
+            Assert.Equal(new byte[] { 9, 9, 3, 4 }, _source0.ReadTagData_EPC_C1G2(tag, 3, 0, 4, cafebabe));
+
+            CAENRFIDTag other = Find("E20000000000000000000002");
+            CAENRFIDException wrongKill = Assert.Throws<CAENRFIDException>(() => _source0.KillTag_EPC_C1G2(other, 0x1));
+            Assert.Contains("Kill Tag Error", wrongKill.Message);
+            _source0.KillTag_EPC_C1G2(other, 0x22222222);
+            Assert.Single(_source0.InventoryTag());
+        }
+
+        [Fact]
+        public void ProgramIdWritesTheEpcThroughTheRetryingWrite()
+        {
+            CAENRFIDTag tag = Find("E20000000000000000000001");
+            TagNotificationUtils.WriteWithRetry(tag, 1, 4, new byte[] { 0xAA, 0xBB, 0xCC, 0xDD });
+            CAENRFIDTag renamed = Find("AABBCCDD0000000000000001");
+            Assert.Equal(new byte[] { 0xAA, 0xBB }, TagNotificationUtils.ReadWithRetry(renamed, 1, 4, 2));
+            // A shorter EPC through the PC word's length bits.
+            TagNotificationUtils.WriteWithRetry(renamed, 1, 2, new byte[] { 0x10, 0x00 });
+            CAENRFIDTag shorter = Find("AABBCCDD");
+            _source0.ProgramID_EPC_C1G2(shorter, 0x2A);
+            Assert.Equal(new byte[] { 0x10, 0x2A }, _source0.ReadTagData_EPC_C1G2(shorter, 1, 2, 2));
+
+            CAENRFIDTag gone = new CAENRFIDTag(new byte[] { 1, 2 }, 2, _source0);
+            Assert.Null(TagNotificationUtils.ReadWithRetry(gone, 1, 4, 2));
+            Assert.Null(TagNotificationUtils.ReadWithRetry(gone, 1, 4, 2, 0));
+        }
+
+        [Fact]
+        public void CustomCommandsActOnTheTag()
+        {
+            CAENRFIDTag tag = Find("E20000000000000000000001");
+            _source0.Hitachi_WriteMultipleWords(tag, 3, 8, 4, new byte[] { 5, 6, 7, 8 });
+            Assert.Equal(new byte[] { 5, 6, 7, 8 }, _source0.ReadTagData_EPC_C1G2(tag, 3, 8, 4));
+            Assert.Equal(new byte[] { 0xE2, 0x80, 0x11, 0x05 }, _source0.EM4325_GetUID(tag).Take(4));
+            Assert.Equal(new byte[] { 0x12, 0x34, 0x12, 0x34 }, _source0.EM4325_SendSPI(tag, 0, new byte[] { 0x12, 0x34 }, 4));
+            Assert.Throws<CAENRFIDException>(() => _source0.NXP_EAS_Alarm());
+            _source0.NXP_ChangeEAS(tag, true, 0);
+            Assert.Equal(8, _source0.NXP_EAS_Alarm().Length);
+        }
+
+        [Fact]
+        public void BufferedDataHoldsTheReadsOfEarlierRounds()
+        {
+            _source0.ClearBuffer();
+            _source0.InventoryTag();
+            Assert.Equal(2, _source0.GetBufferSize());
+            CAENRFIDTag[] buffered = _source0.GetBufferedData();
+            Assert.Equal("E20000000000000000000002", Hex(buffered[1].GetId()));
+            Assert.Single(_source0.GetBufferedData(1, 1));
+            Assert.Equal(87, _reader.GetBatteryLevel());
+            _reader.PrintScreen("HELLO", 1);
+            Assert.Equal("HELLO", _standIn.Display);
+        }
+
+        [Fact]
+        public void NotifyChannelReportsTheTagsOfItsSources()
+        {
+            CAENRFIDChannel channel = _reader.CreateChannel("Ch1", "127.0.0.1", 9000);
+            Assert.Equal(new[] { "Ch1" }, _reader.GetAllocatedChannels().Select(c => c.GetName()));
+            channel.AddSource(_source0);
+            Assert.True(channel.IsSourcePresent(_source0));
+            CAENRFIDNotify[] data = _reader.GetChannelData(channel);
+            Assert.Equal(new[] { "E20000000000000000000001", "E20000000000000000000002" }, data.Select(n => Hex(n.getTagID())));
+        }
+
+        [Fact]
+        public void AReplyForAnotherPacketIdIsNotTaken()
+        {
+            // A peer that answers every request with the next packet id.
+            TcpListener liar = new TcpListener(IPAddress.Loopback, 0);
+            liar.Start();
+            new Thread(() =>
+            {
+                using (TcpClient c = liar.AcceptTcpClient())
+                {
+                    byte[] req = new byte[18];
+                    c.GetStream().Read(req, 0, 18);
+                    short pid = (short)((req[2] << 8) | req[3]);
+                    byte[] reply = new AvpWriter().Text(118, "Other 1").Status(0).Reply((short)(pid + 1), 158);
+                    c.GetStream().Write(reply, 0, reply.Length);
+                    Thread.Sleep(1500);
+                }
+            }) { IsBackground = true }.Start();
+            long timeout = CAENRFIDReader.CommunicationTimeout;
+            CAENRFIDReader.CommunicationTimeout = 500;
+            try
+            {
+                CAENRFIDReader r = new CAENRFIDReader();
+                r.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + ((IPEndPoint)liar.LocalEndpoint).Port);
+                Assert.Throws<CAENRFIDException>(() => r.GetReaderInfo());
+            }
+            finally
+            {
+                CAENRFIDReader.CommunicationTimeout = timeout;
+                liar.Stop();
+            }
         }
     }
 }
