@@ -21,6 +21,7 @@ namespace EasyController.Tests
         public MainWindow()
         {
             GConfig.SettingsFile = System.IO.Path.GetTempFileName();
+            System.IO.File.Delete(GConfig.SettingsFile);
             Port = StandIn.Start(0);
             Main = new Main();
             Main.Show();
