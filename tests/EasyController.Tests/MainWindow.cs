@@ -54,6 +54,34 @@ namespace EasyController.Tests
             } while (DateTime.Now < end);
         }
 
+        /// <summary>
+        /// Runs an action that shows message boxes, answering each with the given result; returns
+        /// their texts.
+        /// </summary>
+        public static System.Collections.Generic.List<string> Answer(Action action, DialogResult result = DialogResult.OK)
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add(Field<string>(box, "msgbox_text"));
+                    box.DialogResult = result;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return texts;
+        }
+
         public static T OpenForm<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().Last();
