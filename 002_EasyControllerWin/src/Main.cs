@@ -140,6 +140,8 @@ namespace EasyControllerWin
                 _stats[s].bindLabels(s, this);
             }
             SourcesTree.ExpandAll();
+            if (sources > 0)
+                SourcesTree.Nodes[0].EnsureVisible();
         }
 
         #endregion
@@ -168,6 +170,9 @@ namespace EasyControllerWin
             FirmwareLabel.Text = "Firmware: -";
             SourcesTree.Nodes.Clear();
             _map = new SourceAntennaMap(0, 0);
+            foreach (ComboBox box in new[] { PowerComboBox, ProtocolComboBox, RegulationComboBox, ChannelComboBox, LinkProfileComboBox })
+                box.Items.Clear();
+            PowerValueLabel.Text = "-";
             for (int a = 0; a < 4; a++)
             {
                 _radiated.disable(a);
@@ -303,7 +308,8 @@ namespace EasyControllerWin
                     found = AddTags(s, source.InventoryTag(new byte[0], 0, 0, flags), null, -1);
                 _stats[s].setCurrentTagNumber(found);
                 _stats[s].updateCounters(found);
-                _stats[s].updateTotalTagsLabel(found, null);
+                // With the real continuous mode chosen the total shows event lists; a round keeps it.
+                _stats[s].updateTotalTagsLabel(ContinuosOptions.ContOpt_RCM ? -1 : found, null);
                 _stats[s].updateLabels();
             }
         }
@@ -449,6 +455,7 @@ namespace EasyControllerWin
             }
             _running = false;
             SetLook();
+            StatusLabel.Text = "Continuous inventory stopped";
         }
 
         private void ContinuousTimer_Tick(object sender, EventArgs e)

@@ -24,7 +24,8 @@ namespace ReaderStandIn
         public Dictionary<string, HashSet<string>> Sources = new Dictionary<string, HashSet<string>>();
         public Dictionary<string, Dictionary<int, int>> SourceConfig = new Dictionary<string, Dictionary<int, int>>();
         public Dictionary<string, float> Vswr = new Dictionary<string, float>();
-        public int Power = 316, MaxPower = 1000, Protocol = 3, IOValue, IODirection, AdminPassword, BatteryLevel = 87;
+        // GPIO 6 and 7 are the reader's fixed outputs (direction bits set), as its capability file says.
+        public int Power = 316, MaxPower = 1000, Protocol = 3, IOValue, IODirection = 0xC0, AdminPassword, BatteryLevel = 87;
         public short BitRate = 3, Regulation, Channel, LbtMode, Desb, EventMode, Q = 4, ReaderOptions, RfOn = 1, TerminalType;
         public string DateTime, IPAddress = "", NetMask = "", Gateway = "", Display = "";
         public int[] Rs232 = new int[5];

@@ -54,6 +54,7 @@ namespace EasyController.Tests
                     // The link answers normally after the abort.
                     w.Item("InventoryMenuItem").PerformClick();
                     Assert.Equal(2, w.Rows().Length);
+                    Assert.Equal("2 tags listed", w.Control<ToolStripStatusLabel>("StatusLabel").Text);
                 }
                 finally
                 {
