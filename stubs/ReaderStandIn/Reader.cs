@@ -219,7 +219,6 @@ namespace ReaderStandIn
             uint? pwd = pwdAvp == null ? (uint?)null : (uint)pwdAvp.Int;
             SimTag tag;
             byte[] data;
-            short st;
             switch (r.Command)
             {
                 // Reader identity and settings.

@@ -48,6 +48,13 @@ namespace EasyController.Tests
                     .Invoke(w.List, new object[] { new ColumnClickEventArgs(4) });
                 Assert.Equal(new[] { "-48", "-52", "-57", "-61" }, w.Rows().Select(r => r[4]));
 
+                // Columns > TID hides its column and shows it again.
+                int tidWidth = w.List.Columns[3].Width;
+                w.Item("TidColumnMenuItem").PerformClick();
+                Assert.Equal(0, w.List.Columns[3].Width);
+                w.Item("TidColumnMenuItem").PerformClick();
+                Assert.Equal(tidWidth, w.List.Columns[3].Width);
+
                 // A filter "EPC starting with 3008" set in the Filtering dialog.
                 w.Item("FilteringMenuItem").PerformClick();
                 Assert.False(w.Item("FilteringMenuItem").Enabled);
