@@ -142,9 +142,7 @@ namespace ReaderStandIn
             var all = new System.Collections.Generic.List<byte[]>();
             lock (_reader.Sync)
             {
-                Avp lenAvp = r.Get(80), posAvp = r.Get(78), maskAvp = r.Get(17);
-                foreach (var read in _reader.Round(source, -1, maskAvp == null ? null : maskAvp.Value,
-                    lenAvp == null ? 0 : lenAvp.Short, posAvp == null ? 0 : posAvp.Short))
+                foreach (var read in _reader.Round(r, source))
                 {
                     AvpWriter w = new AvpWriter();
                     Reader.WriteRead(w, source, read.Key, read.Value, flag);

@@ -139,6 +139,16 @@ namespace ReaderStandIn
         }
 
         /// <summary>
+        /// The round an inventory request asks for: its optional bank, mask length, mask and position.
+        /// </summary>
+        public List<KeyValuePair<SimTag, string>> Round(Request r, string source)
+        {
+            Avp bankAvp = r.Get(113), lenAvp = r.Get(80), posAvp = r.Get(78), maskAvp = r.Get(17);
+            return Round(source, bankAvp == null ? -1 : bankAvp.Short, maskAvp == null ? null : maskAvp.Value,
+                lenAvp == null ? 0 : lenAvp.Short, posAvp == null ? 0 : posAvp.Short);
+        }
+
+        /// <summary>
         /// Writes one read in the layout the flags of command 19 ask for: full records carry source,
         /// read point, time, protocol, length and ID; compact ones the ID alone.
         /// </summary>
@@ -284,12 +294,9 @@ namespace ReaderStandIn
                 // Inventory.
                 case 18:
                 case 19:
-                    Avp flagAvp = r.Get(103), bankAvp = r.Get(113), lenAvp = r.Get(80), posAvp = r.Get(78), maskAvp = r.Get(17);
-                    int flag = flagAvp == null ? 0 : flagAvp.Short;
-                    var reads = Round(source, bankAvp == null ? -1 : bankAvp.Short, maskAvp == null ? null : maskAvp.Value,
-                        lenAvp == null ? 0 : lenAvp.Short, posAvp == null ? 0 : posAvp.Short);
-                    foreach (var read in reads)
-                        WriteRead(w, source, read.Key, read.Value, flag, r.Command == 19);
+                    Avp flagAvp = r.Get(103);
+                    foreach (var read in Round(r, source))
+                        WriteRead(w, source, read.Key, read.Value, flagAvp == null ? 0 : flagAvp.Short, r.Command == 19);
                     return 0;
                 case 176:
                     int from = r.Has(130) ? r.Get(130).Int : 0;
