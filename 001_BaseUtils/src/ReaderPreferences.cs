@@ -84,8 +84,7 @@ namespace BaseUtils
                 .GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)
                 + "\\Base\\Readers\\" + reader_name + "\\" + reader_name + ".txt";
             // If the file cannot be opened, the error is written to CAENDEMOErrorLog.txt beside
-            // the assembly and a sound is played, but the exception is not rethrown, so fileReader
-            // stays null when the read loop below starts.
+            // the assembly, a sound is played and the exception is rethrown to the caller.
             System.IO.StreamReader fileReader = null;
             try
             {
@@ -99,6 +98,7 @@ namespace BaseUtils
                 errL.WriteLine("ParsedReader.cs: " + e.Message);
                 System.Media.SystemSounds.Exclamation.Play();
                 errL.Close();
+                throw;
             }
             string line = "";
             List<string> lineslist = new List<string>();
@@ -111,6 +111,7 @@ namespace BaseUtils
                     lineslist.Add(line);
                 }
             }
+            fileReader.Close();
             ReaderPreferences reader = new ReaderPreferences();
 
             reader.reader_regulations = new List<Regulation>();
@@ -429,7 +430,6 @@ namespace BaseUtils
             }
             // Power steps, antenna values and GPIO modes stay at their defaults when the file
             // lacks those keys.
-            fileReader.Close();
             return reader;
         }
 

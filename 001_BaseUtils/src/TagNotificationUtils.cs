@@ -139,12 +139,14 @@ namespace BaseUtils
                             {
                                 while (inventary == null && temp <= MAX_RETRY)
                                 {
-                                    Array.Copy(tag.GetId(), (i * 2) + 2, oneWriten, 0, tag.GetId().Length - ((i * 2) + 2));
-                                    inventary = tag.GetSource().InventoryTag(oneWriten, (short)(tag.GetId().Length - ((i * 2) + 2)), (short)((i * 2) + 2));
+                                    byte[] known = new byte[tag.GetId().Length - ((i * 2) + 2)];
+                                    Array.Copy(tag.GetId(), (i * 2) + 2, known, 0, known.Length);
+                                    inventary = tag.GetSource().InventoryTag(known, (short)known.Length, (short)((i * 2) + 2));
                                     temp++;
                                 }
                             }
-                            tag = inventary[0];
+                            if (inventary != null)
+                                tag = inventary[0];
                         }
                         tentativi++;
                         if (tentativi == MAX_RETRY)
@@ -209,12 +211,14 @@ namespace BaseUtils
                             {
                                 while (inventary == null && temp <= MAX_RETRY)
                                 {
-                                    Array.Copy(tag.GetId(), (i * 2) + 2, oneWriten, 0, tag.GetId().Length - ((i * 2) + 2));
-                                    inventary = tag.GetSource().InventoryTag(oneWriten, (short)(tag.GetId().Length - ((i * 2) + 2)), (short)((i * 2) + 2));
+                                    byte[] known = new byte[tag.GetId().Length - ((i * 2) + 2)];
+                                    Array.Copy(tag.GetId(), (i * 2) + 2, known, 0, known.Length);
+                                    inventary = tag.GetSource().InventoryTag(known, (short)known.Length, (short)((i * 2) + 2));
                                     temp++;
                                 }
                             }
-                            tag = inventary[0];
+                            if (inventary != null)
+                                tag = inventary[0];
                         }
                         tentativi++;
                         if (tentativi == MAX_RETRY)

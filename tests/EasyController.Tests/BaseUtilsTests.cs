@@ -71,6 +71,9 @@ namespace EasyController.Tests
             string text = ParseFile("FixedPower", "Power:500_d\nRegulations:0:JAPAN_d:916:DSB_ASK_FM0_TX10RX40_d\n").ToString();
             Assert.Contains("Power is: 500 mW FIXED", text);
             Assert.Contains("*)JAPAN - FIXED (DEFAULT)", text);
+
+            // A reader with no capability file gets the file error, not a later null reference.
+            Assert.ThrowsAny<IOException>(() => ReaderPreferences.Parse("NoSuchReader"));
         }
 
         [Fact]

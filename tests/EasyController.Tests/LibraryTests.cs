@@ -206,6 +206,17 @@ namespace EasyController.Tests
             CAENRFIDTag gone = new CAENRFIDTag(new byte[] { 1, 2 }, 2, _source0);
             Assert.Null(TagNotificationUtils.ReadWithRetry(gone, 1, 4, 2));
             Assert.Null(TagNotificationUtils.ReadWithRetry(gone, 1, 4, 2, 0));
+
+            // A tag whose first EPC word already changed is found again by the rest of its ID,
+            // with and without the password; a tag that no inventory finds gives the reader error.
+            CAENRFIDTag half = new CAENRFIDTag(new byte[] { 0xFF, 0xFF, 0, 0, 0, 0, 0, 0, 0, 0, 0, 2 }, 12, _source0);
+            TagNotificationUtils.WriteWithRetry(half, 1, 4, new byte[] { 0x11, 0x11, 0x22, 0x22 });
+            half = new CAENRFIDTag(new byte[] { 0xFF, 0xFF, 0x22, 0x22, 0, 0, 0, 0, 0, 0, 0, 2 }, 12, _source0);
+            TagNotificationUtils.WriteWithRetry(half, 1, 4, new byte[] { 0x33, 0x33, 0x44, 0x44 }, 0);
+            Assert.NotNull(Find("333344440000000000000002"));
+            CAENRFIDTag unknown = new CAENRFIDTag(new byte[] { 0xFF, 0xFF, 9, 9, 9, 9, 9, 9, 9, 9, 9, 9 }, 12, _source0);
+            Assert.Throws<CAENRFIDException>(() => TagNotificationUtils.WriteWithRetry(unknown, 1, 4, new byte[] { 1, 2, 3, 4 }));
+            Assert.Throws<CAENRFIDException>(() => TagNotificationUtils.WriteWithRetry(unknown, 1, 4, new byte[] { 1, 2, 3, 4 }, 0));
         }
 
         [Fact]
