@@ -100,9 +100,6 @@ namespace EasyControllerWin
             // Set the first PortName displayed
             if (PortComboBox.Items.Count > 0) PortComboBox.SelectedIndex = 0;
             InformationStatusToolStripStatusLabel.Text = "Choose a Connection type";
-
-            // Add last tcp/ip
-            ConnectionAddressComboBox.Items.AddRange(LastIPs.ToArray());
         }
 
         private void ConnectionButton_Click(object sender, EventArgs e)
@@ -139,29 +136,32 @@ namespace EasyControllerWin
                 string conn_port = (con_port==CAENRFIDPort.CAENRFID_RS232) ? PortComboBox.Text : ConnectionAddressComboBox.Text;
 
                 // Wait returns false after 14 s, so the UI thread blocks at most that long.
-                // GetReaderInfo must also succeed for the attempt to count.
+                // GetReaderInfo must also succeed for the attempt to count. The task works on its
+                // own reader and flag, so one that ends after the timeout changes nothing here.
+                CAENRFIDReader reader = GData.instance().reader;
+                bool connected = false;
                 Boolean result = Task.Run(() =>
                   {
                       try
                       {
                           
-                          GData.instance().reader.Connect(con_port, conn_port);
+                          reader.Connect(con_port, conn_port);
 
                           Thread.Sleep(500);
 
-                          GData.instance().reader.GetReaderInfo();
-                          this._status = true;
+                          reader.GetReaderInfo();
+                          connected = true;
                       }
                       catch (Exception)
                       {
-                          this._status = false;
+                          connected = false;
                       }
 
                   }).Wait(System.TimeSpan.FromMilliseconds(14000));
 
-                // Success needs both the task setting _status and the task finishing within the
+                // Success needs both the task setting connected and the task finishing within the
                 // timeout.
-                if (_status) this._status = result;
+                this._status = result && connected;
             }
             catch (Exception)
             {

@@ -180,12 +180,13 @@ namespace EasyControllerWin
 
         public void UpdateFVal()
         {
-            this.FValue = this.Value;
+            // Same order as UpdateAllFrom: FColumn clears the criterion and the text box.
             this.FBooleanCondition = this.BooleanCondition;
-            this.FCriteria = this.Criterion;
             this.FColumn = this.Column;
+            this.FCriteria = this.Criterion;
             this.FActivated = this.Activated;
             this.FSelected = this.Selected;         
+            this.FValue = this.Value;
         }
 
         public void UpdateAllFrom(Filter f)
@@ -229,13 +230,10 @@ namespace EasyControllerWin
 
                 string newValue = "";
 
-                // A '-' is put in front, not at the end, so the minus sign always ends up leading.
-                // Pressing '-' on "5" is checked as "-5". Pressing it on "-5" gives "--5", which
-                // fails to parse and is rejected.
-                if (e.KeyChar.Equals('-'))
-                    newValue = e.KeyChar.ToString() + FValue;
-                else
-                    newValue = FValue + e.KeyChar.ToString();
+                // The text the box would hold: the key replaces the selection at the caret. A '-'
+                // typed after "5" gives "5-", which fails to parse and is rejected.
+                newValue = FValue.Remove(FilterValueTextBox.SelectionStart, FilterValueTextBox.SelectionLength)
+                    .Insert(FilterValueTextBox.SelectionStart, e.KeyChar.ToString());
 
                 // Checks the whole resulting text, not only the new key. A keystroke is refused
                 // while the box holds anything but digits or '-'.

@@ -79,7 +79,9 @@ namespace EasyControllerWin
                 {
                     if (((Filter)this.FiltersTableLayout.Controls[i]).Selected)
                     {
+                        Control removed = this.FiltersTableLayout.Controls[i];
                         this.FiltersTableLayout.Controls.RemoveAt(i);
+                        removed.Dispose();
                         selectedCount--;
                         break;
                     }
@@ -140,6 +142,7 @@ namespace EasyControllerWin
                 else
                     ((Main)this.Owner).FilterList = null;
                 ((Main)this.Owner).FilteringON = EnableFilteringOptionsCheckBox.Checked;
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             
         }
@@ -147,14 +150,15 @@ namespace EasyControllerWin
         //On the owner's form enables the possibility to access the same dialog and set filters
         private void FilteringOptions_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // This also runs after Cancel, so the Enable Filtering checkbox is always written back
-            // to the owner.
+            // This also runs after Cancel, so the Enable Filtering checkbox is written back to the
+            // owner only when OK closed the dialog.
             if (BaseUtils.GData.instance().reader != null)
             {
                 ((Main)this.Owner).OperationDisabling(true, true);
             }
             ((Main)this.Owner).EnableColumnsItem(8);
-            ((Main)this.Owner).FilteringON = EnableFilteringOptionsCheckBox.Checked;
+            if (this.DialogResult == DialogResult.OK)
+                ((Main)this.Owner).FilteringON = EnableFilteringOptionsCheckBox.Checked;
         }
 
         #region Windows Form Designer generated code

@@ -77,12 +77,12 @@ namespace EasyControllerWin
 					// means input, and a set value bit means on.
 					ctrl.SetDir(dirs % 2 == 0);
 					ctrl.SetStatus(status % 2 != 0);
-					
-					// Shift only for enabled pins, so a disabled pin uses no bit and each next bit
-					// goes to the next enabled pin.
-					dirs >>= 1;
-					status >>= 1;
 				}
+				
+				// Shift for every pin, so bit i stays with pin i as in the click handler; a
+				// disabled pin leaves its bit unused.
+				dirs >>= 1;
+				status >>= 1;
 			}
 			
 			// Read both masks again, because the loop has shifted away the local copies.
@@ -178,9 +178,9 @@ namespace EasyControllerWin
 						else if (ctrl.getGPIOState(out isIN, out isON) && (isIN == false))
 							ctrl.SetStatus(true);
 					}
-					
-					n >>= 1;
 				}
+				
+				n >>= 1;
 			}
 			
 			// The backup changes only after a successful parse, so it is what the catch blocks

@@ -58,10 +58,11 @@ namespace EasyControllerWin
                 {
                     MessageBox.Show("Invalid password format.Only hex charatcers are accepted", "Error",
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
+                    return;
                 }
 
                 if (MessageBox.Show("Tag Killing is an irreversable process.Tag will PERMANENTLY be unusable.",
-                    "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning).Equals(DialogResult.OK))
+                    "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning).Equals(DialogResult.OK))
                 {
                     // Casting to int keeps the bit pattern in the default unchecked context:
                     // 0xFFFFFFFF is passed as -1.
@@ -70,8 +71,8 @@ namespace EasyControllerWin
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
 
-                // The form closes after the prompt whether or not the kill ran; only a
-                // CAENRFIDException keeps it open for a retry.
+                // The form closes after the prompt whether or not the kill ran; only a bad
+                // password or a CAENRFIDException keeps it open for a retry.
                 this.Close();
             }
             catch (CAENRFIDException)

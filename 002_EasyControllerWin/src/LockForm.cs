@@ -74,10 +74,11 @@ namespace EasyControllerWin
                 {
                     MessageBox.Show("Incorrect value. Please insert valid value", "Error",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
                 DialogResult diagRes = MessageBox.Show("Are you sure to lock this tag?", "Warning",
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                 if (diagRes.Equals(DialogResult.OK))
                 {
                     // A zero password selects the overload without a password. A nonzero one is

@@ -169,8 +169,9 @@ namespace EasyControllerWin
         private void IDTextBox_TextChanged(object sender, EventArgs e)
         {
 
-            // Counts hex characters, two per byte, so 12 bytes gives 24.
-            int count = int.Parse(IDLengthTextBox.Text) * 2;
+            // Counts hex characters, two per byte, so 12 bytes gives 24. An empty or non-numeric
+            // length gives -1, which no text length matches.
+            int count = int.TryParse(IDLengthTextBox.Text, out count) ? count * 2 : -1;
             // Four hex characters make one 16-bit word.
             if (this.IDTextBox.Text.Length % 4 != 0)
             {
@@ -191,7 +192,7 @@ namespace EasyControllerWin
 
         private void IDTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            int count = int.Parse(IDLengthTextBox.Text) * 2;
+            int count = int.TryParse(IDLengthTextBox.Text, out count) ? count * 2 : -1;
             // Backspace is always let through, so text can be deleted even at the length limit.
             if (e.KeyChar.Equals((Char)((Byte)Keys.Back)))
             {
@@ -221,11 +222,12 @@ namespace EasyControllerWin
             int num = -1;
             if (!int.TryParse(IDLengthTextBox.Text, out num))
             {
-                // Non-numeric input falls back to the ID text's character count, or 2 when the ID
-                // is empty.
-                num = IDTextBox.Text.Equals("") ? 2 : IDTextBox.Text.Length;
+                // Non-numeric input falls back to the ID text's byte count, or 2 when the ID is
+                // empty.
+                num = IDTextBox.Text.Equals("") ? 2 : IDTextBox.Text.Length / 2;
             }
             num = num == 0 ? 2 : num;
+            IDLengthTextBox.Text = num.ToString();
             // The checks below write the text but don't update num, so a later check overwrites an
             // earlier one: 63 becomes "64", then "62".
             if (num % 2 != 0)

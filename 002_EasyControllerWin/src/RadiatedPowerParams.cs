@@ -65,9 +65,9 @@ namespace EasyControllerWin
             double gain = 0L;
             double cableLoss = 0L;
             // Short-circuits: if the gain fails to parse, the cable loss is never parsed.
-            if (!this.parse(this._gain.Text, out gain) || !this.parse(this._cableLoss.Text, out cableLoss)) {
-                // TryParse leaves its out value at 0 on failure, and 0 selects the gain message.
-                MessageBox.Show((gain == 0L) ? "Insert Antenna Gain" : "Insert cable loss", "Missing Parameter");
+            bool gainParsed = this.parse(this._gain.Text, out gain);
+            if (!gainParsed || !this.parse(this._cableLoss.Text, out cableLoss)) {
+                MessageBox.Show(!gainParsed ? "Insert Antenna Gain" : "Insert cable loss", "Missing Parameter");
                 return "";
             }
             // Unit index 0 takes the gain as is. Any other index subtracts 3.0.

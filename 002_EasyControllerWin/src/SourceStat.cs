@@ -102,8 +102,8 @@ namespace EasyControllerWin
             _acq_speed = actual_sample_number / cycle_span.TotalSeconds;
             _tag_speed = samples_tag_total / cycle_span.TotalSeconds;
             // Average tags per cycle compared with the busiest cycle. For example, 20 tags/s at 4
-            // acq/s is 5 per cycle, and a max of 10 gives 50%.
-            _efficiency = (_tag_speed / _acq_speed) / max_n_tag_cycle * 100.0;
+            // acq/s is 5 per cycle, and a max of 10 gives 50%. No tag in any cycle gives 0%.
+            _efficiency = max_n_tag_cycle == 0 ? 0 : (_tag_speed / _acq_speed) / max_n_tag_cycle * 100.0;
             // In continuous mode this shows the event count instead, and -1 keeps the previous
             // text.
             _lb_TagPerSec.Text = ContinuosOptions.ContOpt_RCM ? (event_counter == -1 ? _lb_TagPerSec.Text : event_counter.ToString()) : string.Format("{0:F}", _tag_speed);

@@ -141,17 +141,20 @@ namespace EasyController.Tests
             {
                 // Pin 1 disabled, pin 3 fixed as output.
                 GConfig.instance().Reader.GPIOS = new uint[] { 1, 0, 1, 3 };
-                w.StandIn.IODirection = 0x0;
+                // The reader's bit 2 (pin 2) is an output.
+                w.StandIn.IODirection = 0x4;
                 w.Item("GPIOMenuItem").PerformClick();
                 GPIOForm gpio = MainWindow.OpenForm<GPIOForm>();
                 MainWindow.Pump();
                 Assert.False(Pin(gpio, 1).Enabled);
+                bool isIn, isOn;
+                Pin(gpio, 2).getGPIOState(out isIn, out isOn);
+                Assert.False(isIn);
                 TextBox directions = MainWindow.Field<TextBox>(gpio, "GPIODirectionsHexTextBox");
-                directions.Text = "0x0005";
+                directions.Text = "0x0009";
                 typeof(GPIOForm).GetMethod("GPIODirectionsHexTextBox_Leave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(gpio, new object[] { directions, System.EventArgs.Empty });
-                bool isIn, isOn;
-                // Bits 0, 1 and 2 go to pins 0, 2 and 3: out, in, out.
+                // Bits 0 and 3 go to pins 0 and 3, bit 2 to pin 2: out, in, out.
                 Pin(gpio, 0).getGPIOState(out isIn, out isOn);
                 Assert.False(isIn);
                 Pin(gpio, 2).getGPIOState(out isIn, out isOn);

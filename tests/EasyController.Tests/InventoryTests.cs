@@ -70,6 +70,13 @@ namespace EasyController.Tests
                 MainWindow.Pump();
                 Assert.True(w.Item("FilteringMenuItem").Enabled);
                 Assert.True(w.Main.FilteringON);
+                // Cancel keeps filtering on though its box was unchecked.
+                w.Item("FilteringMenuItem").PerformClick();
+                dialog = MainWindow.OpenForm<FilteringOptions>();
+                MainWindow.Field<CheckBox>(dialog, "EnableFilteringOptionsCheckBox").Checked = false;
+                MainWindow.Field<Button>(dialog, "CancelFilterButton").PerformClick();
+                MainWindow.Pump();
+                Assert.True(w.Main.FilteringON);
                 w.List.Items.Clear();
                 w.Item("InventoryMenuItem").PerformClick();
                 Assert.Equal(new[] { "300833B2DDD9014000000004" }, w.Rows().Select(r => r[0]));
@@ -125,9 +132,25 @@ namespace EasyController.Tests
             Assert.False(refused('5'));
             f.FValue = "3276";
             Assert.True(refused('8'));
+            // The key replaces the selection at the caret, as in the box.
+            TextBox box = MainWindow.Field<TextBox>(f, "FilterValueTextBox");
+            box.Select(0, 4);
+            Assert.False(refused('8'));
+            f.FValue = "5";
+            box.Select(1, 0);
+            Assert.True(refused('-'));
+            box.Select(0, 0);
+            Assert.False(refused('-'));
             f.FColumn = "EPC";
             Assert.False(refused('a'));
             Assert.True(refused('g'));
+
+            // UpdateFVal restores the committed row over edited controls.
+            Filter row = NewFilter("EPC", "ending with", "E2", false);
+            row.FColumn = "RSSI";
+            row.UpdateFVal();
+            Assert.Equal(new[] { "EPC", "ending with", "E2" }, new[] { row.FColumn, row.FCriteria, row.FValue });
+            Assert.False(row.FBooleanCondition);
         }
 
         [Fact]

@@ -67,7 +67,9 @@ namespace EasyController.Tests
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
                     texts.Add(Field<string>(box, "msgbox_text"));
-                    box.DialogResult = result;
+                    // The button giving the answer, or the box's first button when it has none.
+                    Button[] buttons = Field<Button[]>(box, "buttons").Where(b => b != null).ToArray();
+                    (buttons.FirstOrDefault(b => b.DialogResult == result) ?? buttons[0]).PerformClick();
                 }
             };
             timer.Start();

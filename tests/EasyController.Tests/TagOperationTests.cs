@@ -56,6 +56,19 @@ namespace EasyController.Tests
                 MainWindow.Field<TextBox>(form, "IDTextBox").Text = "E2000000000000000000000Z";
                 var texts = MainWindow.Answer(() => MainWindow.Field<Button>(form, "ProgramIDButton").PerformClick());
                 Assert.Equal("Invalid ID.", texts.Last());
+
+                // With the length box cleared the ID can still be edited, and leaving the box fills
+                // in the ID's byte count.
+                TextBox length = MainWindow.Field<TextBox>(form, "IDLengthTextBox");
+                length.Text = "";
+                MainWindow.Field<TextBox>(form, "IDTextBox").Text = "E2000000000000000000000A";
+                KeyPressEventArgs key = new KeyPressEventArgs('B');
+                typeof(ProgramID).GetMethod("IDTextBox_KeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { null, key });
+                Assert.False(key.Handled);
+                typeof(ProgramID).GetMethod("IDLengthTextBox_Leave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { null, System.EventArgs.Empty });
+                Assert.Equal("12", length.Text);
                 form.Close();
                 MainWindow.Pump();
                 Assert.Equal("E20000000000000000000002", System.BitConverter.ToString(w.StandIn.Tags[1].Epc).Replace("-", ""));
@@ -74,6 +87,14 @@ namespace EasyController.Tests
                 MainWindow.Field<ComboBox>(form, "ActionComboBox").SelectedItem = "PERMANENT UNACCESSIBLE";
                 var texts = MainWindow.Answer(() => MainWindow.Field<Button>(form, "LockButton").PerformClick());
                 Assert.Equal("Tag locked!!!", texts.Last());
+                // A password that is not hex stops at its message; Cancel at the question locks nothing.
+                MainWindow.Field<ComboBox>(form, "MemBankComboBox").SelectedItem = "USER";
+                MainWindow.Field<TextBox>(form, "PasswordTextBox").Text = "XYZ";
+                texts = MainWindow.Answer(() => MainWindow.Field<Button>(form, "LockButton").PerformClick());
+                Assert.Equal(new[] { "Incorrect value. Please insert valid value" }, texts);
+                MainWindow.Field<TextBox>(form, "PasswordTextBox").Text = "0";
+                MainWindow.Answer(() => MainWindow.Field<Button>(form, "LockButton").PerformClick(), DialogResult.Cancel);
+                Assert.Equal(0, w.StandIn.Tags[0].LockState[4]);
                 form.Close();
                 MainWindow.Pump();
                 Assert.True(w.Item("LockMenuItem").Enabled);
@@ -127,6 +148,17 @@ namespace EasyController.Tests
                 var texts = MainWindow.Answer(() => MainWindow.Field<Button>(form, "KillButton").PerformClick());
                 Assert.StartsWith("Killing was not performed", texts.Last());
                 Assert.False(form.IsDisposed);
+
+                // A password that is not hex stops at its message; Cancel at the warning kills nothing.
+                MainWindow.Field<TextBox>(form, "PasswordTextBox").Text = "XYZ";
+                texts = MainWindow.Answer(() => MainWindow.Field<Button>(form, "KillButton").PerformClick());
+                Assert.Equal(new[] { "Invalid password format.Only hex charatcers are accepted" }, texts);
+                MainWindow.Field<TextBox>(form, "PasswordTextBox").Text = "22222222";
+                MainWindow.Answer(() => MainWindow.Field<Button>(form, "KillButton").PerformClick(), DialogResult.Cancel);
+                Assert.False(w.StandIn.Tags[1].Killed);
+                Select(w, "E20000000000000000000002");
+                w.Item("KillMenuItem").PerformClick();
+                form = MainWindow.OpenForm<KillForm>();
 
                 MainWindow.Field<TextBox>(form, "PasswordTextBox").Text = "22222222";
                 texts = MainWindow.Answer(() => MainWindow.Field<Button>(form, "KillButton").PerformClick());
