@@ -441,11 +441,9 @@ namespace com.renvolor.RFIDLibrary
             const byte SUB_CMD = 0x01;
 
             byte[] _data;
-            // _length stays 4 even though the buffer holds 4 + nbyte bytes. The declared payload
-            // length therefore counts only the header part.
-            short _length = 4;
+            short _length = (short)(4 + nbyte);
             short _trlength = 0;
-            _data = new byte[_length + nbyte];
+            _data = new byte[_length];
             _data[0] = (byte)membank;
             _data[1] = (byte)((address & 0xFF00) >> 8);
             _data[2] = (byte)(address & 0x00FF);
@@ -470,9 +468,9 @@ namespace com.renvolor.RFIDLibrary
             const byte SUB_CMD = 0x01;
 
             byte[] _data;
-            short _length = 4;
+            short _length = (short)(4 + nbyte);
             short _trlength = 0;
-            _data = new byte[_length + nbyte];
+            _data = new byte[_length];
             _data[0] = (byte)membank;
             _data[1] = (byte)((address & 0xFF00) >> 8);
             _data[2] = (byte)(address & 0x00FF);

@@ -1,7 +1,7 @@
 namespace com.renvolor.RFIDLibrary
 {
     /// <summary>
-    /// Parity and flow-control values overlap, and XonXoff and None share the value 2.
+    /// Parity and flow-control values overlap; in each, None is 0.
     /// </summary>
     public enum CAENRFIDRS232Constants
     {
@@ -10,6 +10,6 @@ namespace com.renvolor.RFIDLibrary
             CAENRS232_Parity_Even = 0x02,
             CAENRFID_RS232_FlowControl_XonXoff = 0x02,
             CAENRFID_RS232_FlowControl_Hardware = 0x01,
-            CAENRFID_RS232_FlowControl_None = 0x02
+            CAENRFID_RS232_FlowControl_None = 0x00
     }
 }

@@ -1266,14 +1266,14 @@ public partial class CAENRFIDReader : IDisposable
             InventoryListenerFunction = new CAENRFIDReader.InventoryListener(this, EngioBuf, GetSource(Source), myPacketid, singulated_f, id_f, tid_f, rssi_f, xpc_f, readpoint_f);
 
             ThreadInventoryListener = new System.Threading.Thread(new System.Threading.ThreadStart(InventoryListenerFunction.runThread));
-            ThreadInventoryListener.Start();
 
-            // InventoryInProgress is set only after the thread has started, and the check at the
-            // top runs under the mutex but then releases it. Two callers racing through that gap
-            // can both pass the check and each start a listener.
+            // InventoryInProgress is set before the thread starts, so a listener that ends at once
+            // clears it after. The check at the top runs under the mutex but then releases it, so
+            // two callers racing through that gap can both pass the check and each start a listener.
             InventoryMutex.WaitOne();
             InventoryInProgress = true;
             InventoryMutex.ReleaseMutex();
+            ThreadInventoryListener.Start();
             return true;
         }
 

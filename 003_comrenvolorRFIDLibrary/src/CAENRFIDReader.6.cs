@@ -239,9 +239,9 @@ namespace com.renvolor.RFIDLibrary
             // WriteData must hold at least ibl_ bytes after rounding, otherwise Array.Copy throws.
             System.Array.Copy(WriteData, 0, ib, 6, ibl_);
 
-            // The reply length is truncated to whole bytes, so a reply of 12 bits asks for only 1
-            // byte.
-            ob_l = (short)(ReplyLengthBit / 8);
+            // The reply length is rounded up to whole bytes, so a reply of 12 bits asks for 2
+            // bytes.
+            ob_l = (short)((ReplyLengthBit + 7) / 8);
             try
             {
                 return CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
@@ -1194,14 +1194,14 @@ namespace com.renvolor.RFIDLibrary
 
 
                     }
-                    // InventoryInProgress is reset under the mutex on both a normal exit and an
-                    // abort, so another inventory can start either way.
+                    // InventoryInProgress is reset under the mutex on a normal exit, an abort and
+                    // an error (such as a failing event handler), so another inventory can start.
                     TheReader.InventoryMutex.WaitOne();
                     TheReader.InventoryInProgress = false;
                     TheReader.InventoryMutex.ReleaseMutex();
 
                 }
-                catch (ThreadAbortException)
+                catch (Exception)
                 {
                     TheReader.InventoryMutex.WaitOne();
                     TheReader.InventoryInProgress = false;

@@ -520,7 +520,7 @@ namespace com.renvolor.RFIDLibrary
 
                 try
                 {
-                    avpdouble = BitConverter.ToDouble(BitConverter.GetBytes(IBuffer.getLong()), 0);
+                    avpdouble = IBuffer.getFloat();
                 }
                 catch
                 {
@@ -1510,9 +1510,10 @@ namespace com.renvolor.RFIDLibrary
 
                                 // A TID length of zero means no TID field follows, so state 10 is
                                 // skipped and the next optional field or tag creation follows
-                                // directly.
+                                // directly, with an empty TID rather than an earlier record's.
                                 if (TIDlen == 0)
                                 {
+                                    id = new byte[0];
 
                                     if (XPC)
                                     {
@@ -1556,9 +1557,8 @@ namespace com.renvolor.RFIDLibrary
                             {
 
 
-                                // The TID is read into id, which stays set for later tags. A
-                                // record whose TID length is zero therefore keeps the id from an
-                                // earlier record.
+                                // The TID is read into id; a record whose TID length is zero
+                                // empties it in state 9.
                                 id = getDataAVP(77, TIDlen);
 
                                 if (XPC)

@@ -453,15 +453,12 @@ namespace com.renvolor.RFIDLibrary
                                     oldIndex = IBuffer.position();
                                     data = this.getDataAVP(17, FrameSize);
 
-                                    // RSSI is handled before TID. TID is only looked at when RSSI
-                                    // is off.
+                                    // RSSI is handled before TID; with TID the tag is recorded by
+                                    // the TID steps.
                                     if (rssi) { AVPCase = 7; }
+                                    else if (TID) { AVPCase = 9; }
                                     else
                                     {
-                                        // The value 9 is overwritten by 0 two lines below. In this
-                                        // method the TID steps are never reached from here, and
-                                        // each tag is recorded without TID data.
-                                        if (TID) { AVPCase = 9; }
                                         Tag = new CAENRFIDTag(data, ProtocolLib, (short)data.Length, LSource, antID, 0, dt);
                                         Tags.Add(Tag);
                                         AVPCase=0;
@@ -479,12 +476,14 @@ namespace com.renvolor.RFIDLibrary
                             try
                             {
                                 RSSI = this.getShortAVP(122);
-                                Tag = new CAENRFIDTag(data, ProtocolLib, (short)data.Length, LSource, antID, RSSI, dt);
-                                Tags.Add(Tag);
-                                // Setting AVPCase to 9 is overwritten on the next line, so after
-                                // the RSSI step decoding always goes back to the source AVP.
+                                // With TID the tag is recorded by the TID steps, with this RSSI.
                                 if (TID) { AVPCase = 9; }
-                                AVPCase=0;
+                                else
+                                {
+                                    Tag = new CAENRFIDTag(data, ProtocolLib, (short)data.Length, LSource, antID, RSSI, dt);
+                                    Tags.Add(Tag);
+                                    AVPCase=0;
+                                }
                             }
                             catch { throw new CAENRFIDException("@ Communication Error");}
                             break;
@@ -912,16 +911,30 @@ namespace com.renvolor.RFIDLibrary
 
                     m_tx_mutex.WaitOne();
                     // The abort byte is written under the transmit lock, so it can never land
-                    // inside a packet being sent by another thread.
-                    if (m_connection_type == CAENRFIDPort.CAENRFID_TCP)
+                    // inside a packet being sent by another thread. A failed write releases the
+                    // lock and turns abort mode off again before the error goes up.
+                    try
                     {
-                        m_tcp_stream.WriteByte(0xAB);
+                        if (m_connection_type == CAENRFIDPort.CAENRFID_TCP)
+                        {
+                            m_tcp_stream.WriteByte(0xAB);
+                        }
+                        else
+                        {
+                            m_serial_port.Write(forceAbort_byteStreamInput, 0, 1);
+                        }
                     }
-                    else
+                    catch
                     {
-                        m_serial_port.Write(forceAbort_byteStreamInput, 0, 1);
+                        m_enableForcedAbortMutex.WaitOne();
+                        m_enableForceAbort = false;
+                        m_enableForcedAbortMutex.ReleaseMutex();
+                        throw;
                     }
-                    m_tx_mutex.ReleaseMutex();
+                    finally
+                    {
+                        m_tx_mutex.ReleaseMutex();
+                    }
 
 
 
@@ -1005,7 +1018,7 @@ namespace com.renvolor.RFIDLibrary
                                 {
                                     port = 1000;
                                 }
-                                if (port < 1 && port >= 65535)
+                                if (port < 1 || port > 65535)
                                 {
                                     throw new CAENRFIDException("Invalid TCP Port");
                                 }
@@ -1039,6 +1052,7 @@ namespace com.renvolor.RFIDLibrary
                             catch (Exception)
                             {
                             }
+                            throw new CAENRFIDException("@ Error while opening TCP connection");
                         }
                         break;
 

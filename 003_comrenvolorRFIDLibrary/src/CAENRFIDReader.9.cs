@@ -441,7 +441,9 @@ namespace com.renvolor.RFIDLibrary
             /// </summary>
             public static void TcpStreamReadCallBack(IAsyncResult ar)
             {
-                bool m_rx_mutex_release = true;
+                // Set once m_rx_mutex is taken, so the finally block releases only a mutex this
+                // thread owns.
+                bool m_rx_mutex_release = false;
 
                 DataProvider dp = (DataProvider)ar.AsyncState;
                 int numberOfBytesRead;
@@ -458,6 +460,8 @@ namespace com.renvolor.RFIDLibrary
                 try
                 {
                     numberOfBytesRead = dp.m_tcp_stream.EndRead(ar);
+                    // Zero bytes means the reader closed the connection, so the read chain ends.
+                    if (numberOfBytesRead == 0) return;
                     if (local_tcp_enableForcedAbort)
                     {
                         dp.m_abortMatchedMutex.WaitOne();
@@ -473,14 +477,14 @@ namespace com.renvolor.RFIDLibrary
                     else
                     {
                         dp.m_rx_mutex.WaitOne();
+                        m_rx_mutex_release = true;
                         dp.UpdateRowBuffer(dp.m_tcp_read_buffer, numberOfBytesRead);
                     }
                 }
                 catch
                 {
-                    // Failures from EndRead happen before the mutex is taken, so there is nothing
-                    // to release here.
-                    m_rx_mutex_release = false;
+                    // A failure from EndRead comes before the mutex is taken, one from
+                    // UpdateRowBuffer after; the flag tells the finally block which.
                 }
                 finally
                 {
@@ -526,10 +530,10 @@ namespace com.renvolor.RFIDLibrary
                     }
                     else
                     {
-                        // On a mismatch the index restarts at zero without retesting the current
-                        // byte against the first byte of the sequence. A match that begins on the
-                        // byte that broke a partial match is therefore missed.
-                        dp.m_abort_avp_result_index = 0;
+                        // On a mismatch the current byte is tested again against the first byte of
+                        // the sequence, so a match that begins on the byte that broke a partial
+                        // match is still found.
+                        dp.m_abort_avp_result_index = m_tcp_read_buffer[count] == dp.m_abort_avp_result[0] ? 1 : 0;
                     }
 
                 }

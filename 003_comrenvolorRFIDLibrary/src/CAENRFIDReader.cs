@@ -68,7 +68,6 @@ namespace com.renvolor.RFIDLibrary
 		private void fireCAENRFIDEvent(CAENRFIDEventArgs e)
 		{
 			// The event fires only when someone has subscribed and the arguments are not null.
-			// That check is what keeps sendCAENRFIDEvent from invoking a null event.
 			if(CAENRFIDEvent != null && e != null)
 			{
 				fireEventDelegate(e);
@@ -76,9 +75,11 @@ namespace com.renvolor.RFIDLibrary
 		}
 		private void sendCAENRFIDEvent(CAENRFIDEventArgs e)
 		{
-			// This assumes at least one subscriber. It is reached only through fireCAENRFIDEvent,
-			// which checks for that first.
-			CAENRFIDEvent(this, e);
+			// The handlers are read once, so a last one leaving on another thread after
+			// fireCAENRFIDEvent's check leaves nothing to call.
+			CAENRFIDEventHandler handlers = CAENRFIDEvent;
+			if (handlers != null)
+				handlers(this, e);
 		}
 		
 		/// <summary>
@@ -398,15 +399,14 @@ namespace com.renvolor.RFIDLibrary
 			try
 			{
 				Temp = buffer.getstringAVP(118, MAX_CHAR_DESCRIPTION);
-				// The reply text is expected to be "model serial" separated by a space. If it has
-				// no space, Version[1] throws IndexOutOfRangeException, which the
-				// CAENRFIDException catch does not handle.
+				// The reply text is expected to be "model serial" separated by a space. With no
+				// space, the serial number is empty.
 				Version = Temp.Split(new char[] { ' ' });
 
 				Status=buffer.getAVPStatus();
-				// The info object is built before the status is checked, so a parse failure is
-				// raised even when the status is not OK.
-				Infos= new CAENRFIDReaderInfo(Version[0], Version[1]);
+				// The info object is built before the status is checked; an error status still
+				// ends in its own exception below.
+				Infos= new CAENRFIDReaderInfo(Version[0], Version.Length > 1 ? Version[1] : "");
 			}
 			catch(CAENRFIDException e)
 			{
@@ -461,11 +461,11 @@ namespace com.renvolor.RFIDLibrary
 			{
 				throw new CAENRFIDException("@ Already Connected");
 			}
-			// The provider is assigned before its Connect is called. If that Connect throws, the
-			// field stays set, and a later Connect will report "Already Connected" until
-			// Disconnect is called.
-			m_data_provider = new DataProvider();
-			m_data_provider.Connect(ConType, Address);
+			// The provider is kept only once its Connect has succeeded, so a failed attempt
+			// leaves the reader free for the next Connect.
+			DataProvider provider = new DataProvider();
+			provider.Connect(ConType, Address);
+			m_data_provider = provider;
 		}
 		
 		/// <summary>
@@ -475,14 +475,18 @@ namespace com.renvolor.RFIDLibrary
 		[Obsolete("This method is obsolete. No longer support", false)]
 		public void ConnectRS232(String ComId, int BaudRate)
 		{
-			// Unlike Connect, this path does not check for an existing provider, so it overwrites
-			// any provider already held without disconnecting it.
-			m_data_provider = new DataProvider();
+			// As in Connect, an open provider is never overwritten, and a failed attempt keeps none.
+			if (m_data_provider != null)
+			{
+				throw new CAENRFIDException("@ Already Connected");
+			}
+			DataProvider provider = new DataProvider();
 			string baudRate =  BaudRate.ToString();
 			// The serial address is passed as "port:baud". For example, ComId "COM3" with BaudRate
 			// 115200 gives "COM3:115200".
 			string sConnectionString = ComId+ ":" + baudRate; 
-			m_data_provider.Connect(CAENRFIDPort.CAENRFID_RS232, sConnectionString);
+			provider.Connect(CAENRFIDPort.CAENRFID_RS232, sConnectionString);
+			m_data_provider = provider;
 		}
 
 		/// <summary>
@@ -1176,9 +1180,8 @@ namespace com.renvolor.RFIDLibrary
 			CAENRFIDChannel Channel;
 			String Val = "";
 			int Val2 = MaxBuffer;
-			// This concatenates Type.GetType(), which is the enum's System.Type, and not the
-			// member's value. The text sent therefore depends on that Type's string form, followed
-			// by ":" and MaxBuffer.
+			// Type.GetType() is the reserved type's own method and gives its code, "T0" or "T1",
+			// followed here by ":" and MaxBuffer.
 			Val = Type.GetType() + ":" + Val2.ToString();
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 

@@ -122,9 +122,12 @@ namespace com.renvolor.RFIDLibrary
 		/// </summary>
 		private void fireCAENRFIDEvent(CAENRFIDEventArgs e)
 		{
-            if (d != null)
+            // The handlers are read once, so a last one removed on another thread after the check
+            // leaves nothing to call.
+            CAENRFIDEventHandler handlers = d;
+            if (handlers != null)
             {
-                d(this, e);
+                handlers(this, e);
             }
 		}
         /// <summary>
@@ -722,6 +725,14 @@ namespace com.renvolor.RFIDLibrary
                     int nState = 0;
                     while (loop == true && Client != null)
                     {
+                        // Between and within frames, a socket that is readable with nothing to
+                        // read was closed by the client: it is released and a new one accepted.
+                        if (nState != 3 && Client.Client.Poll(0, SelectMode.SelectRead) && NS.DataAvailable == false)
+                        {
+                            Client.Close();
+                            Client = null;
+                            break;
+                        }
                         switch (nState)
                         {
                             case 0:
@@ -785,6 +796,9 @@ namespace com.renvolor.RFIDLibrary
                                 Thread.Sleep(1);
                                 break;
                             case 3:
+                                // Each frame starts with no tags and no result of its own.
+                                Error = "Communication Error";
+                                tagList.Clear();
                                 // A report-buffer frame lists each tag as timestamp, tag length,
                                 // tag ID, source name and event type.
                                 if (CheckCommand((short)AVPCommands.AVP_REPORTBUFFER))
@@ -893,9 +907,9 @@ namespace com.renvolor.RFIDLibrary
                                                 break;
                                         }
                                     }
-                                    // Error holds the last result code, or the text "Communication
-                                    // Error" set at start, so no event is raised until a result
-                                    // attribute with status 0 has arrived.
+                                    // Error holds this frame's result code, or the text
+                                    // "Communication Error" set at its start, so an event is raised
+                                    // only for a frame whose result attribute has status 0.
                                     if (Error.Equals("Status_OK") == true)
                                     {
                                         CAENRFIDEventArgs ev = new CAENRFIDEventArgs(tagList);
@@ -1026,10 +1040,11 @@ namespace com.renvolor.RFIDLibrary
                                                 }
                                                 break;
                                             case 6:
-                                                // The position is not moved to the end here; the
-                                                // loop ends only because getAVPStatus consumes the
-                                                // attribute.
+                                                // The position moves to the end, as in the
+                                                // report-buffer branch, so a status read that
+                                                // consumes nothing still ends the loop.
                                                 Error = getAVPStatus();
+                                                IBuffer.position(IBuffer.capacity());
                                                 break;
                                         }
                                     }

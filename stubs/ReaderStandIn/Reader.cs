@@ -441,7 +441,8 @@ namespace ReaderStandIn
         private short Custom(Request r, AvpWriter w, SimTag tag, uint? pwd)
         {
             int sub = r.Get(121).Value[0];
-            byte[] d = r.Get(77) == null ? new byte[0] : r.Get(77).Value;
+            // The reader takes as many payload bytes as the payload length declares.
+            byte[] d = r.Get(77) == null ? new byte[0] : r.Get(77).Value.Take(r.Get(80).Short).ToArray();
             int replyLen = r.Get(80, r.Get(77) == null ? 0 : 1).Short;
             byte[] reply = null, kept;
             if (pwd.HasValue && !tag.Secured(pwd))

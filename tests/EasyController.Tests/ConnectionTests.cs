@@ -43,7 +43,7 @@ namespace EasyController.Tests
             using (MainWindow w = new MainWindow())
             {
                 w.StandIn.Stop();
-                Assert.StartsWith("CONNECTION REFUSED", w.Connect("127.0.0.1:" + w.Port));
+                Assert.Equal("CONNECTION REFUSED !!!", w.Connect("127.0.0.1:" + w.Port));
                 Assert.True(w.Item("ConnectMenuItem").Enabled);
                 Assert.Equal("Model: -", w.Control<Label>("ModelLabel").Text);
             }

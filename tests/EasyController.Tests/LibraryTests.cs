@@ -20,11 +20,12 @@ namespace EasyController.Tests
         private Reader _standIn = new Reader();
         private CAENRFIDReader _reader = new CAENRFIDReader();
         private CAENRFIDLogicalSource _source0;
+        private int _port;
 
         public LibraryTests()
         {
-            int port = _standIn.Start(0);
-            _reader.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + port);
+            _port = _standIn.Start(0);
+            _reader.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + _port);
             _source0 = _reader.GetSource("Source_0");
         }
 
@@ -62,9 +63,12 @@ namespace EasyController.Tests
             int closed = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             CAENRFIDReader refused = new CAENRFIDReader();
-            refused.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + closed);
-            CAENRFIDException e = Assert.Throws<CAENRFIDException>(() => refused.GetReaderInfo());
-            Assert.Contains("Communication Error", e.Message);
+            CAENRFIDException e = Assert.Throws<CAENRFIDException>(() => refused.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + closed));
+            Assert.Contains("Error while opening TCP connection", e.Message);
+            // The failed attempt leaves the reader free to connect.
+            refused.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + _port);
+            Assert.Equal("Simulator", refused.GetReaderInfo().GetModel());
+            refused.Disconnect();
         }
 
         [Fact]
@@ -80,6 +84,11 @@ namespace EasyController.Tests
             Assert.Equal(CAENRFIDRFRegulations.FCC_US, _reader.GetRFRegulation());
             Assert.Equal(7, _reader.GetRFChannel());
             Assert.Equal(CAENRFIDBitRate.PR_ASK_M4_TX40RX250, _reader.GetBitRate());
+            // Each flow control reaches the reader as its own value.
+            _reader.SetRS232(115200, 8, 1, CAENRFIDRS232Constants.CAENRS232_Parity_None, CAENRFIDRS232Constants.CAENRFID_RS232_FlowControl_XonXoff);
+            int xonXoff = _standIn.Rs232[4];
+            _reader.SetRS232(115200, 8, 1, CAENRFIDRS232Constants.CAENRS232_Parity_None, CAENRFIDRS232Constants.CAENRFID_RS232_FlowControl_None);
+            Assert.NotEqual(xonXoff, _standIn.Rs232[4]);
         }
 
         [Fact]
@@ -162,6 +171,16 @@ namespace EasyController.Tests
             Assert.Equal(1, _standIn.AbortsSeen);
             Thread.Sleep(200);
             Assert.Equal(afterAbort, seen);
+            // A handler that throws ends that inventory, and the next one can still start.
+            CAENRFIDEventHandler failing = (sender, e) => { throw new InvalidOperationException(); };
+            _reader.CAENRFIDEvent += failing;
+            Assert.True(_source0.EventInventoryTag(new byte[0], 0, 0, flags));
+            Thread.Sleep(300);
+            _reader.CAENRFIDEvent -= failing;
+            _reader.InventoryAbort();
+            Assert.True(_source0.EventInventoryTag(new byte[0], 0, 0, flags));
+            Thread.Sleep(200);
+            _reader.InventoryAbort();
             // The link answers normally afterwards.
             Assert.Equal(2, _source0.InventoryTag().Length);
         }
@@ -225,6 +244,8 @@ namespace EasyController.Tests
             CAENRFIDTag tag = Find("E20000000000000000000001");
             _source0.Hitachi_WriteMultipleWords(tag, 3, 8, 4, new byte[] { 5, 6, 7, 8 });
             Assert.Equal(new byte[] { 5, 6, 7, 8 }, _source0.ReadTagData_EPC_C1G2(tag, 3, 8, 4));
+            _source0.Hitachi_WriteMultipleWords(tag, 3, 12, 2, new byte[] { 9, 10 }, 0);
+            Assert.Equal(new byte[] { 9, 10 }, _source0.ReadTagData_EPC_C1G2(tag, 3, 12, 2));
             Assert.Equal(new byte[] { 0xE2, 0x80, 0x11, 0x05 }, _source0.EM4325_GetUID(tag).Take(4));
             Assert.Equal(new byte[] { 0x12, 0x34, 0x12, 0x34 }, _source0.EM4325_SendSPI(tag, 0, new byte[] { 0x12, 0x34 }, 4));
             Assert.Throws<CAENRFIDException>(() => _source0.NXP_EAS_Alarm());
@@ -255,6 +276,64 @@ namespace EasyController.Tests
             Assert.True(channel.IsSourcePresent(_source0));
             CAENRFIDNotify[] data = _reader.GetChannelData(channel);
             Assert.Equal(new[] { "E20000000000000000000001", "E20000000000000000000002" }, data.Select(n => Hex(n.getTagID())));
+        }
+
+        private static byte[] ReportFrame(byte tag, short status, bool withStatus = true)
+        {
+            AvpWriter w = new AvpWriter().Date(16, DateTime.Now).Short(15, 2).Data(17, new byte[] { 0xAA, tag })
+                .Text(251, "Source_0").Int(14, 1);
+            return (withStatus ? w.Status(status) : w).Reply(0, 117);
+        }
+
+        [Fact]
+        public void ReceiverRaisesOnlyTheTagsOfEachOkFrameAndTakesTheNextClient()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var events = new System.Collections.Concurrent.ConcurrentQueue<string>();
+#pragma warning disable 618
+            CAENRFIDReceiver receiver = new CAENRFIDReceiver(port);
+#pragma warning restore 618
+            receiver.CAENRFIDEvent += (sender, e) => events.Enqueue(string.Join(",", e.Data.Select(n => n.getTagID()[1])));
+            Func<int, bool> waitFor = count => SpinWait.SpinUntil(() => events.Count >= count, 3000);
+            Func<TcpClient> connect = () =>
+            {
+                TcpClient c = new TcpClient();
+                SpinWait.SpinUntil(() => { try { c.Connect("127.0.0.1", port); return true; } catch (SocketException) { return false; } }, 3000);
+                return c;
+            };
+            try
+            {
+                using (TcpClient first = connect())
+                {
+                    // OK, no result, an error result, then OK: only the OK frames' own tags.
+                    foreach (byte[] frame in new[] { ReportFrame(1, 0), ReportFrame(2, 0, false), ReportFrame(3, 100), ReportFrame(4, 0) })
+                        first.GetStream().Write(frame, 0, frame.Length);
+                    Assert.True(waitFor(2));
+                    Thread.Sleep(100);
+                    Assert.Equal(new[] { "1", "4" }, events);
+                    // A tag frame of another kind whose body ends with one stray byte.
+                    byte[] other = new AvpWriter().Short(15, 2).Short(18, 1).Data(17, new byte[] { 0xAA, 5 }).Int(14, 1)
+                        .Text(251, "Source_0").Date(16, DateTime.Now).Status(0).Reply(0, 118);
+                    Array.Resize(ref other, other.Length + 1);
+                    other[9]++;
+                    first.GetStream().Write(other, 0, other.Length);
+                    Assert.True(waitFor(3));
+                }
+                using (TcpClient second = connect())
+                {
+                    byte[] frame = ReportFrame(6, 0);
+                    second.GetStream().Write(frame, 0, frame.Length);
+                    Assert.True(waitFor(4));
+                }
+                Assert.Equal(new[] { "1", "4", "5", "6" }, events);
+            }
+            finally
+            {
+                receiver.KillServer();
+            }
         }
 
         [Fact]
