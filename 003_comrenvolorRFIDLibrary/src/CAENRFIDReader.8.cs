@@ -1325,25 +1325,31 @@ namespace com.renvolor.RFIDLibrary
                 int gblen;
                 int appo = 0;
                 this.gb_rx_mutex.WaitOne();
-                if (global_rx_rowbuffer == null) gblen = 0;
-                else gblen = global_rx_rowbuffer.Length;
-                gblen = gblen + rx_data_len;
-
-                byte[] ap = new byte[gblen];
-                // If gblen equals rx_data_len, there is no earlier partial data to copy in front
-                // of the new bytes.
-                if (gblen != rx_data_len)
+                // The lock is released even when UpdateCache throws, for example on a reply ID
+                // that is already cached.
+                try
                 {
-                    Array.Copy(this.global_rx_rowbuffer, ap, this.global_rx_rowbuffer.Length);
-                    appo = this.global_rx_rowbuffer.Length;
+                    if (global_rx_rowbuffer == null) gblen = 0;
+                    else gblen = global_rx_rowbuffer.Length;
+                    gblen = gblen + rx_data_len;
+
+                    byte[] ap = new byte[gblen];
+                    // If gblen equals rx_data_len, there is no earlier partial data to copy in
+                    // front of the new bytes.
+                    if (gblen != rx_data_len)
+                    {
+                        Array.Copy(this.global_rx_rowbuffer, ap, this.global_rx_rowbuffer.Length);
+                        appo = this.global_rx_rowbuffer.Length;
+                    }
+                    Array.Copy(rx_data, 0, ap, appo, rx_data_len);
+                    global_rx_rowbuffer = new byte[ap.Length];
+                    Array.Copy(ap, global_rx_rowbuffer, ap.Length);
+                    this.UpdateCache();
                 }
-                Array.Copy(rx_data, 0, ap, appo, rx_data_len);
-                global_rx_rowbuffer = new byte[ap.Length];
-                Array.Copy(ap, global_rx_rowbuffer, ap.Length);
-                this.UpdateCache();
-
-
-                this.gb_rx_mutex.ReleaseMutex();
+                finally
+                {
+                    this.gb_rx_mutex.ReleaseMutex();
+                }
             }
 
             #endregion

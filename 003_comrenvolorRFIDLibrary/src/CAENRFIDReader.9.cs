@@ -530,10 +530,19 @@ namespace com.renvolor.RFIDLibrary
                     }
                     else
                     {
-                        // On a mismatch the current byte is tested again against the first byte of
-                        // the sequence, so a match that begins on the byte that broke a partial
-                        // match is still found.
-                        dp.m_abort_avp_result_index = m_tcp_read_buffer[count] == dp.m_abort_avp_result[0] ? 1 : 0;
+                        // On a mismatch the match falls back to the longest end of the bytes seen,
+                        // this one included, that starts the sequence, so a match that begins
+                        // inside a broken partial match is still found.
+                        byte[] sequence = dp.m_abort_avp_result;
+                        int seen = dp.m_abort_avp_result_index, next = 0;
+                        for (int k = seen; k > 0 && next == 0; k--)
+                        {
+                            bool starts = sequence[k - 1] == m_tcp_read_buffer[count];
+                            for (int i = 0; starts && i < k - 1; i++)
+                                starts = sequence[i] == sequence[seen - k + 1 + i];
+                            if (starts) next = k;
+                        }
+                        dp.m_abort_avp_result_index = next;
                     }
 
                 }

@@ -337,6 +337,54 @@ namespace EasyController.Tests
         }
 
         [Fact]
+        public void AReplyThatComesTwiceDoesNotBlockTheCaller()
+        {
+            // A peer that sends its reply twice in one write.
+            TcpListener twice = new TcpListener(IPAddress.Loopback, 0);
+            twice.Start();
+            new Thread(() =>
+            {
+                using (TcpClient c = twice.AcceptTcpClient())
+                {
+                    byte[] req = new byte[18];
+                    c.GetStream().Read(req, 0, 18);
+                    short pid = (short)((req[2] << 8) | req[3]);
+                    byte[] reply = new AvpWriter().Text(118, "Other 1").Status(0).Reply(pid, 158);
+                    c.GetStream().Write(reply.Concat(reply).ToArray(), 0, 2 * reply.Length);
+                    Thread.Sleep(1500);
+                }
+            }) { IsBackground = true }.Start();
+            CAENRFIDReader r = new CAENRFIDReader();
+            r.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + ((IPEndPoint)twice.LocalEndpoint).Port);
+            var info = System.Threading.Tasks.Task.Run(() => r.GetReaderInfo());
+            Assert.True(info.Wait(5000));
+            Assert.Equal("Other", info.Result.GetModel());
+            twice.Stop();
+        }
+
+        [Fact]
+        public void ForceAbortFindsTheAcknowledgementAfterAStrayZero()
+        {
+            // A peer that answers the abort byte with a zero byte, then the acknowledgement.
+            TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
+            peer.Start();
+            new Thread(() =>
+            {
+                using (TcpClient c = peer.AcceptTcpClient())
+                {
+                    c.GetStream().ReadByte();
+                    byte[] ack = new byte[] { 0 }.Concat(new AvpWriter().Status(0).ToArray()).ToArray();
+                    c.GetStream().Write(ack, 0, ack.Length);
+                    Thread.Sleep(3000);
+                }
+            }) { IsBackground = true }.Start();
+            CAENRFIDReader r = new CAENRFIDReader();
+            r.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + ((IPEndPoint)peer.LocalEndpoint).Port);
+            Assert.True(r.ForceAbort(2000));
+            peer.Stop();
+        }
+
+        [Fact]
         public void AReplyForAnotherPacketIdIsNotTaken()
         {
             // A peer that answers every request with the next packet id.
