@@ -171,13 +171,15 @@ namespace EasyController.Tests
             Assert.Equal(1, _standIn.AbortsSeen);
             Thread.Sleep(200);
             Assert.Equal(afterAbort, seen);
-            // A handler that throws ends that inventory, and the next one can still start.
+            // A handler that throws ends that inventory, and once the reader has stopped the next
+            // one can start.
             CAENRFIDEventHandler failing = (sender, e) => { throw new InvalidOperationException(); };
             _reader.CAENRFIDEvent += failing;
             Assert.True(_source0.EventInventoryTag(new byte[0], 0, 0, flags));
             Thread.Sleep(300);
             _reader.CAENRFIDEvent -= failing;
-            _reader.InventoryAbort();
+            Assert.True(System.Threading.Tasks.Task.Run(() => _reader.InventoryAbort()).Wait(5000));
+            Thread.Sleep(300);
             Assert.True(_source0.EventInventoryTag(new byte[0], 0, 0, flags));
             Thread.Sleep(200);
             _reader.InventoryAbort();
