@@ -37,6 +37,53 @@ namespace EasyController.Tests
 
         private static string Hex(byte[] b) { return BitConverter.ToString(b).Replace("-", ""); }
 
+        /// <summary>
+        /// A loopback port nothing listens on.
+        /// </summary>
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// A peer on a loopback port that runs answer for its one client, then keeps the link open a while.
+        /// </summary>
+        private static TcpListener Peer(Action<NetworkStream> answer)
+        {
+            TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
+            peer.Start();
+            new Thread(() =>
+            {
+                using (TcpClient c = peer.AcceptTcpClient())
+                {
+                    answer(c.GetStream());
+                    Thread.Sleep(3000);
+                }
+            }) { IsBackground = true }.Start();
+            return peer;
+        }
+
+        /// <summary>
+        /// Reads a request without attributes and returns its packet id.
+        /// </summary>
+        private static short RequestPid(NetworkStream s)
+        {
+            byte[] req = new byte[18];
+            s.Read(req, 0, 18);
+            return (short)((req[2] << 8) | req[3]);
+        }
+
+        private static CAENRFIDReader ConnectTo(TcpListener peer)
+        {
+            CAENRFIDReader r = new CAENRFIDReader();
+            r.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + ((IPEndPoint)peer.LocalEndpoint).Port);
+            return r;
+        }
+
         private CAENRFIDTag Find(string epc)
         {
             return _source0.InventoryTag().First(t => Hex(t.GetId()) == epc);
@@ -58,10 +105,7 @@ namespace EasyController.Tests
             Thread.Sleep(200);
             Assert.Equal(1, _standIn.AbortsSeen);
 
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int closed = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int closed = FreePort();
             CAENRFIDReader refused = new CAENRFIDReader();
             CAENRFIDException e = Assert.Throws<CAENRFIDException>(() => refused.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + closed));
             Assert.Contains("Error while opening TCP connection", e.Message);
@@ -290,10 +334,7 @@ namespace EasyController.Tests
         [Fact]
         public void ReceiverRaisesOnlyTheTagsOfEachOkFrameAndTakesTheNextClient()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             var events = new System.Collections.Concurrent.ConcurrentQueue<string>();
 #pragma warning disable 618
             CAENRFIDReceiver receiver = new CAENRFIDReceiver(port);
@@ -342,22 +383,12 @@ namespace EasyController.Tests
         public void AReplyThatComesTwiceDoesNotBlockTheCaller()
         {
             // A peer that sends its reply twice in one write.
-            TcpListener twice = new TcpListener(IPAddress.Loopback, 0);
-            twice.Start();
-            new Thread(() =>
+            TcpListener twice = Peer(s =>
             {
-                using (TcpClient c = twice.AcceptTcpClient())
-                {
-                    byte[] req = new byte[18];
-                    c.GetStream().Read(req, 0, 18);
-                    short pid = (short)((req[2] << 8) | req[3]);
-                    byte[] reply = new AvpWriter().Text(118, "Other 1").Status(0).Reply(pid, 158);
-                    c.GetStream().Write(reply.Concat(reply).ToArray(), 0, 2 * reply.Length);
-                    Thread.Sleep(1500);
-                }
-            }) { IsBackground = true }.Start();
-            CAENRFIDReader r = new CAENRFIDReader();
-            r.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + ((IPEndPoint)twice.LocalEndpoint).Port);
+                byte[] reply = new AvpWriter().Text(118, "Other 1").Status(0).Reply(RequestPid(s), 158);
+                s.Write(reply.Concat(reply).ToArray(), 0, 2 * reply.Length);
+            });
+            CAENRFIDReader r = ConnectTo(twice);
             var info = System.Threading.Tasks.Task.Run(() => r.GetReaderInfo());
             Assert.True(info.Wait(5000));
             Assert.Equal("Other", info.Result.GetModel());
@@ -368,21 +399,13 @@ namespace EasyController.Tests
         public void ForceAbortFindsTheAcknowledgementAfterAStrayZero()
         {
             // A peer that answers the abort byte with a zero byte, then the acknowledgement.
-            TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
-            peer.Start();
-            new Thread(() =>
+            TcpListener peer = Peer(s =>
             {
-                using (TcpClient c = peer.AcceptTcpClient())
-                {
-                    c.GetStream().ReadByte();
-                    byte[] ack = new byte[] { 0 }.Concat(new AvpWriter().Status(0).ToArray()).ToArray();
-                    c.GetStream().Write(ack, 0, ack.Length);
-                    Thread.Sleep(3000);
-                }
-            }) { IsBackground = true }.Start();
-            CAENRFIDReader r = new CAENRFIDReader();
-            r.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + ((IPEndPoint)peer.LocalEndpoint).Port);
-            Assert.True(r.ForceAbort(2000));
+                s.ReadByte();
+                byte[] ack = new byte[] { 0 }.Concat(new AvpWriter().Status(0).ToArray()).ToArray();
+                s.Write(ack, 0, ack.Length);
+            });
+            Assert.True(ConnectTo(peer).ForceAbort(2000));
             peer.Stop();
         }
 
@@ -390,26 +413,16 @@ namespace EasyController.Tests
         public void AReplyForAnotherPacketIdIsNotTaken()
         {
             // A peer that answers every request with the next packet id.
-            TcpListener liar = new TcpListener(IPAddress.Loopback, 0);
-            liar.Start();
-            new Thread(() =>
+            TcpListener liar = Peer(s =>
             {
-                using (TcpClient c = liar.AcceptTcpClient())
-                {
-                    byte[] req = new byte[18];
-                    c.GetStream().Read(req, 0, 18);
-                    short pid = (short)((req[2] << 8) | req[3]);
-                    byte[] reply = new AvpWriter().Text(118, "Other 1").Status(0).Reply((short)(pid + 1), 158);
-                    c.GetStream().Write(reply, 0, reply.Length);
-                    Thread.Sleep(1500);
-                }
-            }) { IsBackground = true }.Start();
+                byte[] reply = new AvpWriter().Text(118, "Other 1").Status(0).Reply((short)(RequestPid(s) + 1), 158);
+                s.Write(reply, 0, reply.Length);
+            });
             long timeout = CAENRFIDReader.CommunicationTimeout;
             CAENRFIDReader.CommunicationTimeout = 500;
             try
             {
-                CAENRFIDReader r = new CAENRFIDReader();
-                r.Connect(CAENRFIDPort.CAENRFID_TCP, "127.0.0.1:" + ((IPEndPoint)liar.LocalEndpoint).Port);
+                CAENRFIDReader r = ConnectTo(liar);
                 Assert.Throws<CAENRFIDException>(() => r.GetReaderInfo());
             }
             finally
