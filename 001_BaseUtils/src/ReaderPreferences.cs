@@ -65,8 +65,8 @@ namespace BaseUtils
         public bool HaveRFmatching;
         public bool RCM;
         public bool TID;
-        public bool PC_kind_of_unused_QM;
-        public bool XPC_kind_of_unused_QM;
+        public bool PC;
+        public bool XPC;
 
         /// <summary>
         /// parses the reader configuration parameters in the specified file and returns the reader structure of the reader
@@ -76,11 +76,11 @@ namespace BaseUtils
         /// <returns>the reader structure of the reader with the specified name</returns>
         public static ReaderPreferences Parse(String reader_name)
         {
-            string[] value = new string[2];
-            string[] power = new string[MAX_NUM_GPIO + 2];
+            string[] value;
+            string[] entries;
             // The settings file is expected at Base\Readers\<name>\<name>.txt under the folder of
             // the running assembly.
-            string diccionary_reader = Path
+            string reader_file = Path
                 .GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)
                 + "\\Base\\Readers\\" + reader_name + "\\" + reader_name + ".txt";
             // If the file cannot be opened, the error is written to CAENDEMOErrorLog.txt beside
@@ -88,7 +88,7 @@ namespace BaseUtils
             System.IO.StreamReader fileReader = null;
             try
             {
-                fileReader = new System.IO.StreamReader(diccionary_reader);
+                fileReader = new System.IO.StreamReader(reader_file);
             }
             catch (Exception e)
             {
@@ -125,8 +125,7 @@ namespace BaseUtils
                     // Each entry has the form Key:field1[:field2...]; the key chooses the case
                     // below and unknown keys are ignored.
                     value = linea.Split(':');
-                    string var = value[0];
-                    switch (var)
+                    switch (value[0])
                     {
                         case "Source":
                             reader.NumOfSources = UInt32.Parse(value[1]);
@@ -151,16 +150,16 @@ namespace BaseUtils
                             // A comma-separated list of power steps in mW; the entry ending in
                             // "_d" is also the default, e.g. "10,100_d,200" gives steps
                             // {10,100,200} and default 100.
-                            power = value[1].Split(',');
-                            ushort[] temp_pow = new ushort[power.Length];
-                            for (int i = 0; i < power.Length; i++)
+                            entries = value[1].Split(',');
+                            ushort[] temp_pow = new ushort[entries.Length];
+                            for (int i = 0; i < entries.Length; i++)
                             {
-                                if (power[i].EndsWith("_d"))
+                                if (entries[i].EndsWith("_d"))
                                 {
-                                    power[i] = power[i].Replace("_d", "");
-                                    reader.reader_powers.setDefaultPower(UInt16.Parse(power[i]));
+                                    entries[i] = entries[i].Replace("_d", "");
+                                    reader.reader_powers.setDefaultPower(UInt16.Parse(entries[i]));
                                 }
-                                temp_pow[i] = UInt16.Parse(power[i]);
+                                temp_pow[i] = UInt16.Parse(entries[i]);
                             }
                             reader.reader_powers.setPowerSteps(temp_pow);
                             break;
@@ -168,18 +167,18 @@ namespace BaseUtils
                         case "Protocol":
                             // Protocols are comma-separated, and an entry ending in "_d" sets
                             // IsDefaultProto for the entry read at that point.
-                            power = value[1].Split(',');
-                            foreach (string str in power)
+                            entries = value[1].Split(',');
+                            foreach (string token in entries)
                             {
                                 Protocol tempProto = new Protocol();
-                                if (str.EndsWith("_d"))
+                                if (token.EndsWith("_d"))
                                 {
                                     tempProto.IsDefaultProto = true;
-                                    tempProto.setProto(str.Replace("_d", ""));
+                                    tempProto.setProto(token.Replace("_d", ""));
                                 }
                                 else
                                 {
-                                    tempProto.setProto(str);
+                                    tempProto.setProto(token);
                                 } 
                               // Each token gets its own Protocol, so every entry keeps its name and
                               // default flag.
@@ -220,8 +219,8 @@ namespace BaseUtils
                             // number marks a fixed channel and sets no channel array.
                             if (value[3].StartsWith("#"))   //fixed channel case
                             {
-                                int test;
-                                if (!int.TryParse(value[3].Replace("#", ""), out test))   //default channel case
+                                int channel_count;
+                                if (!int.TryParse(value[3].Replace("#", ""), out channel_count))   //default channel case
                                 {
                                     reg.HaveFixedChannel = true;
                                 }
@@ -230,11 +229,11 @@ namespace BaseUtils
                                 {
                                     reg.HaveFixedChannel = false;
                                     //setting channels
-                                    reg.Channels = new Channel[test];
-                                    for (int i = 0; i < test; i++)
+                                    reg.Channels = new Channel[channel_count];
+                                    for (int i = 0; i < channel_count; i++)
                                     {
                                         reg.Channels[i].setChan((UInt16)i);
-                                        reg.Channels[i].IsDefaultChannel = i == 0 ? true : false;         //taken first cahnnel as default
+                                        reg.Channels[i].IsDefaultChannel = i == 0;         //taken first cahnnel as default
                                     }
                                 }
                             }
@@ -243,15 +242,15 @@ namespace BaseUtils
                                 // A plain list gives one channel per comma; with indexing each
                                 // entry is "index-channel", e.g. "2-915_d" is index 2, channel
                                 // 915, default.
-                                power = value[3].Split(',');
-                                reg.Channels = new Channel[power.Length];
-                                string[] str = new string[2];
-                                for (int i = 0; i < power.Length; i++)
+                                entries = value[3].Split(',');
+                                reg.Channels = new Channel[entries.Length];
+                                string[] index_channel;
+                                for (int i = 0; i < entries.Length; i++)
                                 {
-                                    if (power[i].EndsWith("_d"))
+                                    if (entries[i].EndsWith("_d"))
                                     {
                                         reg.Channels[i].IsDefaultChannel = true;
-                                        power[i] = power[i].Replace("_d", "");
+                                        entries[i] = entries[i].Replace("_d", "");
                                     }
                                     else
                                     {
@@ -259,44 +258,44 @@ namespace BaseUtils
                                     }
                                     if (reg.HaveChannelIndexed)
                                     {
-                                        str = power[i].Split('-');
+                                        index_channel = entries[i].Split('-');
                                         reg.Channels[i].IsChannelIndex = true;
-                                        reg.Channels[i].setChannelIndex(UInt16.Parse(str[0]));
-                                        reg.Channels[i].setChan(UInt16.Parse(str[1]));
+                                        reg.Channels[i].setChannelIndex(UInt16.Parse(index_channel[0]));
+                                        reg.Channels[i].setChan(UInt16.Parse(index_channel[1]));
                                     }
                                     else
                                     {
                                         reg.Channels[i].IsChannelIndex = false;
-                                        reg.Channels[i].setChan(UInt16.Parse(power[i]));
+                                        reg.Channels[i].setChan(UInt16.Parse(entries[i]));
                                     }
                                 }
                             }
 
-                            power = value[4].Split(',');
+                            entries = value[4].Split(',');
                             // Link profiles are comma-separated, and one ending in "_d" is the
                             // default.
-                            reg.LinkProfiles = new LinkProfile[power.Length];
-                            for (int i = 0; i < power.Length; i++)
+                            reg.LinkProfiles = new LinkProfile[entries.Length];
+                            for (int i = 0; i < entries.Length; i++)
                             {
-                                if (power[i].EndsWith("_d"))
+                                if (entries[i].EndsWith("_d"))
                                 {
                                     reg.LinkProfiles[i] = new LinkProfile();
                                     reg.LinkProfiles[i].setDefLinkProf(true);
-                                    reg.LinkProfiles[i].setLinkProf(power[i].Replace("_d", ""));
+                                    reg.LinkProfiles[i].setLinkProf(entries[i].Replace("_d", ""));
                                 }
                                 else
                                 {
-                                    reg.LinkProfiles[i].setLinkProf(power[i]);
+                                    reg.LinkProfiles[i].setLinkProf(entries[i]);
                                 }
                             }
                             reader.reader_regulations.Add(reg);
                             break;
 
                         case "LBT":
-                            power = value[1].Split(',');
+                            entries = value[1].Split(',');
                             // Yes/no flags use only the first comma field, and true only when it
                             // is exactly "1".
-                            if (power[0].Trim().Equals("1"))
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.HaveLBT = true;
                             }
@@ -307,8 +306,8 @@ namespace BaseUtils
                             break;
 
                         case "AntennaStatusSensor":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.HaveAntennaStatusSensor = true;
                             }
@@ -319,8 +318,8 @@ namespace BaseUtils
                             break;
 
                         case "CWEnabling":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.CWEnabling = true;
                             }
@@ -331,8 +330,8 @@ namespace BaseUtils
                             break;
 
                         case "Buffered":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.HaveBuffer = true;
                             }
@@ -345,16 +344,16 @@ namespace BaseUtils
                         case "GPIO":
                             // One mode per pin, in pin order, using the GPIO_* values 0 to 3; more
                             // than MAX_NUM_GPIO entries would overrun the array.
-                            power = value[1].Split(',');
-                            for (int i = 0; i < power.Length; i++)
+                            entries = value[1].Split(',');
+                            for (int i = 0; i < entries.Length; i++)
                             {
-                                reader.GPIOS[i] = UInt32.Parse(power[i]);
+                                reader.GPIOS[i] = UInt32.Parse(entries[i]);
                             }
                             break;
 
                         case "HaveTrigger":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.HaveTrigger = true;
                             }
@@ -365,8 +364,8 @@ namespace BaseUtils
                             break;
 
                         case "RCM":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.RCM = true;
                             }
@@ -377,8 +376,8 @@ namespace BaseUtils
                             break;
 
                         case "TID":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.TID = true;
                             }
@@ -389,31 +388,31 @@ namespace BaseUtils
                             break;
 
                         case "XPC":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
-                                reader.XPC_kind_of_unused_QM = true;
+                                reader.XPC = true;
                             }
                             else
                             {
-                                reader.XPC_kind_of_unused_QM = false;
+                                reader.XPC = false;
                             }
                             break;
                         case "PC":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
-                                reader.PC_kind_of_unused_QM = true;
+                                reader.PC = true;
                             }
                             else
                             {
-                                reader.PC_kind_of_unused_QM = false;
+                                reader.PC = false;
                             }
                             break;
 
                         case "RFImpedanceMatching":
-                            power = value[1].Split(',');
-                            if (power[0].Trim().Equals("1"))
+                            entries = value[1].Split(',');
+                            if (entries[0].Trim().Equals("1"))
                             {
                                 reader.HaveRFmatching = true;
                             }
@@ -609,7 +608,7 @@ namespace BaseUtils
             readerStr.AppendLine();
 
             readerStr.AppendLine();
-            if (XPC_kind_of_unused_QM)
+            if (XPC)
             {
                 readerStr.Append("XPC present:Yes");
             }
@@ -620,7 +619,7 @@ namespace BaseUtils
 
             readerStr.AppendLine();
             readerStr.AppendLine();
-            if (PC_kind_of_unused_QM)
+            if (PC)
             {
                 readerStr.Append("PC present:Yes");
             }
@@ -637,13 +636,13 @@ namespace BaseUtils
             {
                 switch (gpio)
                 {
-                    case 0: readerStr.Append("*)Dis. ");
+                    case GPIO_DISABLED: readerStr.Append("*)Dis. ");
                         break;
-                    case 1: readerStr.Append("*)Free. ");
+                    case GPIO_FREE: readerStr.Append("*)Free. ");
                         break;
-                    case 2: readerStr.Append("*)FixIN. ");
+                    case GPIO_FIXIN: readerStr.Append("*)FixIN. ");
                         break;
-                    case 3: readerStr.Append("*)FixOUT. ");
+                    case GPIO_FIXOUT: readerStr.Append("*)FixOUT. ");
                         break;
                 }
             }

@@ -86,7 +86,7 @@ namespace BaseUtils
             int tentativi = 0;
             bool retry = true;
             byte[] oneWriten = new byte[2];
-            byte[] tostop = null;
+            byte[] newId = null;
             // An odd length gets a zero byte added at the end, because writes go in two-byte
             // words.
             if (Value.Length % 2 == 1)
@@ -103,16 +103,16 @@ namespace BaseUtils
                 {
                     try
                     {
-                        tag.GetSource().WriteTagData_EPC_C1G2(tag, MemBank, (short)(Address + i * 2), (short)2, oneWriten);
+                        tag.GetSource().WriteTagData_EPC_C1G2(tag, MemBank, (short)(Address + i * 2), 2, oneWriten);
                         // In memory bank 1, when an address above 3 is written, the tag identity
                         // changes. The local ID copy is updated so the next word addresses the tag
                         // by its new ID.
                         if ((i * 2) + 1 < tag.GetLength() && MemBank == 1 && Address > 3 && Value.Length > 2 && i < Value.Length / 2 - 1)
                         {
-                            tostop = tag.GetId();
-                            tostop.SetValue(oneWriten[0], i * 2);
-                            tostop.SetValue(oneWriten[1], (i * 2) + 1);
-                            tag = new CAENRFIDTag(tostop, (short)tostop.Length, tag.GetSource());
+                            newId = tag.GetId();
+                            newId.SetValue(oneWriten[0], i * 2);
+                            newId.SetValue(oneWriten[1], (i * 2) + 1);
+                            tag = new CAENRFIDTag(newId, (short)newId.Length, tag.GetSource());
                         }
                         retry = false;
                     }
@@ -123,26 +123,26 @@ namespace BaseUtils
                         // the tag as it now is.
                         if (tentativi > 2 && MemBank == 1 && Address > 3 && Value.Length > 2 && i <= Value.Length / 2 - 1)
                         {
-                            int StopLength;
-                            int temp = 0;
+                            int maskLength;
+                            int inventoryTries = 0;
                             CAENRFIDTag[] inventary = null;
                             if ((i * 2) > 2)
                             {
-                                StopLength = (i * 2) - 4;
-                                while (inventary == null && temp <= MAX_RETRY)
+                                maskLength = (i * 2) - 4;
+                                while (inventary == null && inventoryTries <= MAX_RETRY)
                                 {
-                                    inventary = tag.GetSource().InventoryTag(tostop, (short)StopLength, 0x0);
-                                    temp++;
+                                    inventary = tag.GetSource().InventoryTag(newId, (short)maskLength, 0x0);
+                                    inventoryTries++;
                                 }
                             }
                             else
                             {
-                                while (inventary == null && temp <= MAX_RETRY)
+                                while (inventary == null && inventoryTries <= MAX_RETRY)
                                 {
                                     byte[] known = new byte[tag.GetId().Length - ((i * 2) + 2)];
                                     Array.Copy(tag.GetId(), (i * 2) + 2, known, 0, known.Length);
                                     inventary = tag.GetSource().InventoryTag(known, (short)known.Length, (short)((i * 2) + 2));
-                                    temp++;
+                                    inventoryTries++;
                                 }
                             }
                             if (inventary != null)
@@ -165,7 +165,7 @@ namespace BaseUtils
             int tentativi = 0;
             bool retry = true;
             byte[] oneWriten = new byte[2];
-            byte[] tostop = null;
+            byte[] newId = null;
 
             if (Value.Length % 2 == 1)
             {
@@ -181,13 +181,13 @@ namespace BaseUtils
                 {
                     try
                     {
-                        tag.GetSource().WriteTagData_EPC_C1G2(tag, MemBank, (short)(Address + i * 2), (short)2, oneWriten, Password);
+                        tag.GetSource().WriteTagData_EPC_C1G2(tag, MemBank, (short)(Address + i * 2), 2, oneWriten, Password);
                         if ((i * 2) + 1 < tag.GetLength() && MemBank == 1 && Address > 3 && Value.Length > 2 && i < Value.Length / 2 - 1)
                         {
-                            tostop = tag.GetId();
-                            tostop.SetValue(oneWriten[0], i * 2);
-                            tostop.SetValue(oneWriten[1], (i * 2) + 1);
-                            tag = new CAENRFIDTag(tostop, (short)tostop.Length, tag.GetSource());
+                            newId = tag.GetId();
+                            newId.SetValue(oneWriten[0], i * 2);
+                            newId.SetValue(oneWriten[1], (i * 2) + 1);
+                            tag = new CAENRFIDTag(newId, (short)newId.Length, tag.GetSource());
                         }
                         retry = false;
                     }
@@ -195,26 +195,26 @@ namespace BaseUtils
                     {
                         if (tentativi > 2 && MemBank == 1 && Address > 3 && Value.Length > 2 && i <= Value.Length / 2 - 1)
                         {
-                            int StopLength;
-                            int temp = 0;
+                            int maskLength;
+                            int inventoryTries = 0;
                             CAENRFIDTag[] inventary = null;
                             if ((i * 2) > 2)
                             {
-                                StopLength = (i * 2) - 4;
-                                while (inventary == null && temp <= MAX_RETRY)
+                                maskLength = (i * 2) - 4;
+                                while (inventary == null && inventoryTries <= MAX_RETRY)
                                 {
-                                    inventary = tag.GetSource().InventoryTag(tostop, (short)StopLength, 0x0);
-                                    temp++;
+                                    inventary = tag.GetSource().InventoryTag(newId, (short)maskLength, 0x0);
+                                    inventoryTries++;
                                 }
                             }
                             else
                             {
-                                while (inventary == null && temp <= MAX_RETRY)
+                                while (inventary == null && inventoryTries <= MAX_RETRY)
                                 {
                                     byte[] known = new byte[tag.GetId().Length - ((i * 2) + 2)];
                                     Array.Copy(tag.GetId(), (i * 2) + 2, known, 0, known.Length);
                                     inventary = tag.GetSource().InventoryTag(known, (short)known.Length, (short)((i * 2) + 2));
-                                    temp++;
+                                    inventoryTries++;
                                 }
                             }
                             if (inventary != null)

@@ -276,7 +276,7 @@ namespace EasyControllerWin
             ReaderPreferences prefs = GConfig.instance().Reader;
             int flags = (int)CAENRFIDLogicalSource.InventoryFlag.RSSI;
             if (prefs.TID) flags |= (int)CAENRFIDLogicalSource.InventoryFlag.TID_READING;
-            if (prefs.PC_kind_of_unused_QM) flags |= (int)CAENRFIDLogicalSource.InventoryFlag.PC;
+            if (prefs.PC) flags |= (int)CAENRFIDLogicalSource.InventoryFlag.PC;
             return (short)flags;
         }
 
