@@ -40,7 +40,7 @@ namespace com.renvolor.RFIDLibrary {
             // The id returned here is checked against the response by CheckHeader, so it must be
             // kept until the reply has been read.
             id = io_buffer.AddHeader();
-            offset += io_buffer.AddCommand(176);
+            offset += io_buffer.AddCommand((short)Commands.GETBUFFEREDDATA_COMMAND);
             // The packet length is written only after every AVP has been added, because offset is
             // the running total of the header and all appended bytes.
             io_buffer.SetPacketLength(offset);
@@ -62,7 +62,7 @@ namespace com.renvolor.RFIDLibrary {
 
             // The reply must carry the same command code as the request; the code is repeated here
             // and must be changed in both places together.
-            outcome = io_buffer.CheckCommand(176);
+            outcome = io_buffer.CheckCommand((short)Commands.GETBUFFEREDDATA_COMMAND);
             if (!outcome)
                 throw new CAENRFIDException("@ Communication Error");
 			
@@ -159,11 +159,11 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(176);
+			offset += io_buffer.AddCommand((short)Commands.GETBUFFEREDDATA_COMMAND);
 			// Address and length travel as int AVPs in this overload, unlike ReadTagData, which
 			// sends them as short AVPs.
-			offset += io_buffer.AddIntAVP(130, address);
-			offset += io_buffer.AddIntAVP(129, length);
+			offset += io_buffer.AddIntAVP((short)AVPCommands.AVP_LONG_ADDRESS, address);
+			offset += io_buffer.AddIntAVP((short)AVPCommands.AVP_LONG_LENGTH, length);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -178,7 +178,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(176);
+			outcome = io_buffer.CheckCommand((short)Commands.GETBUFFEREDDATA_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -247,7 +247,7 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(183);
+			offset += io_buffer.AddCommand((short)Commands.GET_BUFFERSIZE_COMMAND);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -262,7 +262,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(183);
+			outcome = io_buffer.CheckCommand((short)Commands.GET_BUFFERSIZE_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -270,7 +270,7 @@ namespace com.renvolor.RFIDLibrary {
 			{
 				// The size AVP is read before the status AVP; a response without it throws from
 				// the getter and is rewrapped below.
-				buffer_size = io_buffer.getIntAVP(129);
+				buffer_size = io_buffer.getIntAVP((short)AVPCommands.AVP_LONG_LENGTH);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)
@@ -305,7 +305,7 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(184);
+			offset += io_buffer.AddCommand((short)Commands.CLEARBUFFER_COMMAND);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -320,7 +320,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(184);
+			outcome = io_buffer.CheckCommand((short)Commands.CLEARBUFFER_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -437,14 +437,14 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(110);
-			offset += io_buffer.AddStringAVP(251, Source);
+			offset += io_buffer.AddCommand((short)Commands.READTAG_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
 			// The tag is identified by its length and id; both come from the CAENRFIDTag passed
 			// in, so the tag must be one that was already read.
-			offset += io_buffer.AddShortAVP(15, tag.GetLength());
-			offset += io_buffer.AddDataAVP(17, tag.GetId());
-			offset += io_buffer.AddShortAVP(78, address);
-			offset += io_buffer.AddShortAVP(80, nbyte);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, tag.GetLength());
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAGID, tag.GetId());
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, address);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, nbyte);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -459,7 +459,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(110);
+			outcome = io_buffer.CheckCommand((short)Commands.READTAG_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -467,7 +467,7 @@ namespace com.renvolor.RFIDLibrary {
 			{
 				// nbyte is passed again so the data AVP is read back with the same length that was
 				// requested.
-				data = io_buffer.getDataAVP(77, nbyte);
+				data = io_buffer.getDataAVP((short)AVPCommands.AVP_TAG_VALUE, nbyte);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)
@@ -511,15 +511,15 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(111);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddShortAVP(15, tag.GetLength());
-			offset += io_buffer.AddDataAVP(17, tag.GetId());
-			offset += io_buffer.AddShortAVP(78, address);
-			offset += io_buffer.AddShortAVP(80, nbyte);
+			offset += io_buffer.AddCommand((short)Commands.WRITETAG_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, tag.GetLength());
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAGID, tag.GetId());
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, address);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, nbyte);
 			// The data AVP goes after the length AVP; nbyte is sent as given and is not checked
 			// against the length of twrite.
-			offset += io_buffer.AddDataAVP(77, twrite);
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAG_VALUE, twrite);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -534,7 +534,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(111);
+			outcome = io_buffer.CheckCommand((short)Commands.WRITETAG_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -570,13 +570,13 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(112);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddShortAVP(15, tag.GetLength());
-			offset += io_buffer.AddDataAVP(17, tag.GetId());
+			offset += io_buffer.AddCommand((short)Commands.LOCKTAG_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, tag.GetLength());
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAGID, tag.GetId());
 			// The lock mask is sent in the same AVP code that the read and write calls use for the
 			// address.
-			offset += io_buffer.AddShortAVP(78, address);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, address);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -591,7 +591,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(112);
+			outcome = io_buffer.CheckCommand((short)Commands.LOCKTAG_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -636,18 +636,18 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(130);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddShortAVP(15, tag.GetLength());
-			offset += io_buffer.AddDataAVP(17, tag.GetId());
-			offset += io_buffer.AddShortAVP(78, address);
+			offset += io_buffer.AddCommand((short)Commands.BLOCKWRITETAG_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, tag.GetLength());
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAGID, tag.GetId());
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, address);
 			// A mask of 255 is sent as 240; every other value is sent unchanged, so callers cannot
 			// put 255 itself on the wire.
 			if (mask == 255)
 			    mask = 240;
-			offset += io_buffer.AddShortAVP(103, mask);
-			offset += io_buffer.AddShortAVP(80, nbyte);
-			offset += io_buffer.AddDataAVP(77, twrite);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, mask);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, nbyte);
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAG_VALUE, twrite);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -662,7 +662,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(130);
+			outcome = io_buffer.CheckCommand((short)Commands.BLOCKWRITETAG_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -710,13 +710,13 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(126);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddShortAVP(15, tag.GetLength());
-			offset += io_buffer.AddDataAVP(17, tag.GetId());
+			offset += io_buffer.AddCommand((short)Commands.PROGRAMID_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, tag.GetLength());
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAGID, tag.GetId());
 			// The password is sent as a short AVP, so only 16-bit values can be passed.
-			offset += io_buffer.AddShortAVP(94, passwd);
-			offset += io_buffer.AddShortAVP(87, mode);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_EPCPWD, passwd);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_BOOLEAN, mode);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -731,7 +731,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(126);
+			outcome = io_buffer.CheckCommand((short)Commands.PROGRAMID_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -768,13 +768,13 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(148);
-			offset += io_buffer.AddStringAVP(251, Source);
+			offset += io_buffer.AddCommand((short)Commands.EPC119PROGRAMID_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
 			// Unlike the Gen1 commands, the tag length is not sent; only the current id and the
 			// new id go in the packet.
-			offset += io_buffer.AddDataAVP(17, tag.GetId());
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAGID, tag.GetId());
 			// The new id is sent in the same AVP code that the write calls use for tag data.
-			offset += io_buffer.AddDataAVP(77, newID);
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAG_VALUE, newID);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -789,7 +789,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(148);
+			outcome = io_buffer.CheckCommand((short)Commands.EPC119PROGRAMID_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -825,12 +825,12 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(127);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddShortAVP(15, tag.GetLength());
-			offset += io_buffer.AddDataAVP(17, tag.GetId());
+			offset += io_buffer.AddCommand((short)Commands.KILLTAG_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, tag.GetLength());
+			offset += io_buffer.AddDataAVP((short)AVPCommands.AVP_TAGID, tag.GetId());
 			// The password is sent the same way as in ProgramID_EPC_C1G1.
-			offset += io_buffer.AddShortAVP(94, passwd);
+			offset += io_buffer.AddShortAVP((short)AVPCommands.AVP_EPCPWD, passwd);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -845,7 +845,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(127);
+			outcome = io_buffer.CheckCommand((short)Commands.KILLTAG_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -885,9 +885,9 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(95);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(34, Antenna);
+			offset += io_buffer.AddCommand((short)Commands.ADDREADPOINT_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, Antenna);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -902,7 +902,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(95);
+			outcome = io_buffer.CheckCommand((short)Commands.ADDREADPOINT_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -935,9 +935,9 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(96);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(34, Antenna);
+			offset += io_buffer.AddCommand((short)Commands.REMOVEREADPOINT_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, Antenna);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -952,7 +952,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(96);
+			outcome = io_buffer.CheckCommand((short)Commands.REMOVEREADPOINT_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -989,9 +989,9 @@ namespace com.renvolor.RFIDLibrary {
 			id = io_buffer.AddHeader();
 			// The antenna AVP is added before the source AVP here, the reverse of AddReadPoint and
 			// RemoveReadPoint.
-			offset += io_buffer.AddCommand(120);
-			offset += io_buffer.AddStringAVP(34, Antenna);
-			offset += io_buffer.AddStringAVP(251, Source);
+			offset += io_buffer.AddCommand((short)Commands.CHECKREADPOINTINSOURCE_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, Antenna);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1006,7 +1006,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(120);
+			outcome = io_buffer.CheckCommand((short)Commands.CHECKREADPOINTINSOURCE_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1014,7 +1014,7 @@ namespace com.renvolor.RFIDLibrary {
 			{
 				// The count is returned in AVP 87 and is read before the status, as in the other
 				// Check queries.
-				res = io_buffer.getShortAVP(87);
+				res = io_buffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)
@@ -1058,11 +1058,11 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(138);
-			offset += io_buffer.AddStringAVP(251, Source);
+			offset += io_buffer.AddCommand((short)Commands.SETSOURCECONFIG_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
 			// The parameter id and its value are sent as separate int AVPs, in this order.
-			offset += io_buffer.AddIntAVP(106, ParType);
-			offset += io_buffer.AddIntAVP(107, ParValue);
+			offset += io_buffer.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, ParType);
+			offset += io_buffer.AddIntAVP((short)AVPCommands.AVP_CONFIGVALUE, ParValue);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1077,7 +1077,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(138);
+			outcome = io_buffer.CheckCommand((short)Commands.SETSOURCECONFIG_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1114,9 +1114,9 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(139);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddIntAVP(106, ParType);
+			offset += io_buffer.AddCommand((short)Commands.GETSOURCECONFIG_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, ParType);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1131,7 +1131,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(139);
+			outcome = io_buffer.CheckCommand((short)Commands.GETSOURCECONFIG_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1139,7 +1139,7 @@ namespace com.renvolor.RFIDLibrary {
 			{
 				// The value is read from the same AVP code that SetSourceConfiguration uses for
 				// the value it sends.
-				value = io_buffer.getIntAVP(107);
+				value = io_buffer.getIntAVP((short)AVPCommands.AVP_CONFIGVALUE);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)
@@ -1181,9 +1181,9 @@ namespace com.renvolor.RFIDLibrary {
 			id = io_buffer.AddHeader();
 			// Add and remove of a notify trigger use different command codes but the same two
 			// string AVPs.
-			offset += io_buffer.AddCommand(64);
-			offset += io_buffer.AddStringAVP(30, Channel);
-			offset += io_buffer.AddStringAVP(32, Trigger);
+			offset += io_buffer.AddCommand((short)Commands.ADDNOTIFYTRIGGER_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Trigger);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1198,7 +1198,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(64);
+			outcome = io_buffer.CheckCommand((short)Commands.ADDNOTIFYTRIGGER_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1234,9 +1234,9 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(66);
-			offset += io_buffer.AddStringAVP(30, Channel);
-			offset += io_buffer.AddStringAVP(32, Trigger);
+			offset += io_buffer.AddCommand((short)Commands.REMOVENOTIFYTRIGGER_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Trigger);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1251,7 +1251,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(66);
+			outcome = io_buffer.CheckCommand((short)Commands.REMOVENOTIFYTRIGGER_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1291,11 +1291,11 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(93);
+			offset += io_buffer.AddCommand((short)Commands.ADDSOURCETOCHANNEL_COMMAND);
 			// The source AVP is written before the channel AVP, although Channel is the first
 			// parameter.
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(30, Channel);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1310,7 +1310,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(93);
+			outcome = io_buffer.CheckCommand((short)Commands.ADDSOURCETOCHANNEL_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1346,10 +1346,10 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(94);
+			offset += io_buffer.AddCommand((short)Commands.REMOVESOURCEFROMCHANNEL_COMMAND);
 			// The AVP order is the same as in AddSourceToChannel.
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(30, Channel);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1364,7 +1364,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(94);
+			outcome = io_buffer.CheckCommand((short)Commands.REMOVESOURCEFROMCHANNEL_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1406,9 +1406,9 @@ namespace com.renvolor.RFIDLibrary {
 			
 			id = io_buffer.AddHeader();
 			// The source AVP is written before the trigger AVP.
-			offset += io_buffer.AddCommand(63);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(32, Trigger);
+			offset += io_buffer.AddCommand((short)Commands.ADDREADTRIGGER_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Trigger);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1423,7 +1423,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(63);
+			outcome = io_buffer.CheckCommand((short)Commands.ADDREADTRIGGER_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1460,9 +1460,9 @@ namespace com.renvolor.RFIDLibrary {
 			id = io_buffer.AddHeader();
 			
 			// The header is added before any AVP, so its id must be read before this line.
-			offset += io_buffer.AddCommand(65);
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(32, Trigger);
+			offset += io_buffer.AddCommand((short)Commands.REMOVEREADTRIGGER_COMMAND);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Trigger);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1477,7 +1477,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(65);
+			outcome = io_buffer.CheckCommand((short)Commands.REMOVEREADTRIGGER_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1516,10 +1516,10 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(119);
+			offset += io_buffer.AddCommand((short)Commands.CHECKSOURCEINCHANNEL_COMMAND);
 			// The source is written before the channel, the reverse of the parameter order.
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(30, Channel);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1534,7 +1534,7 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(119);
+			outcome = io_buffer.CheckCommand((short)Commands.CHECKSOURCEINCHANNEL_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
@@ -1542,7 +1542,7 @@ namespace com.renvolor.RFIDLibrary {
 			{
 				// A count of zero means the channel was not found for this source; errors are
 				// reported only through the status text.
-				res = io_buffer.getShortAVP(87);
+				res = io_buffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)
@@ -1579,10 +1579,10 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(143);
+			offset += io_buffer.AddCommand((short)Commands.CHECKTRIGGERINCHANNEL_COMMAND);
 			// The trigger AVP comes before the channel AVP in this query.
-			offset += io_buffer.AddStringAVP(32, Trigger);
-			offset += io_buffer.AddStringAVP(30, Channel);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Trigger);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1597,13 +1597,13 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(143);
+			outcome = io_buffer.CheckCommand((short)Commands.CHECKTRIGGERINCHANNEL_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
 			try
 			{
-				res = io_buffer.getShortAVP(87);
+				res = io_buffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)
@@ -1640,10 +1640,10 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(142);
+			offset += io_buffer.AddCommand((short)Commands.CHECKSOURCEINTRIGGER_COMMAND);
 			// The source AVP comes before the trigger AVP, the reverse of the parameter order.
-			offset += io_buffer.AddStringAVP(251, Source);
-			offset += io_buffer.AddStringAVP(32, Trigger);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Trigger);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1658,13 +1658,13 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(142);
+			outcome = io_buffer.CheckCommand((short)Commands.CHECKSOURCEINTRIGGER_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
 			try
 			{
-				res = io_buffer.getShortAVP(87);
+				res = io_buffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)
@@ -1701,10 +1701,10 @@ namespace com.renvolor.RFIDLibrary {
 			CAENRFIDReader.IOBuffer io_buffer = new CAENRFIDReader.IOBuffer(m_data_provider);
 			
 			id = io_buffer.AddHeader();
-			offset += io_buffer.AddCommand(144);
+			offset += io_buffer.AddCommand((short)Commands.CHECKCHANNELINTRIGGER_COMMAND);
 			// The channel AVP comes before the trigger AVP, the reverse of the parameter order.
-			offset += io_buffer.AddStringAVP(30, Channel);
-			offset += io_buffer.AddStringAVP(32, Trigger);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
+			offset += io_buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Trigger);
 			io_buffer.SetPacketLength(offset);
 			
 			outcome = io_buffer.SendPacket();
@@ -1719,13 +1719,13 @@ namespace com.renvolor.RFIDLibrary {
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
-			outcome = io_buffer.CheckCommand(144);
+			outcome = io_buffer.CheckCommand((short)Commands.CHECKCHANNELINTRIGGER_COMMAND);
 			if (!outcome)
 				throw new CAENRFIDException("@ Communication Error");
 			
 			try
 			{
-				res = io_buffer.getShortAVP(87);
+				res = io_buffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
 				status = io_buffer.getAVPStatus();
 			}
 			catch (CAENRFIDException ex)

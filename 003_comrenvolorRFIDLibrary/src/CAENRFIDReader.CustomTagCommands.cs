@@ -30,29 +30,29 @@ namespace com.renvolor.RFIDLibrary
             // The index returned here is later passed to CheckHeader, so that the reply is matched
             // against this exact request.
             index = iobuffer.AddHeader();
-            len += iobuffer.AddCommand(168);
+            len += iobuffer.AddCommand((short)Commands.G2CUSTOMCMD_COMMAND);
             if (Source != null)
-                len += iobuffer.AddStringAVP(251, Source);
+                len += iobuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
             if (Tag != null)
             {
-                len += iobuffer.AddShortAVP(15, Tag.GetLength());
-                len += iobuffer.AddDataAVP(17, Tag.GetId());
+                len += iobuffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, Tag.GetLength());
+                len += iobuffer.AddDataAVP((short)AVPCommands.AVP_TAGID, Tag.GetId());
             }
             // The sub-command goes out as a one-byte data attribute (121), not as a short. This is
             // why it is wrapped in a one-element array.
-            len += iobuffer.AddDataAVP(121, _sub);
+            len += iobuffer.AddDataAVP((short)AVPCommands.AVP_SUBCMD, _sub);
             // The payload pair is sent only when Length is non-zero, so callers may pass a null
             // Data along with Length 0. If Length is non-zero, Data must hold at least that many
             // bytes.
             if (Length != 0)
             {
-                len += iobuffer.AddShortAVP(80, Length);
-                len += iobuffer.AddDataAVP(77, Data);
+                len += iobuffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, Length);
+                len += iobuffer.AddDataAVP((short)AVPCommands.AVP_TAG_VALUE, Data);
             }
             // The expected reply length reuses attribute code 80, the same code as the payload
             // length. It is always the last length attribute, so the reader can tell the two apart
             // by position. It is sent even when it is 0.
-            len += iobuffer.AddShortAVP(80, TRLength);
+            len += iobuffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, TRLength);
 
             // The total length has to be set after every attribute has been added. Setting it
             // earlier would leave out bytes appended later.
@@ -73,7 +73,7 @@ namespace com.renvolor.RFIDLibrary
             if (rc == false)
                 throw new CAENRFIDException("@ Communication Error");
 
-            rc = iobuffer.CheckCommand(168);
+            rc = iobuffer.CheckCommand((short)Commands.G2CUSTOMCMD_COMMAND);
             if (rc == false)
                 throw new CAENRFIDException("@ Communication Error");
             try
@@ -82,7 +82,7 @@ namespace com.renvolor.RFIDLibrary
                 // when TRLength is 0. In that case the exception text is searched for the success
                 // status, and a reply with only a status is treated as success with an empty
                 // array.
-                _data = iobuffer.getDataAVP(77, TRLength);
+                _data = iobuffer.getDataAVP((short)AVPCommands.AVP_TAG_VALUE, TRLength);
                 status = iobuffer.getAVPStatus();
             }
             catch (CAENRFIDException e)
@@ -123,20 +123,20 @@ namespace com.renvolor.RFIDLibrary
             index = iobuffer.AddHeader();
             _sub[0] = SubCmd;
 
-            len += iobuffer.AddCommand(168);
-            len += iobuffer.AddStringAVP(251, Source);
-            len += iobuffer.AddShortAVP(15, Tag.GetLength());
-            len += iobuffer.AddDataAVP(17, Tag.GetId());
-            len += iobuffer.AddDataAVP(121, _sub);
+            len += iobuffer.AddCommand((short)Commands.G2CUSTOMCMD_COMMAND);
+            len += iobuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+            len += iobuffer.AddShortAVP((short)AVPCommands.AVP_TAGIDLENGTH, Tag.GetLength());
+            len += iobuffer.AddDataAVP((short)AVPCommands.AVP_TAGID, Tag.GetId());
+            len += iobuffer.AddDataAVP((short)AVPCommands.AVP_SUBCMD, _sub);
             if (Length != 0)
             {
-                len += iobuffer.AddShortAVP(80, Length);
-                len += iobuffer.AddDataAVP(77, Data);
+                len += iobuffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, Length);
+                len += iobuffer.AddDataAVP((short)AVPCommands.AVP_TAG_VALUE, Data);
             }
-            len += iobuffer.AddShortAVP(80, TRLength);
+            len += iobuffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, TRLength);
             // The password is the last attribute, placed after the reply length. The order of
             // attributes matches the overload without a password, plus this trailing attribute.
-            len += iobuffer.AddIntAVP(115, SecurePassword);
+            len += iobuffer.AddIntAVP((short)AVPCommands.AVP_G2PWD, SecurePassword);
 
             iobuffer.SetPacketLength(len);
 
@@ -152,12 +152,12 @@ namespace com.renvolor.RFIDLibrary
             if (rc == false)
                 throw new CAENRFIDException("@ Communication Error");
 
-            rc = iobuffer.CheckCommand(168);
+            rc = iobuffer.CheckCommand((short)Commands.G2CUSTOMCMD_COMMAND);
             if (rc == false)
                 throw new CAENRFIDException("@ Communication Error");
             try
             {
-                _data = iobuffer.getDataAVP(77, TRLength);
+                _data = iobuffer.getDataAVP((short)AVPCommands.AVP_TAG_VALUE, TRLength);
                 status = iobuffer.getAVPStatus();
             }
             catch (CAENRFIDException e)

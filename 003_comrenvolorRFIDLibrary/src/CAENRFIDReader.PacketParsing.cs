@@ -931,7 +931,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 begin = IBuffer.position();
                                 //verifico che nel buffer ci siano parametri letti non validi
-                                s_name = getstringAVP(251, MAX_CHAR_DESCRIPTION);
+                                s_name = getstringAVP((short)AVPCommands.AVP_SOURCE_NAME, MAX_CHAR_DESCRIPTION);
 
 
                                 if (!s_name.Equals(LSource.GetName()))
@@ -958,7 +958,7 @@ namespace com.renvolor.RFIDLibrary
 
                                 // The antenna name may be at most 5 bytes of payload, which is 4
                                 // characters plus the trailing byte.
-                                ant = getstringAVP(34, 5);
+                                ant = getstringAVP((short)AVPCommands.AVP_READPOINT_NAME, 5);
 
                                state = 2;
                             }
@@ -971,7 +971,7 @@ namespace com.renvolor.RFIDLibrary
                             try
                             {
                         
-                                uint[] timestamp_sec = getDateAVP(16);
+                                uint[] timestamp_sec = getDateAVP((short)AVPCommands.AVP_TIMESTAMP);
 
 
                                 timestamp = DateTimeHelper.DateTimeHelperClass.FromUnixSec2DateTime(timestamp_sec[0]);
@@ -994,7 +994,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 // This length becomes the announced size for the tag ID field read
                                 // next.
-                                len = (short)getShortAVP(15);
+                                len = (short)getShortAVP((short)AVPCommands.AVP_TAGIDLENGTH);
 
                                 state = 4;
                             }
@@ -1009,7 +1009,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 begin = IBuffer.position();
 
-                                string_buffer = getDataAVP(17, len);
+                                string_buffer = getDataAVP((short)AVPCommands.AVP_TAGID, len);
                                 tag = new CAENRFIDTag(string_buffer, (short)string_buffer.Length, LSource, ant);
 
 
@@ -1082,7 +1082,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 begin = IBuffer.position();
                                 //verifico che nel buffer ci siano parametri letti non validi
-                                s_name = getstringAVP(251, MAX_CHAR_DESCRIPTION);
+                                s_name = getstringAVP((short)AVPCommands.AVP_SOURCE_NAME, MAX_CHAR_DESCRIPTION);
 
 
                                 if (!s_name.Equals(LSource.GetName()))
@@ -1106,7 +1106,7 @@ namespace com.renvolor.RFIDLibrary
                             try
                             {
 
-                                ant = getstringAVP(34, 5);
+                                ant = getstringAVP((short)AVPCommands.AVP_READPOINT_NAME, 5);
 
                                 state = 2;
                             }
@@ -1118,7 +1118,7 @@ namespace com.renvolor.RFIDLibrary
                         case 2: // TIME_STATE
                             try
                             {
-                                uint[] timestamp_sec = getDateAVP(16);
+                                uint[] timestamp_sec = getDateAVP((short)AVPCommands.AVP_TIMESTAMP);
 
                                 timestamp = DateTimeHelper.DateTimeHelperClass.FromUnixSec2DateTime(timestamp_sec[0]);
 
@@ -1135,7 +1135,7 @@ namespace com.renvolor.RFIDLibrary
                         case 4: // LENGTH_STATE
                             try
                             {
-                                len = (short)getShortAVP(15);
+                                len = (short)getShortAVP((short)AVPCommands.AVP_TAGIDLENGTH);
 
                                 state = 5;
                             }
@@ -1148,7 +1148,7 @@ namespace com.renvolor.RFIDLibrary
                         case 3: // PROTOCOL_STATE
                             try
                             {
-                                protocol = (Proto)getShortAVP(18);
+                                protocol = (Proto)getShortAVP((short)AVPCommands.AVP_TAGTYPE);
                                 // A protocol code that matches none of these cases leaves Protocol
                                 // at its previous value, which is the multiprotocol default for
                                 // the first record.
@@ -1187,7 +1187,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 begin = IBuffer.position();
 
-                                string_buffer = getDataAVP(17, len);
+                                string_buffer = getDataAVP((short)AVPCommands.AVP_TAGID, len);
 
                                 tag = new CAENRFIDTag(string_buffer, Protocol, (short)string_buffer.Length, LSource, ant, 0, timestamp);
 
@@ -1268,7 +1268,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                  begin = IBuffer.position();
                                 //verifico che nel buffer ci siano parametri letti non validi
-                                s_name = getstringAVP(251, MAX_CHAR_DESCRIPTION);
+                                s_name = getstringAVP((short)AVPCommands.AVP_SOURCE_NAME, MAX_CHAR_DESCRIPTION);
 
 
                                 if (!s_name.Equals(LSource.GetName()))
@@ -1289,7 +1289,7 @@ namespace com.renvolor.RFIDLibrary
                             try
                             {
 
-                                ant = getstringAVP(34, 5);
+                                ant = getstringAVP((short)AVPCommands.AVP_READPOINT_NAME, 5);
 
                                 cmd = 2;
                             }
@@ -1301,7 +1301,7 @@ namespace com.renvolor.RFIDLibrary
                         case 2: // CAENRFIDTag.OperationState.TIME_STATE:
                             try
                             {
-                                uint[] timestamp_sec = getDateAVP(16);
+                                uint[] timestamp_sec = getDateAVP((short)AVPCommands.AVP_TIMESTAMP);
 
                                 timestamp = DateTimeHelper.DateTimeHelperClass.FromUnixSec2DateTime((timestamp_sec[0]));
 
@@ -1319,7 +1319,7 @@ namespace com.renvolor.RFIDLibrary
                         case 4: // LENGTH_STATE:
                             try
                             {
-                                len = (short)getShortAVP(15);
+                                len = (short)getShortAVP((short)AVPCommands.AVP_TAGIDLENGTH);
 
                                 cmd = 5;
                             }
@@ -1333,7 +1333,7 @@ namespace com.renvolor.RFIDLibrary
                             try
                             {
                                
-                                protocol = (Proto)getShortAVP(18);
+                                protocol = (Proto)getShortAVP((short)AVPCommands.AVP_TAGTYPE);
                                 switch (protocol)
                                 {
                                     case Proto.PROTO_ISO180006B:
@@ -1372,7 +1372,7 @@ namespace com.renvolor.RFIDLibrary
                                 // The EPC is held in string_buffer until the last optional field
                                 // is parsed, because the tag object is built only once every
                                 // enabled field has been read.
-                                string_buffer = getDataAVP(17, len);
+                                string_buffer = getDataAVP((short)AVPCommands.AVP_TAGID, len);
 
                                 if (rssi)
                                 {
@@ -1428,7 +1428,7 @@ namespace com.renvolor.RFIDLibrary
                                 
                                 begin = IBuffer.position();
 
-                                string_buffer = getDataAVPCompact(17);
+                                string_buffer = getDataAVPCompact((short)AVPCommands.AVP_TAGID);
 
                                 
                                 if (rssi)
@@ -1468,7 +1468,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 // temp_rssi also stays set across records, so with rssi off every
                                 // tag carries the initial value of 0.
-                                temp_rssi = (short)getShortAVP(122);
+                                temp_rssi = (short)getShortAVP((short)AVPCommands.AVP_RSSI);
 
                                 if (TID)
                                 {
@@ -1506,7 +1506,7 @@ namespace com.renvolor.RFIDLibrary
                         case 9:
                             try
                             {
-                                TIDlen = (short)getShortAVP(80);
+                                TIDlen = (short)getShortAVP((short)AVPCommands.AVP_LENGTH);
 
                                 // A TID length of zero means no TID field follows, so state 10 is
                                 // skipped and the next optional field or tag creation follows
@@ -1559,7 +1559,7 @@ namespace com.renvolor.RFIDLibrary
 
                                 // The TID is read into id; a record whose TID length is zero
                                 // empties it in state 9.
-                                id = getDataAVP(77, TIDlen);
+                                id = getDataAVP((short)AVPCommands.AVP_TAG_VALUE, TIDlen);
 
                                 if (XPC)
                                 {
@@ -1598,7 +1598,7 @@ namespace com.renvolor.RFIDLibrary
 
                                 // The XPC payload may be at most 4 bytes and the PC payload at
                                 // most 2 bytes.
-                                XPCbuf = getDataAVP(124, 4);
+                                XPCbuf = getDataAVP((short)AVPCommands.AVP_XPC, 4);
                                 
                                 if (PC)
                                 {
@@ -1633,7 +1633,7 @@ namespace com.renvolor.RFIDLibrary
                             {
 
 
-                                PCbuf = getDataAVP(125, 2);
+                                PCbuf = getDataAVP((short)AVPCommands.AVP_PC, 2);
                                 
 
                                 tag = new CAENRFIDTag(string_buffer, Protocol, (short)string_buffer.Length, LSource, ant, temp_rssi, id, timestamp, XPCbuf, PCbuf);
@@ -1701,7 +1701,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 begin = IBuffer.position();
                                 //lunghezza del messaggio
-                                len = (short)getShortAVP(15);
+                                len = (short)getShortAVP((short)AVPCommands.AVP_TAGIDLENGTH);
                                 cmd = 1;
 
 
@@ -1717,7 +1717,7 @@ namespace com.renvolor.RFIDLibrary
                         case 1:
                             try
                             {
-                                protocol = (Proto)getShortAVP(18);
+                                protocol = (Proto)getShortAVP((short)AVPCommands.AVP_TAGTYPE);
                                 // The protocol value is not mapped here. It is passed to the
                                 // notification object as its raw short.
                                 switch (protocol)
@@ -1750,7 +1750,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 begin = IBuffer.position();
 
-                                string_buffer = getDataAVP(17, len);
+                                string_buffer = getDataAVP((short)AVPCommands.AVP_TAGID, len);
 
                                 cmd = 3;
                             }
@@ -1764,7 +1764,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 // RSSI is read here as a four-byte int field of type 14, unlike
                                 // the two-byte type 122 field used for tag lists.
-                                temp_rssi = getIntAVP(14);
+                                temp_rssi = getIntAVP((short)AVPCommands.AVP_EVENTTYPE);
 
                                 cmd = 4;
                             }
@@ -1779,7 +1779,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 // The field with type 251 holds the source name in tag lists, but
                                 // here it fills the antenna argument of the notification.
-                                ant = getstringAVP(251, MAX_CHAR_DESCRIPTION);
+                                ant = getstringAVP((short)AVPCommands.AVP_SOURCE_NAME, MAX_CHAR_DESCRIPTION);
 
                                 cmd = 5;
                             }
@@ -1792,7 +1792,7 @@ namespace com.renvolor.RFIDLibrary
                         case 5:
                             try
                             {
-                                uint[] timestamp_sec = getDateAVP(16);
+                                uint[] timestamp_sec = getDateAVP((short)AVPCommands.AVP_TIMESTAMP);
 
                                 timestamp = DateTimeHelper.DateTimeHelperClass.FromUnixSec2DateTime(timestamp_sec[0]);
 

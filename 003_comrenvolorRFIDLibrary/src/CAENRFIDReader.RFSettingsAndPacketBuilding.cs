@@ -288,7 +288,7 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(162);
+            avp_length += ioBuffer.AddCommand((short)Commands.GETRFREGULATION_COMMAND);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -301,13 +301,13 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(162);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GETRFREGULATION_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
                 // The status is read after the value, so a failing reader surfaces from
                 // getShortAVP before the status text is seen.
-                channel = ioBuffer.getShortAVP(119);
+                channel = ioBuffer.getShortAVP((short)AVPCommands.AVP_RF_REGULATION);
                 avp_reply = ioBuffer.getAVPStatus();
             	}
             catch (CAENRFIDException e)
@@ -338,8 +338,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(161);
-            avp_length += ioBuffer.AddShortAVP(119, (short)RFRegulation);
+            avp_length += ioBuffer.AddCommand((short)Commands.SETRFREGULATION_COMMAND);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_RF_REGULATION, (short)RFRegulation);
 
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
@@ -353,7 +353,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(161);
+            packetOk = ioBuffer.CheckCommand((short)Commands.SETRFREGULATION_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
 
@@ -379,7 +379,7 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(164);
+            avp_length += ioBuffer.AddCommand((short)Commands.GETCHANNEL_COMMAND);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -392,11 +392,11 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(164);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GETCHANNEL_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
-                channel = ioBuffer.getShortAVP(120);
+                channel = ioBuffer.getShortAVP((short)AVPCommands.AVP_RFCHANNEL);
                 avp_reply = ioBuffer.getAVPStatus();
             }
             catch (CAENRFIDException e)
@@ -425,8 +425,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(163);
-            avp_length += ioBuffer.AddShortAVP(120, Channel);
+            avp_length += ioBuffer.AddCommand((short)Commands.SETCHANNEL_COMMAND);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_RFCHANNEL, Channel);
 
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
@@ -440,7 +440,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(163);
+            packetOk = ioBuffer.CheckCommand((short)Commands.SETCHANNEL_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
 
@@ -463,7 +463,7 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(160);
+            avp_length += ioBuffer.AddCommand((short)Commands.GETLBTMODE_COMMAND);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -476,11 +476,11 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(160);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GETLBTMODE_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
-                channel = ioBuffer.getShortAVP(87);
+                channel = ioBuffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
                 avp_reply = ioBuffer.getAVPStatus();
             }
             catch (CAENRFIDException e)
@@ -507,8 +507,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(159);
-            avp_length += ioBuffer.AddShortAVP(87, LBTMode);
+            avp_length += ioBuffer.AddCommand((short)Commands.SETLBTMODE_COMMAND);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_BOOLEAN, LBTMode);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -521,7 +521,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(159);
+            packetOk = ioBuffer.CheckCommand((short)Commands.SETLBTMODE_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
             if (avp_reply.Equals("Status_OK"))
@@ -544,7 +544,7 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(160);
+            avp_length += ioBuffer.AddCommand((short)Commands.GETLBTMODE_COMMAND);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -557,11 +557,11 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(160);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GETLBTMODE_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
-                channel = ioBuffer.getShortAVP(87);
+                channel = ioBuffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
                 avp_reply = ioBuffer.getAVPStatus();
             }
             catch (CAENRFIDException e)
@@ -586,8 +586,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(159);
-            avp_length += ioBuffer.AddShortAVP(87, enable);
+            avp_length += ioBuffer.AddCommand((short)Commands.SETLBTMODE_COMMAND);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_BOOLEAN, enable);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -600,7 +600,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(159);
+            packetOk = ioBuffer.CheckCommand((short)Commands.SETLBTMODE_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
 
@@ -627,8 +627,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(128);
-            avp_length += ioBuffer.AddShortAVP(95, (short)OnOff);
+            avp_length += ioBuffer.AddCommand((short)Commands.RFONOFF_COMMAND);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_RFONOFF, (short)OnOff);
 
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
@@ -642,7 +642,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(128);
+            packetOk = ioBuffer.CheckCommand((short)Commands.RFONOFF_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
 
@@ -674,8 +674,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(165);
-            avp_length += ioBuffer.AddStringAVP(251, Source);
+            avp_length += ioBuffer.AddCommand((short)Commands.RESETSESSION_COMMAND);
+            avp_length += ioBuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -688,7 +688,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(165);
+            packetOk = ioBuffer.CheckCommand((short)Commands.RESETSESSION_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
 
@@ -716,8 +716,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(167);
-            avp_length += ioBuffer.AddStringAVP(30, Channel.GetName());
+            avp_length += ioBuffer.AddCommand((short)Commands.GETCHANNELDATA_COMMAND);
+            avp_length += ioBuffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel.GetName());
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -730,7 +730,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(167);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GETCHANNELDATA_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
@@ -773,8 +773,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(169);
-            avp_length += ioBuffer.AddStringAVP(30, Channel);
+            avp_length += ioBuffer.AddCommand((short)Commands.GETCHANNELSTATUS_COMMAND);
+            avp_length += ioBuffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Channel);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -787,11 +787,11 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(169);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GETCHANNELSTATUS_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
-                channel = ioBuffer.getShortAVP(87);
+                channel = ioBuffer.getShortAVP((short)AVPCommands.AVP_BOOLEAN);
                 avp_reply = ioBuffer.getAVPStatus();
             }
             catch (CAENRFIDException e)
@@ -825,7 +825,7 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(137);
+            avp_length += ioBuffer.AddCommand((short)Commands.GETIODIRECTION_COMMAND);
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
             //Send the packet
@@ -838,11 +838,11 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(137);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GETIODIRECTION_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
-                direction = ioBuffer.getIntAVP(105);
+                direction = ioBuffer.getIntAVP((short)AVPCommands.AVP_IOREGISTER);
                 avp_reply = ioBuffer.getAVPStatus();
             }
             catch (CAENRFIDException e)
@@ -870,8 +870,8 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(136);
-            avp_length += ioBuffer.AddIntAVP(105, IODirection);
+            avp_length += ioBuffer.AddCommand((short)Commands.SETIODIRECTION_COMMAND);
+            avp_length += ioBuffer.AddIntAVP((short)AVPCommands.AVP_IOREGISTER, IODirection);
 
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
@@ -885,7 +885,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(136);
+            packetOk = ioBuffer.CheckCommand((short)Commands.SETIODIRECTION_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
 
@@ -917,12 +917,12 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(131);
-            avp_length += ioBuffer.AddIntAVP(96, baud);
-            avp_length += ioBuffer.AddIntAVP(97, datab);
-            avp_length += ioBuffer.AddIntAVP(98, stopb);
-            avp_length += ioBuffer.AddIntAVP(99, (int)parity);
-            avp_length += ioBuffer.AddIntAVP(100, (int)flowc);
+            avp_length += ioBuffer.AddCommand((short)Commands.SETRS232_COMMAND);
+            avp_length += ioBuffer.AddIntAVP((short)AVPCommands.AVP_BAUDRATE, baud);
+            avp_length += ioBuffer.AddIntAVP((short)AVPCommands.AVP_DATABIT, datab);
+            avp_length += ioBuffer.AddIntAVP((short)AVPCommands.AVP_STOPBITS, stopb);
+            avp_length += ioBuffer.AddIntAVP((short)AVPCommands.AVP_PARITY, (int)parity);
+            avp_length += ioBuffer.AddIntAVP((short)AVPCommands.AVP_FLOWCONTROL, (int)flowc);
 
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
@@ -936,7 +936,7 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(131);
+            packetOk = ioBuffer.CheckCommand((short)Commands.SETRS232_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             avp_reply = ioBuffer.getAVPStatus();
 
@@ -976,12 +976,12 @@ namespace com.renvolor.RFIDLibrary
             //Add header
             pid = ioBuffer.AddHeader();
             //Add AVP
-            avp_length += ioBuffer.AddCommand(133);
-            avp_length += ioBuffer.AddStringAVP(251, Source);
-            avp_length += ioBuffer.AddShortAVP(102, (short)code);
-            avp_length += ioBuffer.AddShortAVP(78, Address);
-            avp_length += ioBuffer.AddShortAVP(103, BitMask);
-            avp_length += ioBuffer.AddDataAVP(77, Data);
+            avp_length += ioBuffer.AddCommand((short)Commands.GROUPSELUNSEL_COMMAND);
+            avp_length += ioBuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_SELUNSEL_OP, (short)code);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, Address);
+            avp_length += ioBuffer.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, BitMask);
+            avp_length += ioBuffer.AddDataAVP((short)AVPCommands.AVP_TAG_VALUE, Data);
 
             //Update packet length
             ioBuffer.SetPacketLength(avp_length);
@@ -995,11 +995,11 @@ namespace com.renvolor.RFIDLibrary
             packetOk = ioBuffer.CheckHeader(pid);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             //Check command
-            packetOk = ioBuffer.CheckCommand(133);
+            packetOk = ioBuffer.CheckCommand((short)Commands.GROUPSELUNSEL_COMMAND);
             if (!packetOk) throw new CAENRFIDException("@ Communication Error");
             try
             {
-                id = ioBuffer.getDataAVP(17, 8);
+                id = ioBuffer.getDataAVP((short)AVPCommands.AVP_TAGID, 8);
                 // The ISO 18000-6b id is read as eight bytes and stamped with the local time of
                 // the reply, not the time of the read.
                 tag = new CAENRFIDTag(id, CAENRFIDProtocol.CAENRFID_ISO18000_6b, 8, GetSource(Source), "", 0, DateTime.Now);
@@ -1150,7 +1150,7 @@ namespace com.renvolor.RFIDLibrary
                             if (!packetOk) continue;
                             packetOk = mBuffer.CheckHeader(HeaderID);
                             if (!packetOk) continue;
-                            packetOk = mBuffer.CheckCommand(19);
+                            packetOk = mBuffer.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
                             if (!packetOk) continue;
                             l = mBuffer.getNotFramedTags(TheSource, ThereIsRSSI, ThereIsTID, out timeout);
 

@@ -78,8 +78,8 @@ public partial class CAENRFIDReader : IDisposable
         // counted before SetPacketLength.
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(114);
-        myLength += EngioBuf.AddShortAVP(81, BitRateH);
+        myLength += EngioBuf.AddCommand((short)Commands.SETMODULATION_COMMAND);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_MODULATION, BitRateH);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
 
@@ -98,7 +98,7 @@ public partial class CAENRFIDReader : IDisposable
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand(114);
+        result = EngioBuf.CheckCommand((short)Commands.SETMODULATION_COMMAND);
 
 
         if (result == false)
@@ -148,8 +148,8 @@ public partial class CAENRFIDReader : IDisposable
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
 
-        myLength += EngioBuf.AddCommand(116);
-        myLength += EngioBuf.AddIntAVP(84, ProtocolH);
+        myLength += EngioBuf.AddCommand((short)Commands.SETPROTOCOL_COMMAND);
+        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_PROTOCOL_NAME, ProtocolH);
 
         EngioBuf.SetPacketLength(myLength);
 
@@ -169,7 +169,7 @@ public partial class CAENRFIDReader : IDisposable
             throw new CAENRFIDException("@ Communication Error");
 
 
-        result = EngioBuf.CheckCommand(116);
+        result = EngioBuf.CheckCommand((short)Commands.SETPROTOCOL_COMMAND);
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
@@ -209,8 +209,8 @@ public partial class CAENRFIDReader : IDisposable
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
 
-        myLength += EngioBuf.AddCommand(145);
-        myLength += EngioBuf.AddShortAVP(110,EventModeH);
+        myLength += EngioBuf.AddCommand((short)Commands.SETEVENTMODE_COMMAND);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_EVENTMODE,EventModeH);
 
         EngioBuf.SetPacketLength(myLength);
         result=EngioBuf.SendPacket();
@@ -228,7 +228,7 @@ public partial class CAENRFIDReader : IDisposable
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand(145);
+        result = EngioBuf.CheckCommand((short)Commands.SETEVENTMODE_COMMAND);
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
@@ -254,8 +254,8 @@ public partial class CAENRFIDReader : IDisposable
         short myPacketid;
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(118);
-        myLength += EngioBuf.AddStringAVP(34, ReadPoint);
+        myLength += EngioBuf.AddCommand((short)Commands.CHECKREADPOINTSTATE);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -266,7 +266,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(118);
+        result = EngioBuf.CheckCommand((short)Commands.CHECKREADPOINTSTATE);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -274,7 +274,7 @@ public partial class CAENRFIDReader : IDisposable
         {
             // The value is read before the status. A missing attribute therefore throws even when
             // the reader reported an error status.
-            ReadPointStatusH = EngioBuf.getIntAVP(86);
+            ReadPointStatusH = EngioBuf.getIntAVP((short)AVPCommands.AVP_READPOINT_STATUS);
             AVPStatus = EngioBuf.getAVPStatus();
         }
         catch (CAENRFIDException e)
@@ -315,10 +315,10 @@ public partial class CAENRFIDReader : IDisposable
         short myPacketid;
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(180);
-        myLength += EngioBuf.AddStringAVP(34, ReadPoint);
-        myLength += EngioBuf.AddIntAVP(106, 14);
-        myLength += EngioBuf.AddIntAVP(107, 0);
+        myLength += EngioBuf.AddCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
+        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, 14);
+        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGVALUE, 0);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -329,12 +329,12 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(180);
+        result = EngioBuf.CheckCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         try
         {
-            Vswr = EngioBuf.getFloatAVP(83);
+            Vswr = EngioBuf.getFloatAVP((short)AVPCommands.AVP_VSWR);
             AVPStatus = EngioBuf.getAVPStatus();
         }
         catch (CAENRFIDException e)
@@ -358,11 +358,11 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(180);
-        myLength += EngioBuf.AddStringAVP(34, ReadPoint);
+        myLength += EngioBuf.AddCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
         // The parameter enum is cast to short and sent as an int attribute.
-        myLength += EngioBuf.AddIntAVP(106, (short) MatchParam);
-        myLength += EngioBuf.AddIntAVP(107, MatchParamValue);
+        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, (short) MatchParam);
+        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGVALUE, MatchParamValue);
         EngioBuf.SetPacketLength(myLength);
 
         result = EngioBuf.SendPacket();
@@ -379,14 +379,14 @@ public partial class CAENRFIDReader : IDisposable
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand(180);
+        result = EngioBuf.CheckCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
         try
         {
-            Vswr = EngioBuf.getFloatAVP(83);
+            Vswr = EngioBuf.getFloatAVP((short)AVPCommands.AVP_VSWR);
             AVPStatus = EngioBuf.getAVPStatus();
         }
         catch (CAENRFIDException e)
@@ -414,7 +414,7 @@ public partial class CAENRFIDReader : IDisposable
         short myPacketid;
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(125);
+        myLength += EngioBuf.AddCommand((short)Commands.GETEXBIT_COMMAND);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -425,12 +425,12 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(125);
+        result = EngioBuf.CheckCommand((short)Commands.GETEXBIT_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         try
         {
-            excBIT = EngioBuf.getShortAVP(93);
+            excBIT = EngioBuf.getShortAVP((short)AVPCommands.AVP_EXBIT_STATUS);
             AVPStatus = EngioBuf.getAVPStatus();
         }
         catch (CAENRFIDException e)
@@ -454,8 +454,8 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(123);
-        myLength += EngioBuf.AddShortAVP(91, exBit);
+        myLength += EngioBuf.AddCommand((short)Commands.DE_SBCTRL_COMMAND);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_DE_SBENA, exBit);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -466,7 +466,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(123);
+        result = EngioBuf.CheckCommand((short)Commands.DE_SBCTRL_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         AVPStatus = EngioBuf.getAVPStatus();
@@ -491,10 +491,10 @@ public partial class CAENRFIDReader : IDisposable
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
 
-        myLength += EngioBuf.AddCommand(122);
-        myLength += EngioBuf.AddStringAVP(88, IPAddress);
-        myLength += EngioBuf.AddStringAVP(89, NetMask);
-        myLength += EngioBuf.AddStringAVP(90, Gateway);
+        myLength += EngioBuf.AddCommand((short)Commands.SETNETWORK_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_IPADDRESS, IPAddress);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_IPNETMASK, NetMask);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_IPGATEWAY, Gateway);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -505,7 +505,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(122);
+        result = EngioBuf.CheckCommand((short)Commands.SETNETWORK_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         AVPStatus = EngioBuf.getAVPStatus();
@@ -526,8 +526,8 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(170);
-        myLength += EngioBuf.AddShortAVP(123, option);
+        myLength += EngioBuf.AddCommand((short)Commands.SETREADEROPTIONS_COMMAND);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_OPTION, option);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -538,7 +538,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(170);
+        result = EngioBuf.CheckCommand((short)Commands.SETREADEROPTIONS_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         AVPStatus = EngioBuf.getAVPStatus();
@@ -561,8 +561,8 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(172);
-        myLength += EngioBuf.AddIntAVP(115, Password);
+        myLength += EngioBuf.AddCommand((short)Commands.SETADMINPWD_COMMAND);
+        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_G2PWD, Password);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -573,7 +573,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(172);
+        result = EngioBuf.CheckCommand((short)Commands.SETADMINPWD_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         AVPStatus = EngioBuf.getAVPStatus();
@@ -593,8 +593,8 @@ public partial class CAENRFIDReader : IDisposable
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
 
-        myLength += EngioBuf.AddCommand(173);
-        myLength += EngioBuf.AddIntAVP(115, Password);
+        myLength += EngioBuf.AddCommand((short)Commands.LOGIN_COMMAND);
+        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_G2PWD, Password);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -605,7 +605,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(173);
+        result = EngioBuf.CheckCommand((short)Commands.LOGIN_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -625,7 +625,7 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(174);
+        myLength += EngioBuf.AddCommand((short)Commands.LOGOUT_COMMAND);
         EngioBuf.SetPacketLength(myLength);
 
         result = EngioBuf.SendPacket();
@@ -640,7 +640,7 @@ public partial class CAENRFIDReader : IDisposable
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand(174);
+        result = EngioBuf.CheckCommand((short)Commands.LOGOUT_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         AVPStatus = EngioBuf.getAVPStatus();
@@ -662,8 +662,8 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(132);
-        myLength += EngioBuf.AddStringAVP(101, DateTime);
+        myLength += EngioBuf.AddCommand((short)Commands.SETDATETIME_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_DATETIME, DateTime);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -674,7 +674,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(132);
+        result = EngioBuf.CheckCommand((short)Commands.SETDATETIME_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         AVPStatus = EngioBuf.getAVPStatus();
@@ -698,7 +698,7 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(156);
+        myLength += EngioBuf.AddCommand((short)Commands.G2GETQ_COMMAND);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -709,13 +709,13 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(156);
+        result = EngioBuf.CheckCommand((short)Commands.G2GETQ_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
         try
         {
-            Q = EngioBuf.getShortAVP(117);
+            Q = EngioBuf.getShortAVP((short)AVPCommands.AVP_G2Q);
             AVPStatus = EngioBuf.getAVPStatus();
         }
         catch (CAENRFIDException e)
@@ -740,8 +740,8 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(155);
-        myLength += EngioBuf.AddShortAVP(117, Q);
+        myLength += EngioBuf.AddCommand((short)Commands.G2SETQ_COMMAND);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_G2Q, Q);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
 
@@ -756,7 +756,7 @@ public partial class CAENRFIDReader : IDisposable
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand(155);
+        result = EngioBuf.CheckCommand((short)Commands.G2SETQ_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -781,8 +781,8 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(18);
-        myLength += EngioBuf.AddStringAVP(251, Source);
+        myLength += EngioBuf.AddCommand((short)Commands.RAWREADID_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -793,7 +793,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(18);
+        result = EngioBuf.CheckCommand((short)Commands.RAWREADID_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -830,8 +830,8 @@ public partial class CAENRFIDReader : IDisposable
 
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand(19);
-        myLength += EngioBuf.AddStringAVP(251, Source);
+        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
         EngioBuf.SetPacketLength(myLength);
         result = EngioBuf.SendPacket();
         if (result == false)
@@ -842,7 +842,7 @@ public partial class CAENRFIDReader : IDisposable
         result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand(19);
+        result = EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -929,12 +929,12 @@ public partial class CAENRFIDReader : IDisposable
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
 
-        myLength += EngioBuf.AddCommand(19);
-        myLength += EngioBuf.AddStringAVP(251, Source);
-        myLength += EngioBuf.AddShortAVP(80, temp_flag);
-        myLength += EngioBuf.AddDataAVP(17,  Mask);
-        myLength += EngioBuf.AddShortAVP(78, position);
-        myLength += EngioBuf.AddShortAVP(103, flag);
+        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_LENGTH, temp_flag);
+        myLength += EngioBuf.AddDataAVP((short)AVPCommands.AVP_TAGID,  Mask);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
 
         EngioBuf.SetPacketLength(myLength);
         result=EngioBuf.SendPacket();
@@ -946,7 +946,7 @@ public partial class CAENRFIDReader : IDisposable
         result=EngioBuf.CheckHeader(myPacketid);
         if (result==false)
             throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.CheckCommand(19);
+        result=EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
 
@@ -1028,15 +1028,15 @@ public partial class CAENRFIDReader : IDisposable
         CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
         myPacketid = EngioBuf.AddHeader();
 
-        myLength += EngioBuf.AddCommand(19);
-        myLength += EngioBuf.AddStringAVP(251, Source);
+        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
         // The memory bank goes in attribute 113, ahead of the mask attributes, and this is the
         // only difference from the overload without a bank.
-        myLength += EngioBuf.AddShortAVP(113, bank);
-        myLength += EngioBuf.AddShortAVP(80,temp_flag);
-        myLength += EngioBuf.AddDataAVP(17,  Mask);
-        myLength += EngioBuf.AddShortAVP(78, position);
-        myLength += EngioBuf.AddShortAVP(103, flag);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_MEMBANCK, bank);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_LENGTH,temp_flag);
+        myLength += EngioBuf.AddDataAVP((short)AVPCommands.AVP_TAGID,  Mask);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
 
         EngioBuf.SetPacketLength(myLength);
         result=EngioBuf.SendPacket();
@@ -1048,7 +1048,7 @@ public partial class CAENRFIDReader : IDisposable
         result=EngioBuf.CheckHeader(myPacketid);
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.CheckCommand(19);
+        result=EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
 
@@ -1177,14 +1177,14 @@ public partial class CAENRFIDReader : IDisposable
         // matched to this inventory.
         m_data_provider.SetInventoryPID(myPacketid);
 
-        myLength += EngioBuf.AddCommand(19);
-        myLength += EngioBuf.AddStringAVP(251, Source);
+        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
         // Bits 0x0002, 0x0004, 0x0020 and the high byte of flag travel unchanged here, so a
         // singulated or revisited request reaches the reader with those bits intact.
-        myLength += EngioBuf.AddShortAVP(80, temp_flag);
-        myLength += EngioBuf.AddDataAVP(17, Mask);
-        myLength += EngioBuf.AddShortAVP(78, position);
-        myLength += EngioBuf.AddShortAVP(103, flag);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_LENGTH, temp_flag);
+        myLength += EngioBuf.AddDataAVP((short)AVPCommands.AVP_TAGID, Mask);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
+        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
 
         EngioBuf.SetPacketLength(myLength);
         result=EngioBuf.SendPacket();
@@ -1205,7 +1205,7 @@ public partial class CAENRFIDReader : IDisposable
             return false;
         }
 
-        result=EngioBuf.CheckCommand(19);
+        result=EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result==false)
         return false;
 

@@ -91,7 +91,7 @@ namespace com.renvolor.RFIDLibrary
                                     // source name, the buffer can be rewound and the same bytes
                                     // read again as a status AVP.
                                     oldIndex = IBuffer.position();
-                                    SourceCur = this.getstringAVP(251, MAX_CHAR_DESCRIPTION);
+                                    SourceCur = this.getstringAVP((short)AVPCommands.AVP_SOURCE_NAME, MAX_CHAR_DESCRIPTION);
                                     // A source name that does not match LSource is treated like a
                                     // missing source AVP. The catch below rewinds and reads a
                                     // status, so such a packet is never decoded as a tag.
@@ -115,7 +115,7 @@ namespace com.renvolor.RFIDLibrary
                             case 1: //source name AVP
                                 try
                                 {
-                                    antID = this.getstringAVP(34, 5);
+                                    antID = this.getstringAVP((short)AVPCommands.AVP_READPOINT_NAME, 5);
                                     AVPCase=2; }
                                 catch (Exception e)
                                 {
@@ -125,7 +125,7 @@ namespace com.renvolor.RFIDLibrary
                             case 2:
                                 try
                                 {
-                                    UInt32[] ts = getDateAVP(16);
+                                    UInt32[] ts = getDateAVP((short)AVPCommands.AVP_TIMESTAMP);
                                     // ts[0] holds whole seconds and ts[1] a sub-second part. The
                                     // sub-second part is divided by 1000 as an integer before it
                                     // is added as milliseconds, so the fraction below one unit is
@@ -143,7 +143,7 @@ namespace com.renvolor.RFIDLibrary
                                     // FrameSize starts at 12 and is replaced here by the size the
                                     // reader reports. Case 5 then uses it as the expected length
                                     // of the tag data.
-                                    FrameSize = getShortAVP(15);
+                                    FrameSize = getShortAVP((short)AVPCommands.AVP_TAGIDLENGTH);
                                     AVPCase = 5;
                                 }
                                 catch (Exception e) { throw new CAENRFIDException("@ Communication Error"); }
@@ -152,7 +152,7 @@ namespace com.renvolor.RFIDLibrary
                                 try
                                 {
                                     
-                                    ProtocolCur = (Proto)getShortAVP(18);
+                                    ProtocolCur = (Proto)getShortAVP((short)AVPCommands.AVP_TAGTYPE);
                                     // A protocol code not listed here leaves ProtocolLib at its
                                     // previous value, which is CAENRFID_MULTYPROTOCOL unless an
                                     // earlier pass changed it.
@@ -176,7 +176,7 @@ namespace com.renvolor.RFIDLibrary
                                 try
                                 {
                                     oldIndex = IBuffer.position();
-                                    data = getDataAVP(17, FrameSize);
+                                    data = getDataAVP((short)AVPCommands.AVP_TAGID, FrameSize);
 
                                     // The optional fields are read in a fixed order: RSSI, then
                                     // TID, then XPC, then PC. Each flag that is false is skipped.
@@ -210,7 +210,7 @@ namespace com.renvolor.RFIDLibrary
                                     ProtocolLib = CAENRFIDProtocol.CAENRFID_EPC_C1G2;
                                     antID = "Ant0";
                                     oldIndex = IBuffer.position();
-                                    data = getDataAVPCompact(17);
+                                    data = getDataAVPCompact((short)AVPCommands.AVP_TAGID);
 
                                     if (rssi) { AVPCase = 8; }
                                     else if (TID) { AVPCase = 9; }
@@ -232,7 +232,7 @@ namespace com.renvolor.RFIDLibrary
                             case 8://RSSI
                             try
                             {
-                                RSSI=this.getShortAVP(122);
+                                RSSI=this.getShortAVP((short)AVPCommands.AVP_RSSI);
                                 if (TID) { AVPCase = 9; }
                                 else if (XPC) { AVPCase = 11; }
                                 else if (PC) { AVPCase = 12; }
@@ -251,7 +251,7 @@ namespace com.renvolor.RFIDLibrary
                                 // This reads a length, not the TID itself. A length of 0 means no
                                 // TID bytes follow, and the record is finished or passed on to the
                                 // XPC or PC step.
-                                FrameSize = this.getShortAVP(80);
+                                FrameSize = this.getShortAVP((short)AVPCommands.AVP_LENGTH);
                                 if(FrameSize ==0)
                                 {
                                     if (XPC) { AVPCase = 11; }
@@ -276,7 +276,7 @@ namespace com.renvolor.RFIDLibrary
                                 // The TID bytes go into the variable named pc. That variable is
                                 // what the tag constructors receive as the extended data argument,
                                 // here and in the XPC and PC steps that follow.
-                                pc = getDataAVP(77, FrameSize);
+                                pc = getDataAVP((short)AVPCommands.AVP_TAG_VALUE, FrameSize);
                                 if (XPC) { AVPCase = 11; }
                                 else if (PC) { AVPCase = 12; }
                                 else
@@ -292,7 +292,7 @@ namespace com.renvolor.RFIDLibrary
                             try
                             {
                                 // The XPC field is read with a fixed length of 4 bytes.
-                                xpc = getDataAVP(124,4);
+                                xpc = getDataAVP((short)AVPCommands.AVP_XPC,4);
                                 if (PC) { AVPCase = 12; }
                                 else
                                 {
@@ -308,7 +308,7 @@ namespace com.renvolor.RFIDLibrary
                             {
                                 // This field is read with a fixed length of 2 bytes. This step
                                 // always builds the tag, because it is the last optional field.
-                                xpcrfu = getDataAVP(125,2);
+                                xpcrfu = getDataAVP((short)AVPCommands.AVP_PC,2);
                                 
                                 Tag = new CAENRFIDTag(data, ProtocolLib, (short)data.Length, LSource, antID, RSSI,pc, dt,xpc,xpcrfu);
                                 AVPCase=0;
@@ -386,7 +386,7 @@ namespace com.renvolor.RFIDLibrary
                                 try
                                 {
                                     oldIndex = IBuffer.position();
-                                    SourceCur = this.getstringAVP(251,MAX_CHAR_DESCRIPTION);
+                                    SourceCur = this.getstringAVP((short)AVPCommands.AVP_SOURCE_NAME,MAX_CHAR_DESCRIPTION);
                                     // A failed match rewinds the buffer and reads a status, as in
                                     // getFramedTag. Here, though, AVPCase is not reset after the
                                     // status, because moving the position to the end is what ends
@@ -403,7 +403,7 @@ namespace com.renvolor.RFIDLibrary
                         case 1: //source name AVP
                                 try
                                 {
-                                    antID = this.getstringAVP(34,5);
+                                    antID = this.getstringAVP((short)AVPCommands.AVP_READPOINT_NAME,5);
                                     AVPCase=2; }
                                 catch (Exception e)
                                 {throw new CAENRFIDException("@ Communication Error");}
@@ -412,7 +412,7 @@ namespace com.renvolor.RFIDLibrary
                         case 2://TIMESTAMP
                             try
                             {
-                                ts = this.getDateAVP(16);
+                                ts = this.getDateAVP((short)AVPCommands.AVP_TIMESTAMP);
                                 dt = DateTimeHelperClass.FromUnixSec2DateTime((long)ts[0]);
                                 dt = dt.AddMilliseconds((double)(ts[1] / 1000));
                                 AVPCase = 3;
@@ -423,7 +423,7 @@ namespace com.renvolor.RFIDLibrary
                         case 4: //frame size AVP
                                 try
                                 { 
-                                    FrameSize = this.getShortAVP(15);
+                                    FrameSize = this.getShortAVP((short)AVPCommands.AVP_TAGIDLENGTH);
                                     AVPCase=5;
                                 }
                                 catch{throw new CAENRFIDException("@ Communication Error");}
@@ -432,7 +432,7 @@ namespace com.renvolor.RFIDLibrary
                         case 3: //protocol
                                 try
                                 {
-                                    ProtocolReceived = (Proto)this.getShortAVP(18);
+                                    ProtocolReceived = (Proto)this.getShortAVP((short)AVPCommands.AVP_TAGTYPE);
                                     switch (ProtocolReceived)
                                     {
                                         case Proto.PROTO_ISO180006B: ProtocolLib = CAENRFIDProtocol.CAENRFID_ISO18000_6b; break;
@@ -451,7 +451,7 @@ namespace com.renvolor.RFIDLibrary
                                 try
                                 {
                                     oldIndex = IBuffer.position();
-                                    data = this.getDataAVP(17, FrameSize);
+                                    data = this.getDataAVP((short)AVPCommands.AVP_TAGID, FrameSize);
 
                                     // RSSI is handled before TID; with TID the tag is recorded by
                                     // the TID steps.
@@ -475,7 +475,7 @@ namespace com.renvolor.RFIDLibrary
                         case 7: //RSSI
                             try
                             {
-                                RSSI = this.getShortAVP(122);
+                                RSSI = this.getShortAVP((short)AVPCommands.AVP_RSSI);
                                 // With TID the tag is recorded by the TID steps, with this RSSI.
                                 if (TID) { AVPCase = 9; }
                                 else
@@ -491,7 +491,7 @@ namespace com.renvolor.RFIDLibrary
                         case 9://TID
                             try
                             {
-                                FrameSize = this.getShortAVP(80);
+                                FrameSize = this.getShortAVP((short)AVPCommands.AVP_LENGTH);
                                 //Test EPC 1.19
                                 if (FrameSize == 0)
                                 {
@@ -509,7 +509,7 @@ namespace com.renvolor.RFIDLibrary
                         case 10:
                             try
                             {
-                                pc = this.getDataAVP(77, FrameSize);
+                                pc = this.getDataAVP((short)AVPCommands.AVP_TAG_VALUE, FrameSize);
                                 Tag = new CAENRFIDTag(data, ProtocolLib, (short)data.Length, LSource, antID, RSSI, pc, dt);
                                 Tags.Add(Tag);
                                 AVPCase=0;

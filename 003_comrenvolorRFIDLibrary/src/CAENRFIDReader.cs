@@ -148,8 +148,8 @@ namespace com.renvolor.RFIDLibrary
 			// Every request follows the same steps: add the header, add the command, set the total
 			// length, send, receive, then check the header PID and the command code. The PID
 			// returned here is what ties the reply to this request.
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(140);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETTRIGGERS_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -162,14 +162,14 @@ namespace com.renvolor.RFIDLibrary
 
 			// The reply must echo the same command code that was sent. Any mismatch is reported as
 			// a generic communication error.
-			ret=buffer.CheckCommand(140);
+			ret=buffer.CheckCommand((short)Commands.GETTRIGGERS_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
 				// The count AVP is read first, and then that many string AVPs follow in sequence.
 				// A count of zero or less falls through to the empty-array branch.
-				nTriggers = buffer.getShortAVP(108);
+				nTriggers = buffer.getShortAVP((short)AVPCommands.AVP_NUMBEROFTRIGGERS);
 
 				if (nTriggers > 0)
 				{
@@ -177,7 +177,7 @@ namespace com.renvolor.RFIDLibrary
 
 					for (int k = 0; k < nTriggers; k++)
 					{
-						Content = buffer.getstringAVP(32, MAX_CHAR_DESCRIPTION);
+						Content = buffer.getstringAVP((short)AVPCommands.AVP_TRIGGER_NAME, MAX_CHAR_DESCRIPTION);
 
 						// Triggers rebuilt from the reader's list always get a timer of 1000,
 						// because the reply carries only names.
@@ -233,8 +233,8 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 					
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(141);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETCHANNELS_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -245,14 +245,14 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(141);
+			ret=buffer.CheckCommand((short)Commands.GETCHANNELS_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
 				// This works the same way as the trigger list: a count AVP, then one name AVP per
 				// channel, then the status.
-				nChannels = buffer.getShortAVP(109);
+				nChannels = buffer.getShortAVP((short)AVPCommands.AVP_NUMBEROFCHANNELS);
 				
 				if (nChannels > 0)
 				{
@@ -260,7 +260,7 @@ namespace com.renvolor.RFIDLibrary
 
 					for (int k = 0; k < nChannels; k++)
 					{
-						Content = buffer.getstringAVP(30, MAX_CHAR_DESCRIPTION);
+						Content = buffer.getstringAVP((short)AVPCommands.AVP_CHANNEL_NAME, MAX_CHAR_DESCRIPTION);
 
 						// Channels from this list get placeholder connection details, since the
 						// reply carries only their names.
@@ -321,8 +321,8 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(124);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETFWRELEASE_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			
@@ -339,12 +339,12 @@ namespace com.renvolor.RFIDLibrary
 			
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 			
-			ret=buffer.CheckCommand(124);
+			ret=buffer.CheckCommand((short)Commands.GETFWRELEASE_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				Version = buffer.getstringAVP(92, MAX_FIRMWARE_STRING);
+				Version = buffer.getstringAVP((short)AVPCommands.AVP_GETFWRELEASE, MAX_FIRMWARE_STRING);
 				Status=buffer.getAVPStatus();		
 			}
 			catch(CAENRFIDException e)
@@ -379,8 +379,8 @@ namespace com.renvolor.RFIDLibrary
 
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(158);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETREADERINFO_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -393,12 +393,12 @@ namespace com.renvolor.RFIDLibrary
 			
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(158);
+			ret=buffer.CheckCommand((short)Commands.GETREADERINFO_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				Temp = buffer.getstringAVP(118, MAX_CHAR_DESCRIPTION);
+				Temp = buffer.getstringAVP((short)AVPCommands.AVP_READERINFO, MAX_CHAR_DESCRIPTION);
 				// The reply text is expected to be "model serial" separated by a space. With no
 				// space, the serial number is empty.
 				Version = Temp.Split(new char[] { ' ' });
@@ -528,8 +528,8 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(115);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETPOWER_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -542,12 +542,12 @@ namespace com.renvolor.RFIDLibrary
 			
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(115);
+			ret=buffer.CheckCommand((short)Commands.GETPOWER_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				Power = buffer.getIntAVP(82);
+				Power = buffer.getIntAVP((short)AVPCommands.AVP_GETPOWER);
 				Status=buffer.getAVPStatus();		
 			}
 			catch(CAENRFIDException e)
@@ -581,8 +581,8 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 					
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(182);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GET_BATTERY_LEVEL_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -593,12 +593,12 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(182);
+			ret=buffer.CheckCommand((short)Commands.GET_BATTERY_LEVEL_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				BatteryLevel = buffer.getIntAVP(128);
+				BatteryLevel = buffer.getIntAVP((short)AVPCommands.AVP_BATTERY_LEVEL);
 
 				Status=buffer.getAVPStatus();		
 			}
@@ -632,8 +632,8 @@ namespace com.renvolor.RFIDLibrary
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 					
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(134);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETIO_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -644,12 +644,12 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(134);
+			ret=buffer.CheckCommand((short)Commands.GETIO_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				IOValue = buffer.getIntAVP(105);
+				IOValue = buffer.getIntAVP((short)AVPCommands.AVP_IOREGISTER);
 				Status=buffer.getAVPStatus();		
 			}
 			catch(CAENRFIDException e)
@@ -678,10 +678,10 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(135);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.SETIO_COMMAND);
 			// The same AVP code, 105, carries the IO value both here and in GetIO's reply.
-			packetSize+=(short)buffer.AddIntAVP(105, IOValue);
+			packetSize+=buffer.AddIntAVP((short)AVPCommands.AVP_IOREGISTER, IOValue);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -692,7 +692,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(135);
+			ret=buffer.CheckCommand((short)Commands.SETIO_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
@@ -722,14 +722,14 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(181);
-			packetSize+=(short)buffer.AddShortAVP(127, TerminalType);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.PRINTSCREEEN_COMMAND);
+			packetSize+=buffer.AddShortAVP((short)AVPCommands.AVP_TERMINAL_TYPE, TerminalType);
 			// The length AVP counts characters, while the data AVP carries ASCII bytes. These are
 			// equal only because ASCII encodes one byte per character; non-ASCII characters become
 			// '?'. Text longer than 32767 characters overflows the short cast.
-			packetSize+=(short)buffer.AddShortAVP(80, (short)Text.Length);
-			packetSize+=(short)buffer.AddDataAVP(77, System.Text.Encoding.ASCII.GetBytes(Text));
+			packetSize+=buffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, (short)Text.Length);
+			packetSize+=buffer.AddDataAVP((short)AVPCommands.AVP_TAG_VALUE, System.Text.Encoding.ASCII.GetBytes(Text));
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -740,7 +740,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(181);
+			ret=buffer.CheckCommand((short)Commands.PRINTSCREEEN_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
@@ -769,8 +769,8 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(129);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETMODULATION_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -781,12 +781,12 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(129);
+			ret=buffer.CheckCommand((short)Commands.GETMODULATION_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				BitRate = buffer.getShortAVP(81);
+				BitRate = buffer.getShortAVP((short)AVPCommands.AVP_MODULATION);
 
 				Status=buffer.getAVPStatus();		
 			}
@@ -856,10 +856,10 @@ namespace com.renvolor.RFIDLibrary
 			// This command is only sent. No reply is read or checked, so a return without an
 			// exception means only that the packet went out.
 			buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(147);
+			packetSize+=buffer.AddCommand((short)Commands.FIRMWAREUPGRADE_COMMAND);
 
-			packetSize+=(short)buffer.AddShortAVP(111, 1);
-			packetSize+=(short)buffer.AddStringAVP(112, Val);
+			packetSize+=buffer.AddShortAVP((short)AVPCommands.AVP_UPGRADETYPE, 1);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_UPGRADEARG, Val);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			
@@ -885,8 +885,8 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(121);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETPROTOCOL_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -897,12 +897,12 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(121);
+			ret=buffer.CheckCommand((short)Commands.GETPROTOCOL_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				Protocol = buffer.getIntAVP(84);
+				Protocol = buffer.getIntAVP((short)AVPCommands.AVP_PROTOCOL_NAME);
 				Status=buffer.getAVPStatus();		
 			}
 			catch(CAENRFIDException e)
@@ -952,8 +952,8 @@ namespace com.renvolor.RFIDLibrary
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(146);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.GETEVENTMODE_COMMAND);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -964,12 +964,12 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(146);
+			ret=buffer.CheckCommand((short)Commands.GETEVENTMODE_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			try
 			{
-				EventMode = buffer.getShortAVP(110);
+				EventMode = buffer.getShortAVP((short)AVPCommands.AVP_EVENTMODE);
 				Status=buffer.getAVPStatus();		
 			}
 			catch(CAENRFIDException e)
@@ -1023,11 +1023,11 @@ namespace com.renvolor.RFIDLibrary
 			Val = "Timer:" + timer.ToString();
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(73);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.ALLOCATETRIGGER_COMMAND);
 
-			packetSize+=(short)buffer.AddStringAVP(32, Name);
-			packetSize+=(short)buffer.AddStringAVP(33, Val);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Name);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_TYPE, Val);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -1038,7 +1038,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(73);
+			ret=buffer.CheckCommand((short)Commands.ALLOCATETRIGGER_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
@@ -1082,11 +1082,11 @@ namespace com.renvolor.RFIDLibrary
 			Val = "IOValue:" + IOLine.ToString() +":"+ timer.ToString();
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(73);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.ALLOCATETRIGGER_COMMAND);
 
-			packetSize+=(short)buffer.AddStringAVP(32, Name);
-			packetSize+=(short)buffer.AddStringAVP(33, Val);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, Name);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_TYPE, Val);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -1097,7 +1097,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(73);
+			ret=buffer.CheckCommand((short)Commands.ALLOCATETRIGGER_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
@@ -1127,11 +1127,11 @@ namespace com.renvolor.RFIDLibrary
 			Val = "TCP://" + Host + ":" + Port.ToString();
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(83);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.ALLOCATECHANNEL_COMMAND);
 
-			packetSize+=(short)buffer.AddStringAVP(30, Name);
-			packetSize+=(short)buffer.AddStringAVP(31, Val);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Name);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_ADDRESS, Val);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -1142,7 +1142,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(83);
+			ret=buffer.CheckCommand((short)Commands.ALLOCATECHANNEL_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
@@ -1185,11 +1185,11 @@ namespace com.renvolor.RFIDLibrary
 			Val = Type.GetType() + ":" + Val2.ToString();
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(83);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.ALLOCATECHANNEL_COMMAND);
 
-			packetSize+=(short)buffer.AddStringAVP(30, Name);
-			packetSize+=(short)buffer.AddStringAVP(31, Val);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, Name);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_ADDRESS, Val);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -1200,7 +1200,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(83);
+			ret=buffer.CheckCommand((short)Commands.ALLOCATECHANNEL_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
@@ -1245,9 +1245,9 @@ namespace com.renvolor.RFIDLibrary
 
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(74);
-			packetSize+=(short)buffer.AddStringAVP(32, TriggerName);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.DEALLOCATETRIGGER_COMMAND);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_TRIGGER_NAME, TriggerName);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -1258,7 +1258,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(74);
+			ret=buffer.CheckCommand((short)Commands.DEALLOCATETRIGGER_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
@@ -1304,9 +1304,9 @@ namespace com.renvolor.RFIDLibrary
 
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(84);
-			packetSize+=(short)buffer.AddStringAVP(30, ChannelName);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.DEALLOCATECHANNEL_COMMAND);
+			packetSize+=buffer.AddStringAVP((short)AVPCommands.AVP_CHANNEL_NAME, ChannelName);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -1317,7 +1317,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(84);
+			ret=buffer.CheckCommand((short)Commands.DEALLOCATECHANNEL_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 			
 			Status=buffer.getAVPStatus();		
@@ -1345,11 +1345,11 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
-			HeaderPID=(short)buffer.AddHeader();
-			packetSize+=(short)buffer.AddCommand(100);
+			HeaderPID=buffer.AddHeader();
+			packetSize+=buffer.AddCommand((short)Commands.SETPOWER_COMMAND);
 			// The power value is sent unchecked as an int AVP. Any range check is left to the
 			// reader, which reports it through the status string.
-			packetSize+=(short)buffer.AddIntAVP(150, power);
+			packetSize+=buffer.AddIntAVP((short)AVPCommands.AVP_SETPOWER, power);
 			buffer.SetPacketLength(packetSize);
 			ret = buffer.SendPacket();
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
@@ -1360,7 +1360,7 @@ namespace com.renvolor.RFIDLibrary
 			ret=buffer.CheckHeader(HeaderPID);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
-			ret=buffer.CheckCommand(100);
+			ret=buffer.CheckCommand((short)Commands.SETPOWER_COMMAND);
 			if(ret==false){throw new CAENRFIDException("@ Communication Error");}
 
 			Status=buffer.getAVPStatus();		
