@@ -76,17 +76,17 @@ public partial class CAENRFIDReader : IDisposable
         // Every command here follows the same order: header, command, attributes, then the length.
         // The length starts at HEADER_SIZE and adds each part's size, so every Add call must be
         // counted before SetPacketLength.
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.SETMODULATION_COMMAND);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_MODULATION, BitRateH);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.SETMODULATION_COMMAND);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_MODULATION, BitRateH);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
 
         if(result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
 
 
         if (result == false)
@@ -94,18 +94,18 @@ public partial class CAENRFIDReader : IDisposable
 
         // The reply must carry this request's packet id and echo the command code. Otherwise it
         // belongs to another exchange and is treated as a communication error.
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand((short)Commands.SETMODULATION_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.SETMODULATION_COMMAND);
 
 
         if (result == false)
         throw new CAENRFIDException("@ Communication Error");
 
         // Status text other than "Status_OK" becomes the exception message as it stands.
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
 
 
         if (AVPStatus.Equals("Status_OK"))
@@ -145,36 +145,36 @@ public partial class CAENRFIDReader : IDisposable
 
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
 
-        myLength += EngioBuf.AddCommand((short)Commands.SETPROTOCOL_COMMAND);
-        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_PROTOCOL_NAME, ProtocolH);
+        myLength += ioBuffer.AddCommand((short)Commands.SETPROTOCOL_COMMAND);
+        myLength += ioBuffer.AddIntAVP((short)AVPCommands.AVP_PROTOCOL_NAME, ProtocolH);
 
-        EngioBuf.SetPacketLength(myLength);
+        ioBuffer.SetPacketLength(myLength);
 
-        result = EngioBuf.SendPacket();
+        result = ioBuffer.SendPacket();
 
         if (result == false)
              throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
 
-        result = EngioBuf.CheckCommand((short)Commands.SETPROTOCOL_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.SETPROTOCOL_COMMAND);
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
 
         if (AVPStatus.Equals("Status_OK"))
             return;
@@ -206,34 +206,34 @@ public partial class CAENRFIDReader : IDisposable
 
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
 
-        myLength += EngioBuf.AddCommand((short)Commands.SETEVENTMODE_COMMAND);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_EVENTMODE,EventModeH);
+        myLength += ioBuffer.AddCommand((short)Commands.SETEVENTMODE_COMMAND);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_EVENTMODE,EventModeH);
 
-        EngioBuf.SetPacketLength(myLength);
-        result=EngioBuf.SendPacket();
-
-        if (result == false)
-            throw new CAENRFIDException("@ Communication Error");
-
-        result = EngioBuf.GetPacket();
+        ioBuffer.SetPacketLength(myLength);
+        result=ioBuffer.SendPacket();
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.GetPacket();
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand((short)Commands.SETEVENTMODE_COMMAND);
+        result = ioBuffer.CheckHeader(myPacketid);
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        AVPStatus = EngioBuf.getAVPStatus();
+        result = ioBuffer.CheckCommand((short)Commands.SETEVENTMODE_COMMAND);
+
+        if (result == false)
+            throw new CAENRFIDException("@ Communication Error");
+
+        AVPStatus = ioBuffer.getAVPStatus();
 
         if (AVPStatus.Equals("Status_OK"))
              return;
@@ -252,21 +252,21 @@ public partial class CAENRFIDReader : IDisposable
 
         string AVPStatus;
         short myPacketid;
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.CHECKREADPOINTSTATE);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.CHECKREADPOINTSTATE);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.CHECKREADPOINTSTATE);
+        result = ioBuffer.CheckCommand((short)Commands.CHECKREADPOINTSTATE);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -274,8 +274,8 @@ public partial class CAENRFIDReader : IDisposable
         {
             // The value is read before the status. A missing attribute therefore throws even when
             // the reader reported an error status.
-            ReadPointStatusH = EngioBuf.getIntAVP((short)AVPCommands.AVP_READPOINT_STATUS);
-            AVPStatus = EngioBuf.getAVPStatus();
+            ReadPointStatusH = ioBuffer.getIntAVP((short)AVPCommands.AVP_READPOINT_STATUS);
+            AVPStatus = ioBuffer.getAVPStatus();
         }
         catch (CAENRFIDException e)
         {
@@ -313,29 +313,29 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
 
         short myPacketid;
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
-        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, 14);
-        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGVALUE, 0);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
+        myLength += ioBuffer.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, 14);
+        myLength += ioBuffer.AddIntAVP((short)AVPCommands.AVP_CONFIGVALUE, 0);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         try
         {
-            Vswr = EngioBuf.getFloatAVP((short)AVPCommands.AVP_VSWR);
-            AVPStatus = EngioBuf.getAVPStatus();
+            Vswr = ioBuffer.getFloatAVP((short)AVPCommands.AVP_VSWR);
+            AVPStatus = ioBuffer.getAVPStatus();
         }
         catch (CAENRFIDException e)
         { throw new CAENRFIDException(e.ToString()); }
@@ -356,38 +356,38 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_READPOINT_NAME, ReadPoint);
         // The parameter enum is cast to short and sent as an int attribute.
-        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, (short) MatchParam);
-        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_CONFIGVALUE, MatchParamValue);
-        EngioBuf.SetPacketLength(myLength);
+        myLength += ioBuffer.AddIntAVP((short)AVPCommands.AVP_CONFIGPARAMETER, (short) MatchParam);
+        myLength += ioBuffer.AddIntAVP((short)AVPCommands.AVP_CONFIGVALUE, MatchParamValue);
+        ioBuffer.SetPacketLength(myLength);
 
-        result = EngioBuf.SendPacket();
-
-        if (result == false)
-            throw new CAENRFIDException("@ Communication Error");
-
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.SendPacket();
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.GetPacket();
+
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
+        result = ioBuffer.CheckHeader(myPacketid);
+        if (result == false)
+            throw new CAENRFIDException("@ Communication Error");
+
+        result = ioBuffer.CheckCommand((short)Commands.MATCHRFIMPEDANCE_COMMAND);
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
         try
         {
-            Vswr = EngioBuf.getFloatAVP((short)AVPCommands.AVP_VSWR);
-            AVPStatus = EngioBuf.getAVPStatus();
+            Vswr = ioBuffer.getFloatAVP((short)AVPCommands.AVP_VSWR);
+            AVPStatus = ioBuffer.getAVPStatus();
         }
         catch (CAENRFIDException e)
         { throw new CAENRFIDException(e.ToString()); }
@@ -412,26 +412,26 @@ public partial class CAENRFIDReader : IDisposable
 
         string AVPStatus;
         short myPacketid;
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.GETEXBIT_COMMAND);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.GETEXBIT_COMMAND);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.GETEXBIT_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.GETEXBIT_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
         try
         {
-            excBIT = EngioBuf.getShortAVP((short)AVPCommands.AVP_EXBIT_STATUS);
-            AVPStatus = EngioBuf.getAVPStatus();
+            excBIT = ioBuffer.getShortAVP((short)AVPCommands.AVP_EXBIT_STATUS);
+            AVPStatus = ioBuffer.getAVPStatus();
         }
         catch (CAENRFIDException e)
         { throw new CAENRFIDException(e.ToString()); }
@@ -452,24 +452,24 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.DE_SBCTRL_COMMAND);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_DE_SBENA, exBit);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.DE_SBCTRL_COMMAND);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_DE_SBENA, exBit);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.DE_SBCTRL_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.DE_SBCTRL_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
         return;
         throw new CAENRFIDException(AVPStatus);
@@ -488,27 +488,27 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
 
-        myLength += EngioBuf.AddCommand((short)Commands.SETNETWORK_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_IPADDRESS, IPAddress);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_IPNETMASK, NetMask);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_IPGATEWAY, Gateway);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        myLength += ioBuffer.AddCommand((short)Commands.SETNETWORK_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_IPADDRESS, IPAddress);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_IPNETMASK, NetMask);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_IPGATEWAY, Gateway);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.SETNETWORK_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.SETNETWORK_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
         return;
         throw new CAENRFIDException(AVPStatus);
@@ -524,24 +524,24 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.SETREADEROPTIONS_COMMAND);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_OPTION, option);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.SETREADEROPTIONS_COMMAND);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_OPTION, option);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.SETREADEROPTIONS_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.SETREADEROPTIONS_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
             return;
         throw new CAENRFIDException(AVPStatus);
@@ -559,24 +559,24 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.SETADMINPWD_COMMAND);
-        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_G2PWD, Password);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.SETADMINPWD_COMMAND);
+        myLength += ioBuffer.AddIntAVP((short)AVPCommands.AVP_G2PWD, Password);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.SETADMINPWD_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.SETADMINPWD_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
             return;
         throw new CAENRFIDException(AVPStatus);
@@ -590,26 +590,26 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
 
-        myLength += EngioBuf.AddCommand((short)Commands.LOGIN_COMMAND);
-        myLength += EngioBuf.AddIntAVP((short)AVPCommands.AVP_G2PWD, Password);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        myLength += ioBuffer.AddCommand((short)Commands.LOGIN_COMMAND);
+        myLength += ioBuffer.AddIntAVP((short)AVPCommands.AVP_G2PWD, Password);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.LOGIN_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.LOGIN_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
             return;
         throw new CAENRFIDException(AVPStatus);
@@ -623,27 +623,27 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.LOGOUT_COMMAND);
-        EngioBuf.SetPacketLength(myLength);
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.LOGOUT_COMMAND);
+        ioBuffer.SetPacketLength(myLength);
 
-        result = EngioBuf.SendPacket();
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
 
-        if (result == false)
-            throw new CAENRFIDException("@ Communication Error");
-
-        result = EngioBuf.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand((short)Commands.LOGOUT_COMMAND);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        AVPStatus = EngioBuf.getAVPStatus();
+
+        result = ioBuffer.CheckCommand((short)Commands.LOGOUT_COMMAND);
+        if (result == false)
+            throw new CAENRFIDException("@ Communication Error");
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
             return;
         throw new CAENRFIDException(AVPStatus);
@@ -660,24 +660,24 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.SETDATETIME_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_DATETIME, DateTime);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.SETDATETIME_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_DATETIME, DateTime);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.SETDATETIME_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.SETDATETIME_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
             return;
         throw new CAENRFIDException(AVPStatus);
@@ -696,27 +696,27 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.G2GETQ_COMMAND);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.G2GETQ_COMMAND);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.G2GETQ_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.G2GETQ_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
         try
         {
-            Q = EngioBuf.getShortAVP((short)AVPCommands.AVP_G2Q);
-            AVPStatus = EngioBuf.getAVPStatus();
+            Q = ioBuffer.getShortAVP((short)AVPCommands.AVP_G2Q);
+            AVPStatus = ioBuffer.getAVPStatus();
         }
         catch (CAENRFIDException e)
         { throw new CAENRFIDException(e.ToString()); }
@@ -738,29 +738,29 @@ public partial class CAENRFIDReader : IDisposable
         string AVPStatus;
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.G2SETQ_COMMAND);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_G2Q, Q);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.G2SETQ_COMMAND);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_G2Q, Q);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
 
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        result = EngioBuf.CheckCommand((short)Commands.G2SETQ_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.G2SETQ_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
-        AVPStatus = EngioBuf.getAVPStatus();
+        AVPStatus = ioBuffer.getAVPStatus();
         if (AVPStatus.Equals("Status_OK"))
         return;
         throw new CAENRFIDException(AVPStatus);
@@ -779,21 +779,21 @@ public partial class CAENRFIDReader : IDisposable
         short myPacketid;
         CAENRFIDTag[] myArrayTag = null;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.RAWREADID_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.RAWREADID_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.RAWREADID_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.RAWREADID_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -802,7 +802,7 @@ public partial class CAENRFIDReader : IDisposable
 
             // The tags are decoded against the source object that matches the name, so the source
             // has to be known to this reader.
-            myTags = EngioBuf.getTagsAVP(GetSource(Source));
+            myTags = ioBuffer.getTagsAVP(GetSource(Source));
 
             myTagsCount = myTags.Count;
             if (myTagsCount > 0)
@@ -828,21 +828,21 @@ public partial class CAENRFIDReader : IDisposable
         short myPacketid;
         CAENRFIDTag[] myArrayTag = null;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
-        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
-        EngioBuf.SetPacketLength(myLength);
-        result = EngioBuf.SendPacket();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
+        myLength += ioBuffer.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+        ioBuffer.SetPacketLength(myLength);
+        result = ioBuffer.SendPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.GetPacket();
+        result = ioBuffer.GetPacket();
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckHeader(myPacketid);
+        result = ioBuffer.CheckHeader(myPacketid);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
-        result = EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
+        result = ioBuffer.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result == false)
             throw new CAENRFIDException("@ Communication Error");
 
@@ -850,7 +850,7 @@ public partial class CAENRFIDReader : IDisposable
         {
             // This overload decodes the ID-only record layout of command 19, unlike command 18's
             // getTagsAVP.
-            myTags = EngioBuf.getIDsAVP(GetSource(Source));
+            myTags = ioBuffer.getIDsAVP(GetSource(Source));
 
             myTagsCount = myTags.Count;
             if (myTagsCount > 0)
@@ -878,9 +878,6 @@ public partial class CAENRFIDReader : IDisposable
         int myTagsCount, myTagsIndex;
         ArrayList myTags;
         bool id_f, rssi_f, tid_f, xpc_f, readpoint_f;
-        // This variable holds the mask length, not a flag. It is sent as attribute 80 next to the
-        // mask bytes.
-        short temp_flag = MaskLength;
 
         int FlagID=0x0001;
 
@@ -926,27 +923,27 @@ public partial class CAENRFIDReader : IDisposable
         short myPacketid;
         CAENRFIDTag[] myArrayTag = null;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
 
-        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_LENGTH, temp_flag);
-        myLength += EngioBuf.AddDataAVP((short)AVPCommands.AVP_TAGID,  Mask);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
+        myLength += ioBuffer.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, MaskLength);
+        myLength += ioBuffer.AddDataAVP((short)AVPCommands.AVP_TAGID,  Mask);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
 
-        EngioBuf.SetPacketLength(myLength);
-        result=EngioBuf.SendPacket();
+        ioBuffer.SetPacketLength(myLength);
+        result=ioBuffer.SendPacket();
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.GetPacket();
+        result=ioBuffer.GetPacket();
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.CheckHeader(myPacketid);
+        result=ioBuffer.CheckHeader(myPacketid);
         if (result==false)
             throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
+        result=ioBuffer.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
 
@@ -954,7 +951,7 @@ public partial class CAENRFIDReader : IDisposable
         {
             // The parser must receive the same field booleans the request asked for. If they
             // disagree, the tag records are split at the wrong offsets.
-            myTags = EngioBuf.getIDsAVPNew(GetSource(Source), rssi_f, id_f, tid_f, xpc_f, readpoint_f);
+            myTags = ioBuffer.getIDsAVPNew(GetSource(Source), rssi_f, id_f, tid_f, xpc_f, readpoint_f);
             myTagsCount = myTags.Count;
             if (myTagsCount > 0)
             { myArrayTag = new CAENRFIDTag[myTagsCount];
@@ -982,7 +979,6 @@ public partial class CAENRFIDReader : IDisposable
         ArrayList myTags;
 
         bool id_f, rssi_f, tid_f, xpc_f, readpoint_f;
-        short temp_flag = MaskLength;
 
         int FlagID=0x0001;
 
@@ -1025,36 +1021,36 @@ public partial class CAENRFIDReader : IDisposable
         short myPacketid;
         CAENRFIDTag[] myArrayTag = null;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
 
-        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+        myLength += ioBuffer.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
         // The memory bank goes in attribute 113, ahead of the mask attributes, and this is the
         // only difference from the overload without a bank.
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_MEMBANCK, bank);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_LENGTH,temp_flag);
-        myLength += EngioBuf.AddDataAVP((short)AVPCommands.AVP_TAGID,  Mask);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_MEMBANCK, bank);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_LENGTH,MaskLength);
+        myLength += ioBuffer.AddDataAVP((short)AVPCommands.AVP_TAGID,  Mask);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
 
-        EngioBuf.SetPacketLength(myLength);
-        result=EngioBuf.SendPacket();
+        ioBuffer.SetPacketLength(myLength);
+        result=ioBuffer.SendPacket();
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.GetPacket();
+        result=ioBuffer.GetPacket();
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.CheckHeader(myPacketid);
+        result=ioBuffer.CheckHeader(myPacketid);
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
-        result=EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
+        result=ioBuffer.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
 
         try
         {
-            myTags = EngioBuf.getIDsAVPNew(GetSource(Source), rssi_f, id_f, tid_f, xpc_f, readpoint_f);
+            myTags = ioBuffer.getIDsAVPNew(GetSource(Source), rssi_f, id_f, tid_f, xpc_f, readpoint_f);
             myTagsCount = myTags.Count;
             if (myTagsCount > 0)
             {
@@ -1102,7 +1098,6 @@ public partial class CAENRFIDReader : IDisposable
         CAENRFIDNotify myNotify;
 
         ArrayList myArrayList = new ArrayList();
-        short temp_flag = MaskLength;
 
         int FlagID=0x0001;
         int FlagSingulated=0x0002;
@@ -1171,41 +1166,41 @@ public partial class CAENRFIDReader : IDisposable
 
         short myPacketid;
 
-        CAENRFIDReader.IOBuffer EngioBuf = new CAENRFIDReader.IOBuffer(m_data_provider);
-        myPacketid = EngioBuf.AddHeader();
+        CAENRFIDReader.IOBuffer ioBuffer = new CAENRFIDReader.IOBuffer(m_data_provider);
+        myPacketid = ioBuffer.AddHeader();
         // The data provider is told this packet id so that later reader messages carrying it are
         // matched to this inventory.
         m_data_provider.SetInventoryPID(myPacketid);
 
-        myLength += EngioBuf.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
-        myLength += EngioBuf.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
+        myLength += ioBuffer.AddCommand((short)Commands.NEWRAWREADID_COMMAND);
+        myLength += ioBuffer.AddStringAVP((short)AVPCommands.AVP_SOURCE_NAME, Source);
         // Bits 0x0002, 0x0004, 0x0020 and the high byte of flag travel unchanged here, so a
         // singulated or revisited request reaches the reader with those bits intact.
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_LENGTH, temp_flag);
-        myLength += EngioBuf.AddDataAVP((short)AVPCommands.AVP_TAGID, Mask);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
-        myLength += EngioBuf.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_LENGTH, MaskLength);
+        myLength += ioBuffer.AddDataAVP((short)AVPCommands.AVP_TAGID, Mask);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_TAGADDRESS, position);
+        myLength += ioBuffer.AddShortAVP((short)AVPCommands.AVP_BYTEMASK, flag);
 
-        EngioBuf.SetPacketLength(myLength);
-        result=EngioBuf.SendPacket();
+        ioBuffer.SetPacketLength(myLength);
+        result=ioBuffer.SendPacket();
         if (result==false)
         throw new CAENRFIDException("@ Communication Error");
         // Once the packet has been sent, a receive or check failure returns false rather than
         // throwing. A send failure still throws, so a caller has to handle both outcomes.
-        result=EngioBuf.GetPacket();
+        result=ioBuffer.GetPacket();
 
         if (result==false)
         {
             return false;
         };
 
-        result=EngioBuf.CheckHeader(myPacketid);
+        result=ioBuffer.CheckHeader(myPacketid);
         if (result==false)
         {
             return false;
         }
 
-        result=EngioBuf.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
+        result=ioBuffer.CheckCommand((short)Commands.NEWRAWREADID_COMMAND);
         if (result==false)
         return false;
 
@@ -1216,7 +1211,7 @@ public partial class CAENRFIDReader : IDisposable
 
             try
             {
-                myTags = EngioBuf.getIDsAVPNew(GetSource(Source), rssi_f, id_f, tid_f, xpc_f, readpoint_f);
+                myTags = ioBuffer.getIDsAVPNew(GetSource(Source), rssi_f, id_f, tid_f, xpc_f, readpoint_f);
 
                 tags_count= myTags.Count;
                 if (tags_count>0)
@@ -1263,7 +1258,7 @@ public partial class CAENRFIDReader : IDisposable
             // With either singulated bit set, the reader answers as a stream under the same packet
             // id. A listener thread takes over the buffer and raises events, so this method
             // returns before any tag arrives.
-            InventoryListenerFunction = new CAENRFIDReader.InventoryListener(this, EngioBuf, GetSource(Source), myPacketid, singulated_f, id_f, tid_f, rssi_f, xpc_f, readpoint_f);
+            InventoryListenerFunction = new CAENRFIDReader.InventoryListener(this, ioBuffer, GetSource(Source), myPacketid, singulated_f, id_f, tid_f, rssi_f, xpc_f, readpoint_f);
 
             ThreadInventoryListener = new System.Threading.Thread(new System.Threading.ThreadStart(InventoryListenerFunction.runThread));
 

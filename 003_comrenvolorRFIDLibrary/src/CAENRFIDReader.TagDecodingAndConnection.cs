@@ -51,8 +51,7 @@ namespace com.renvolor.RFIDLibrary
                     wPID = this.getAVPPid();
                     loop = false;
                     ProtocolLib = CAENRFIDProtocol.CAENRFID_MULTYPROTOCOL;
-                    byte[] FrameSizearray = new byte[2];
-                    data = FrameSizearray;
+                    data = new byte[2];
                     CAENRFIDTag Tag=null;
 
                    
@@ -1063,7 +1062,7 @@ namespace com.renvolor.RFIDLibrary
                             int dataBits = 8;
                             Parity parity = Parity.None;
                             string sPort;
-                            string toP;
+                            string portName;
                             // The serial address has the form
                             // port[:baud[:parity[:databits[:stopbits]]]]. Any field that is left
                             // out keeps its default: 115200 baud, no parity, 8 data bits, 1 stop
@@ -1123,10 +1122,10 @@ namespace com.renvolor.RFIDLibrary
                             }
                             try
                             {
-                                toP = sPort.Trim().ToUpper();
+                                portName = sPort.Trim().ToUpper();
 
                           
-                                m_serial_port = new SerialPort(toP, baudRate, parity, dataBits, stopBits);
+                                m_serial_port = new SerialPort(portName, baudRate, parity, dataBits, stopBits);
                                 // The handler is attached before Open, so no bytes that arrive
                                 // right after the port opens are missed.
                                 m_serial_port.DataReceived += new SerialDataReceivedEventHandler(OnSerialDataReceived);
@@ -1323,7 +1322,7 @@ namespace com.renvolor.RFIDLibrary
             private void UpdateRowBuffer(byte[] rx_data, int rx_data_len)
             {
                 int gblen;
-                int appo = 0;
+                int old_length = 0;
                 this.gb_rx_mutex.WaitOne();
                 // The lock is released even when UpdateCache throws, for example on a reply ID
                 // that is already cached.
@@ -1333,17 +1332,17 @@ namespace com.renvolor.RFIDLibrary
                     else gblen = global_rx_rowbuffer.Length;
                     gblen = gblen + rx_data_len;
 
-                    byte[] ap = new byte[gblen];
+                    byte[] joined = new byte[gblen];
                     // If gblen equals rx_data_len, there is no earlier partial data to copy in
                     // front of the new bytes.
                     if (gblen != rx_data_len)
                     {
-                        Array.Copy(this.global_rx_rowbuffer, ap, this.global_rx_rowbuffer.Length);
-                        appo = this.global_rx_rowbuffer.Length;
+                        Array.Copy(this.global_rx_rowbuffer, joined, this.global_rx_rowbuffer.Length);
+                        old_length = this.global_rx_rowbuffer.Length;
                     }
-                    Array.Copy(rx_data, 0, ap, appo, rx_data_len);
-                    global_rx_rowbuffer = new byte[ap.Length];
-                    Array.Copy(ap, global_rx_rowbuffer, ap.Length);
+                    Array.Copy(rx_data, 0, joined, old_length, rx_data_len);
+                    global_rx_rowbuffer = new byte[joined.Length];
+                    Array.Copy(joined, global_rx_rowbuffer, joined.Length);
                     this.UpdateCache();
                 }
                 finally

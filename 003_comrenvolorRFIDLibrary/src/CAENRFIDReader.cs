@@ -1179,10 +1179,9 @@ namespace com.renvolor.RFIDLibrary
 			short HeaderPID;
 			CAENRFIDChannel Channel;
 			String Val = "";
-			int Val2 = MaxBuffer;
 			// Type.GetType() is the reserved type's own method and gives its code, "T0" or "T1",
 			// followed here by ":" and MaxBuffer.
-			Val = Type.GetType() + ":" + Val2.ToString();
+			Val = Type.GetType() + ":" + MaxBuffer.ToString();
 			IOBuffer buffer = new IOBuffer(m_data_provider);
 
 			HeaderPID=buffer.AddHeader();

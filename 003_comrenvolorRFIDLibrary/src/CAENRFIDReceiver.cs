@@ -892,8 +892,7 @@ namespace com.renvolor.RFIDLibrary
                                                     eventType = getIntAVP((short)AVPCommands.AVP_EVENTTYPE);
                                                     // A record is added only after all of its attributes
                                                     // have been read.
-                                                    CAENRFIDNotify obj = new CAENRFIDNotify(tagID, status, tagLength, eventType);
-                                                    tagList.Add((Object)obj);
+                                                    tagList.Add(new CAENRFIDNotify(tagID, status, tagLength, eventType));
                                                     nStep = 0x00;
                                                 }
                                                 catch
@@ -964,8 +963,7 @@ namespace com.renvolor.RFIDLibrary
                                                         }
                                                         rpcSchemeVer = 0;
                                                         eventType = 0;
-                                                        CAENRFIDNotify obj = new CAENRFIDNotify(tagID, status, tagLength, rpcSchemeVer, eventType);
-                                                        tagList.Add((Object)obj);
+                                                        tagList.Add(new CAENRFIDNotify(tagID, status, tagLength, rpcSchemeVer, eventType));
                                                         nStep = 0;
                                                     }
                                                     else
@@ -1029,8 +1027,7 @@ namespace com.renvolor.RFIDLibrary
                                                 {
                                                     pos = IBuffer.position();
                                                     getDataAVP((short)AVPCommands.AVP_TIMESTAMP, 8);
-                                                    CAENRFIDNotify obj = new CAENRFIDNotify(tagID, status, tagLength, rpcSchemeVer, eventType);
-                                                    tagList.Add((Object)obj);
+                                                    tagList.Add(new CAENRFIDNotify(tagID, status, tagLength, rpcSchemeVer, eventType));
                                                     nStep = 0x00;
                                                 }
                                                 catch

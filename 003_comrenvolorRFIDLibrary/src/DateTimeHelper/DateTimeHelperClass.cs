@@ -1,5 +1,4 @@
 using System;
-using DateTimeHelper;
 
 namespace DateTimeHelper
 {
