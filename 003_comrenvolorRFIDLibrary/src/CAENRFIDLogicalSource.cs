@@ -96,7 +96,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 0, value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_READCYCLE, value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -108,7 +108,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 0); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_READCYCLE); 
             }
             catch (CAENRFIDException ex)
             {
@@ -123,7 +123,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 10, value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_INV_COUNT, value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -135,7 +135,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 10); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_INV_COUNT); 
             }
             catch (CAENRFIDException ex)
             {
@@ -151,7 +151,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 8, value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_DWELL_TIME, value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -163,7 +163,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 8); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_DWELL_TIME); 
             }
             catch (CAENRFIDException ex)
             {
@@ -178,7 +178,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 15, value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_QUIETTIME, value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -190,7 +190,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 15); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_QUIETTIME); 
             }
             catch (CAENRFIDException ex)
             {
@@ -207,7 +207,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 1, Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_OBSERVEDTHRESHOLD, Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -220,7 +220,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 1); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_OBSERVEDTHRESHOLD); 
             }
             catch (CAENRFIDException ex)
             {
@@ -233,7 +233,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 2, Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_LOSTTHRESHOLD, Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -246,7 +246,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 2); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_LOSTTHRESHOLD); 
             }
             catch (CAENRFIDException ex)
             {
@@ -904,7 +904,7 @@ namespace com.renvolor.RFIDLibrary
 
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 3, Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_Q_VALUE, Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -916,7 +916,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 3); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_Q_VALUE); 
             }
             catch (CAENRFIDException ex)
             {
@@ -932,7 +932,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 4, (int)Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_SESSION, (int)Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -944,7 +944,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                int value = MainReader.GetSourceConfiguration(Name, 4); 
+                int value = MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_SESSION); 
     
                 // Only raw values 0 through 3 are mapped.
                 switch (value)
@@ -976,7 +976,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 5, (int)Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_TARGET, (int)Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -988,7 +988,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                int value = MainReader.GetSourceConfiguration(Name, 5); 
+                int value = MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_TARGET); 
     
                 // Target is returned as the session constants: 0 gives S0 and 1 gives S1. Any
                 // other value falls back to S0.
@@ -1015,7 +1015,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 6, (int)Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_SELECTED, (int)Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -1027,7 +1027,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                int value = MainReader.GetSourceConfiguration(Name, 6); 
+                int value = MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_G2_SELECTED); 
     
                 // Raw 1 has no case here and falls through to the default.
                 switch (value)
@@ -1058,7 +1058,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 7, (int)Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_ISO18006B_DESB, (int)Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -1070,7 +1070,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                int value = MainReader.GetSourceConfiguration(Name, 7); 
+                int value = MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_ISO18006B_DESB); 
     
                 // 0 gives S0 and 1 gives S1. Anything else falls back to S0.
                 switch (value)
@@ -1878,7 +1878,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                MainReader.SetSourceConfiguration(Name, 13, Value); 
+                MainReader.SetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_TID_LENGTH, Value); 
             }
             catch (CAENRFIDException ex)
             {
@@ -1890,7 +1890,7 @@ namespace com.renvolor.RFIDLibrary
         {
             try 
             { 
-                return MainReader.GetSourceConfiguration(Name, 13); 
+                return MainReader.GetSourceConfiguration(Name, (int)CAENRFIDReader.Config.CONFIG_TID_LENGTH); 
             }
             catch (CAENRFIDException ex)
             {

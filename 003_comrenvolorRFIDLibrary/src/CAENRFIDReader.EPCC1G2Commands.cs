@@ -34,9 +34,9 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_READ);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             // The packet length is written after all attributes are added. Adding an attribute
@@ -100,9 +100,9 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_READ);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             // The password is the last attribute, after the read range.
@@ -167,7 +167,7 @@ namespace com.renvolor.RFIDLibrary
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, PositionMask);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, LengthMask);
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, Mask);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             IOB.SetPacketLength(commandLength);
@@ -226,7 +226,7 @@ namespace com.renvolor.RFIDLibrary
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, PositionMask);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, LengthMask);
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, Mask);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             commandLength += IOB.AddIntAVP((short)AVP_EPC_C1G2.ATTRIBUTE_PASSWORD, SecurePassword);
@@ -280,9 +280,9 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_BLOCK_PERMALOCK_READ);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, Blockptr);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, BlockRange);
             commandLength += IOB.AddIntAVP((short)AVP_EPC_C1G2.ATTRIBUTE_PASSWORD, SecurePassword);
@@ -336,9 +336,9 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_WRITE);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             // The data to write travels in TAGARRAY, the same attribute that carries data back in
@@ -395,7 +395,7 @@ namespace com.renvolor.RFIDLibrary
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, PositionMask);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, LengthMask);
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, Mask);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_TAGARRAY, twrite);
@@ -439,9 +439,9 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_WRITE);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_TAGARRAY, twrite);
@@ -495,7 +495,7 @@ namespace com.renvolor.RFIDLibrary
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, PositionMask);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, LengthMask);
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, Mask);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, address);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, nbyte);
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_TAGARRAY, twrite);
@@ -541,9 +541,9 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_BLOCK_PERMALOCK);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, (short)membank);
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_MEMBANK, membank);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_ADDRESS, BlockPtr);
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NBYTE, Blockrange);
             // Mask here is the block bit pattern, not a tag-selection mask. The tag is selected by
@@ -635,7 +635,7 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_LOCK);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
             commandLength += IOB.AddIntAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LOCK_PAYLOAD, payload);
             IOB.SetPacketLength(commandLength);
@@ -723,7 +723,7 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_LOCK);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
             commandLength += IOB.AddIntAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LOCK_PAYLOAD, payload);
             commandLength += IOB.AddIntAVP((short)AVP_EPC_C1G2.ATTRIBUTE_PASSWORD, SecurePassword);
@@ -763,7 +763,7 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_KILL);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
             // The kill password goes in the same PASSWORD attribute used for Secure32 passwords in
             // the other commands.
@@ -851,7 +851,7 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_PROGRAM_NSI);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
             // nsi is a 16-bit value sent in its own attribute.
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NSI, nsi);
@@ -892,7 +892,7 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_PROGRAM_NSI);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, tag.GetId());
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_NSI, nsi);
             commandLength += IOB.AddIntAVP((short)AVP_EPC_C1G2.ATTRIBUTE_PASSWORD, SecurePassword);
@@ -1061,7 +1061,7 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_UNTRACEABLE);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)Tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, Tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, Tag.GetId());
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_CONTROLDATA, controlData);
             // ATTRIBUTE_LENGTH is sent a second time here. The first one carries the current tag
@@ -1142,7 +1142,7 @@ namespace com.renvolor.RFIDLibrary
             short header = IOB.AddHeader();
             commandLength += IOB.AddCommand((short)Command_EPC_C1G2.COMMAND_AUTHENTICATE);
             commandLength += IOB.AddStringAVP((short)AVP_EPC_C1G2.ATTRIBUTE_SOURCE, Source);
-            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, (short)Tag.GetLength());
+            commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_LENGTH, Tag.GetLength());
             commandLength += IOB.AddDataAVP((short)AVP_EPC_C1G2.ATTRIBUTE_EPC, Tag.GetId());
             commandLength += IOB.AddShortAVP((short)AVP_EPC_C1G2.ATTRIBUTE_CONTROLDATA, controlData);
             // challenge.Length is read before anything is sent, so a null challenge fails here
