@@ -15,10 +15,10 @@ namespace com.renvolor.RFIDLibrary
 		/// <summary>
 		/// Copies the list into its own array so the caller can clear or reuse the list afterwards.
 		/// </summary>
-		public CAENRFIDEventArgs(ArrayList obj)
+		public CAENRFIDEventArgs(ArrayList notifies)
 		{
-			data = new CAENRFIDNotify[obj.Count];
-            obj.CopyTo(data);
+			data = new CAENRFIDNotify[notifies.Count];
+            notifies.CopyTo(data);
 		}
 		/// <summary>
 		/// Returns a shallow copy, so callers cannot change the stored array but share the notify

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using com.renvolor.RFIDLibrary;
 
 namespace com.renvolor.RFIDLibrary
 {

@@ -16,7 +16,7 @@ namespace com.renvolor.RFIDLibrary
         protected internal void IDS_SL900A_SetLog(string Source, CAENRFIDTag Tag, uint LogMode)
         {
             byte[] ib = null;
-            byte rc = 0x19;
+            byte sub_cmd = 0x19;
             short ibl = 4;
             short ob_l = 0;
 
@@ -30,7 +30,7 @@ namespace com.renvolor.RFIDLibrary
 
             try
             {
-                CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
             }
             catch (CAENRFIDException e)
             {
@@ -40,7 +40,7 @@ namespace com.renvolor.RFIDLibrary
         protected internal void IDS_SL900A_StartLog(string Source, CAENRFIDTag Tag, uint StartTime)
         {
             byte[] ib = null;
-            byte rc = 0x1A;
+            byte sub_cmd = 0x1A;
             short ibl = 4;
             short ob_l = 0;
 
@@ -53,7 +53,7 @@ namespace com.renvolor.RFIDLibrary
 
             try
             {
-                CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
             }
             catch (CAENRFIDException e)
             {
@@ -63,13 +63,13 @@ namespace com.renvolor.RFIDLibrary
         protected internal void IDS_SL900A_EndLog(string Source, CAENRFIDTag Tag)
         {
             byte[] ib = null;
-            byte rc = 0x1B;
+            byte sub_cmd = 0x1B;
             short ibl = 0;
             short ob_l = 0;
 
             try
             {
-                CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
             }
             catch (CAENRFIDException e)
             {
@@ -80,7 +80,7 @@ namespace com.renvolor.RFIDLibrary
         {
             byte[] ib = null;
             byte[] recData;
-            byte rc = 0x1D;
+            byte sub_cmd = 0x1D;
             short ibl = 2;
             short ob_l;
             ib = new byte[ibl];
@@ -102,7 +102,7 @@ namespace com.renvolor.RFIDLibrary
             }
             try
             {
-                byte[] retData = CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                byte[] retData = CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
                 // Only the expected length is copied; a shorter reply makes Array.Copy throw.
                 System.Array.Copy(retData, 0, recData, 0, recData.Length);
                 return recData;
@@ -116,7 +116,7 @@ namespace com.renvolor.RFIDLibrary
         {
             byte[] ib = null;
             byte[] recData;
-            byte rc = 0x1C; // IDS_SL900A_GET_SENSOR_VALUE
+            byte sub_cmd = 0x1C; // IDS_SL900A_GET_SENSOR_VALUE
             short ibl = 2;
             short ob_l = 2;
             IDSTagData tag_data = new IDSTagData();
@@ -126,7 +126,7 @@ namespace com.renvolor.RFIDLibrary
             ib[1] = SensorType;
             try
             {
-                recData = CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                recData = CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
                 return recData;
             }
             catch (CAENRFIDException e)
@@ -136,7 +136,7 @@ namespace com.renvolor.RFIDLibrary
         }
         protected internal void IDS_SL900A_SetLogLimits(string Source, CAENRFIDTag Tag, byte[] LogLimits)
         {
-            byte rc = 0x21;
+            byte sub_cmd = 0x21;
             short ibl = 5;
             short ob_l = 0;
             // The limits are sent as given, so their length must match the five-byte input length
@@ -147,7 +147,7 @@ namespace com.renvolor.RFIDLibrary
             }
             try
             {
-                CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, LogLimits, ob_l);
+                CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, LogLimits, ob_l);
             }
             catch (CAENRFIDException e)
             {
@@ -158,12 +158,12 @@ namespace com.renvolor.RFIDLibrary
         {
             byte[] ib = null;
             byte[] recData;
-            byte rc = 0x22; // IDS_SL900A_GET_MEASUREMENT_SETUP
+            byte sub_cmd = 0x22; // IDS_SL900A_GET_MEASUREMENT_SETUP
             short ibl = 0;
             short ob_l = 16;
             try
             {
-                recData = CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                recData = CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
                 return recData;
             }
             catch (CAENRFIDException e)
@@ -178,13 +178,13 @@ namespace com.renvolor.RFIDLibrary
         protected internal ushort Oridao_Begin(string Source, CAENRFIDTag Tag)
         {
             byte[] ib = null;
-            byte rc = 0x1E;
+            byte sub_cmd = 0x1E;
             short ibl = 0;
             short ob_l = 2;
 
             try
             {
-                ib = CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                ib = CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
                 // The two reply bytes form the handle with the first byte high, e.g. 0x01, 0x02
                 // gives 0x0102; the handle is then passed to Oridao_Command.
                 ushort handle = (ushort)((ib[0] << 8) + ib[1]);
@@ -198,13 +198,13 @@ namespace com.renvolor.RFIDLibrary
         protected internal ushort Oridao_Begin(string Source, CAENRFIDTag Tag, int SecurePassword)
         {
             byte[] ib = null;
-            byte rc = 0x1E;
+            byte sub_cmd = 0x1E;
             short ibl = 0;
             short ob_l = 2;
 
             try
             {
-                ib = CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l, SecurePassword);
+                ib = CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l, SecurePassword);
                 ushort handle = (ushort)((ib[0] << 8) + ib[1]);
                 return handle;
             }
@@ -217,7 +217,7 @@ namespace com.renvolor.RFIDLibrary
         protected internal byte[] Oridao_Command(string Source, CAENRFIDTag Tag, ushort handle, ushort WriteLengthBit, byte[] WriteData, ushort ReplyLengthBit)
         {
             byte[] ib = null;
-            byte rc = 0x1F;
+            byte sub_cmd = 0x1F;
             short ibl, ibl_;
             short ob_l = 0;
 
@@ -244,7 +244,7 @@ namespace com.renvolor.RFIDLibrary
             ob_l = (short)((ReplyLengthBit + 7) / 8);
             try
             {
-                return CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                return CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
             }
             catch (CAENRFIDException e)
             {
@@ -254,13 +254,13 @@ namespace com.renvolor.RFIDLibrary
         protected internal void Oridao_End(string Source, CAENRFIDTag Tag)
         {
             byte[] ib = null;
-            byte rc = 0x20;
+            byte sub_cmd = 0x20;
             short ibl = 0;
             short ob_l = 0;
 
             try
             {
-                CustomCMD_EPC_C1G2(Source, Tag, rc, ibl, ib, ob_l);
+                CustomCMD_EPC_C1G2(Source, Tag, sub_cmd, ibl, ib, ob_l);
             }
             catch (CAENRFIDException e)
             {

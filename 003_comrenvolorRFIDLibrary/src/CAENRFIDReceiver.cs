@@ -30,7 +30,7 @@ namespace com.renvolor.RFIDLibrary
         private Thread m_thread;
         private int Serverport;
         private com.renvolor.RFIDLibrary.Data.ByteBuffer IBuffer;
-        private CAENRFIDEventHandler d;
+        private CAENRFIDEventHandler eventHandlers;
         private bool loop = true;
         /// <summary>
         /// Attribute type codes as carried in the type field of each attribute; the order here does
@@ -101,12 +101,12 @@ namespace com.renvolor.RFIDLibrary
 			[MethodImpl(MethodImplOptions.Synchronized)] 
 			add 
 			{ 
-				d += value; 
+				eventHandlers += value; 
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)] 
 			remove 
 			{ 
-				d -= value; 
+				eventHandlers -= value; 
 			}
 		}
 		/// <summary>
@@ -124,7 +124,7 @@ namespace com.renvolor.RFIDLibrary
 		{
             // The handlers are read once, so a last one removed on another thread after the check
             // leaves nothing to call.
-            CAENRFIDEventHandler handlers = d;
+            CAENRFIDEventHandler handlers = eventHandlers;
             if (handlers != null)
             {
                 handlers(this, e);

@@ -40,7 +40,7 @@ namespace com.renvolor.RFIDLibrary
 		{
 			// Tag IDs longer than 2048 bytes are refused; a null Id throws a
 			// NullReferenceException here.
-			if(Id.Length > 2048)
+			if (Id.Length > CAENRFIDReader.MAX_ID_LENGTH)
 			{
 				throw new CAENRFIDException("@ Invalid Tag");
 			}
@@ -52,7 +52,7 @@ namespace com.renvolor.RFIDLibrary
 		}
         public CAENRFIDTag(byte[] Id, short Length, CAENRFIDLogicalSource Source, string ReadPoint)
 		{
-			if(Id.Length > 2048)
+			if (Id.Length > CAENRFIDReader.MAX_ID_LENGTH)
 			{
 				throw new CAENRFIDException("@ Invalid Tag");
 			}
@@ -65,7 +65,7 @@ namespace com.renvolor.RFIDLibrary
 		}
         protected internal CAENRFIDTag(byte[] Id, CAENRFIDProtocol type, short length, CAENRFIDLogicalSource Source, string ReadPoint)
 		{
-			if(Id.Length > 2048)
+			if (Id.Length > CAENRFIDReader.MAX_ID_LENGTH)
 			{
 				throw new CAENRFIDException("@ Invalid Tag");
 			}
@@ -79,7 +79,7 @@ namespace com.renvolor.RFIDLibrary
 
         protected internal CAENRFIDTag(byte[] Id, CAENRFIDProtocol type, short length, CAENRFIDLogicalSource Source, string ReadPoint, Int16 rssi, DateTime ts)
         {
-            if (Id.Length > 2048)
+            if (Id.Length > CAENRFIDReader.MAX_ID_LENGTH)
             {
                 throw new CAENRFIDException("@ Invalid Tag");
             }
@@ -94,7 +94,7 @@ namespace com.renvolor.RFIDLibrary
         }
         protected internal CAENRFIDTag(byte[] Id, CAENRFIDProtocol type, short length, CAENRFIDLogicalSource Source, string ReadPoint, Int16 rssi, byte[] tTID, DateTime ts)
         {
-            if (Id.Length > 2048)
+            if (Id.Length > CAENRFIDReader.MAX_ID_LENGTH)
             {
                 throw new CAENRFIDException("@ Invalid Tag");
             }
@@ -111,7 +111,7 @@ namespace com.renvolor.RFIDLibrary
 
         protected internal CAENRFIDTag(byte[] Id, CAENRFIDProtocol type, short length, CAENRFIDLogicalSource Source, string ReadPoint, Int16 rssi, byte[] tTID, DateTime ts, byte[] tXPC)
         {
-            if (Id.Length > 2048)
+            if (Id.Length > CAENRFIDReader.MAX_ID_LENGTH)
             {
                 throw new CAENRFIDException("@ Invalid Tag");
             }
@@ -128,7 +128,7 @@ namespace com.renvolor.RFIDLibrary
         }
         protected internal CAENRFIDTag(byte[] Id, CAENRFIDProtocol type, short length, CAENRFIDLogicalSource Source, string ReadPoint, Int16 rssi, byte[] tTID, DateTime ts, byte[] tXPC, byte[] tPC)
         {
-            if (Id.Length > 2048)
+            if (Id.Length > CAENRFIDReader.MAX_ID_LENGTH)
             {
                 throw new CAENRFIDException("@ Invalid Tag");
             }
