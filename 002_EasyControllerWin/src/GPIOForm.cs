@@ -47,23 +47,23 @@ namespace EasyControllerWin
 					System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
 					).GetValue(this);
 				
-				// Codes 0 and unknown values disable the pin, 2 and 3 lock it to input or output,
-				// and 1 leaves it editable.
+				// GPIO_DISABLED and unknown values disable the pin, GPIO_FIXIN and GPIO_FIXOUT lock it
+				// to input or output, and GPIO_FREE leaves it editable.
 				switch (GConfig.instance().Reader.GPIOS[i])
 				{
-					case 0:
+					case ReaderPreferences.GPIO_DISABLED:
 						ctrl.Enabled = false;
 						break;
 					
-					case 2:
+					case ReaderPreferences.GPIO_FIXIN:
 						ctrl.SetFixIN();
 						break;
 
-					case 3:
+					case ReaderPreferences.GPIO_FIXOUT:
 						ctrl.SetFixOUT();
 						break;
 						
-					case 1:
+					case ReaderPreferences.GPIO_FREE:
 						break;
 						
 					default:
@@ -140,19 +140,19 @@ namespace EasyControllerWin
 
 				switch (GConfig.instance().Reader.GPIOS[i])
 				{
-					case 0:
+					case ReaderPreferences.GPIO_DISABLED:
 						ctrl.Enabled = false;
 						break;
 					
-					case 2:
+					case ReaderPreferences.GPIO_FIXIN:
 						ctrl.SetFixIN();
 						break;
 
-					case 3:
+					case ReaderPreferences.GPIO_FIXOUT:
 						ctrl.SetFixOUT();
 						break;
 						
-					case 1:
+					case ReaderPreferences.GPIO_FREE:
 						break;
 						
 					default:

@@ -16,7 +16,6 @@ namespace EasyControllerWin
         public static bool ContainsTag(CAENRFIDTag a_tag, ListView.ListViewItemCollection item_collection, out Int32 index, Int32 rfout, bool MuxAttached)
         {
             string epc, source, read_point, sub_epc, sub_source, sub_read_point;
-            bool ret_value = false;
             int i = 0;
 
             source = a_tag.GetSource().GetName();
@@ -31,9 +30,9 @@ namespace EasyControllerWin
             {
                 // Every row needs at least three subitems: EPC, source and read point in columns
                 // 0, 1 and 2.
-                sub_epc = item_collection[i].SubItems[0].Text as String;
-                sub_source = item_collection[i].SubItems[1].Text as String;
-                sub_read_point = item_collection[i].SubItems[2].Text as String;
+                sub_epc = item_collection[i].SubItems[0].Text;
+                sub_source = item_collection[i].SubItems[1].Text;
+                sub_read_point = item_collection[i].SubItems[2].Text;
                 if (sub_epc.Equals(epc) && source.Equals(sub_source))
                 {
 					// The expected read point gets an RFOut suffix only when rfout is not -1 and a
@@ -47,13 +46,12 @@ namespace EasyControllerWin
             }
             // Not found is reported as false with index -1.
             index = -1;
-            return ret_value;
+            return false;
         }
 
         public static bool ContainsNotification(CAENRFIDNotify tag_notify, ListView.ListViewItemCollection item_collection, out Int32 index) 
         {
             string epc, source, read_point, sub_epc, sub_source, sub_read_point;
-            bool ret_value = false;
             int i = 0;
 
             source = tag_notify.getTagSource();
@@ -64,9 +62,9 @@ namespace EasyControllerWin
             //cerca se il tag è gia tra quelli precedentemente letti
             for (i = 0; i < item_collection.Count; i++)
             {
-                sub_epc = item_collection[i].SubItems[0].Text as String;
-                sub_source = item_collection[i].SubItems[1].Text as String;
-                sub_read_point = item_collection[i].SubItems[2].Text as String;
+                sub_epc = item_collection[i].SubItems[0].Text;
+                sub_source = item_collection[i].SubItems[1].Text;
+                sub_read_point = item_collection[i].SubItems[2].Text;
                 // Unlike ContainsTag, the read point is compared as is, with no RFOut suffix.
                 if (sub_epc.Equals(epc) && source.Equals(sub_source) && read_point.Equals(sub_read_point))
                 {
@@ -75,13 +73,12 @@ namespace EasyControllerWin
                 }
             }
             index = -1;
-            return ret_value;
+            return false;
         }
 
         public static bool ContainsNotificationList(CAENRFIDNotify tag_notify, System.Collections.Generic.List<CAENRFIDNotify> notify_list, out Int32 index)
         {
             string epc, source, epc_tmp, source_tmp, read_point, read_point_tmp;
-            bool ret_value = false;
             int i = 0;
 
             source = tag_notify.getTagSource();
@@ -114,7 +111,7 @@ namespace EasyControllerWin
                 }
             }
             index = -1;
-            return ret_value;
+            return false;
         }
     }
 }

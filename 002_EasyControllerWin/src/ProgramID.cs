@@ -104,11 +104,11 @@ namespace EasyControllerWin
                     // A zero password means writing without one.
                     if (pass != 0)
                     {
-                        TagNotificationUtils.WriteWithRetry(this.TheTag, (short)1, 4, newID, (int)pass);
+                        TagNotificationUtils.WriteWithRetry(this.TheTag, 1, 4, newID, (int)pass);
                     }
                     else
                     {
-                        TagNotificationUtils.WriteWithRetry(this.TheTag, (short)1, 4, newID);
+                        TagNotificationUtils.WriteWithRetry(this.TheTag, 1, 4, newID);
                     }
 
                     // Rebuilds the tag with the new bytes, filling the rest from the old ID up to
@@ -116,7 +116,7 @@ namespace EasyControllerWin
                     // ID. Example: an 8-byte new ID on a 12-byte tag takes bytes 8 to 11 from the
                     // old ID. A longer new ID is truncated by Array.Resize.
                     int old_epc_length = newID.Length;
-                    Array.Resize(ref newID, (int)(TheTag.GetLength()));
+                    Array.Resize(ref newID, TheTag.GetLength());
                     if (old_epc_length < newID.Length)
                     {
                         Array.Copy(TheTag.GetId(), old_epc_length, newID, old_epc_length, newID.Length - old_epc_length);
@@ -127,11 +127,11 @@ namespace EasyControllerWin
                     // addressed by its new ID.
                     if (pass != 0)
                     {
-                        TagNotificationUtils.WriteWithRetry(this.TheTag, (short)1, 2, protocol_control_word, (int)pass);
+                        TagNotificationUtils.WriteWithRetry(this.TheTag, 1, 2, protocol_control_word, (int)pass);
                     }
                     else
                     {
-                        TagNotificationUtils.WriteWithRetry(this.TheTag, (short)1, 2, protocol_control_word);
+                        TagNotificationUtils.WriteWithRetry(this.TheTag, 1, 2, protocol_control_word);
                     }
 
                     MessageBox.Show("The Tag was reprogrammed with new ID." + Environment.NewLine + Environment.NewLine + "NOW DO NEW INVENTORY, IN ORDER TO RETRIEVE THIS TAG WITH ITS NEW ID", this.IDTextBox.Text.ToUpper() + " - Successfull programmed! ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -219,26 +219,26 @@ namespace EasyControllerWin
 
         private void IDLengthTextBox_Leave(object sender, EventArgs e)
         {
-            int num = -1;
-            if (!int.TryParse(IDLengthTextBox.Text, out num))
+            int idLength = -1;
+            if (!int.TryParse(IDLengthTextBox.Text, out idLength))
             {
                 // Non-numeric input falls back to the ID text's byte count, or 2 when the ID is
                 // empty.
-                num = IDTextBox.Text.Equals("") ? 2 : IDTextBox.Text.Length / 2;
+                idLength = IDTextBox.Text.Equals("") ? 2 : IDTextBox.Text.Length / 2;
             }
-            num = num == 0 ? 2 : num;
-            IDLengthTextBox.Text = num.ToString();
-            // The checks below write the text but don't update num, so a later check overwrites an
-            // earlier one: 63 becomes "64", then "62".
-            if (num % 2 != 0)
+            idLength = idLength == 0 ? 2 : idLength;
+            IDLengthTextBox.Text = idLength.ToString();
+            // The checks below write the text but don't update idLength, so a later check
+            // overwrites an earlier one: 63 becomes "64", then "62".
+            if (idLength % 2 != 0)
             {
-                IDLengthTextBox.Text = (num + num % 2).ToString();
+                IDLengthTextBox.Text = (idLength + idLength % 2).ToString();
             }
-            if (num > 62)
+            if (idLength > 62)
             {
                 IDLengthTextBox.Text = "62";
             }
-            if (num < 0)
+            if (idLength < 0)
             {
                 IDLengthTextBox.Text = "2";
             }
@@ -246,10 +246,10 @@ namespace EasyControllerWin
 
         private void IDLengthTextBox_TextChanged(object sender, EventArgs e)
         {
-            int num;
-            if (int.TryParse(IDLengthTextBox.Text, out num))
+            int idLength;
+            if (int.TryParse(IDLengthTextBox.Text, out idLength))
             {
-                if (num % 2 != 0 || num == 0)
+                if (idLength % 2 != 0 || idLength == 0)
                 {
                     ProgramIDToolStripStatusLabel.ForeColor = Color.OrangeRed;
                     ProgramIDToolStripStatusLabel.Text = "ID Length must be even and non-zero positive";

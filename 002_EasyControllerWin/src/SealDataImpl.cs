@@ -96,7 +96,7 @@ namespace EasyControllerWin
         /// <summary>
         /// Holds the raw value 255 until setStatus is called, and status() returns it as is.
         /// </summary>
-        private BaseUtils.SealStatus _status = (BaseUtils.SealStatus)255;
+        private BaseUtils.SealStatus _status = BaseUtils.SealStatus.UNKNOWN;
         private ushort _word;
         private System.Collections.Generic.Dictionary<string, object> _attributes;
     }
