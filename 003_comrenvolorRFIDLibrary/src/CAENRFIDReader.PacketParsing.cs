@@ -42,7 +42,7 @@ namespace com.renvolor.RFIDLibrary
             }
             /// <summary>
             /// Polls the provider for a reply matching m_pid. For example, a CommunicationTimeout
-            /// of 1000 gives 100 polls, each followed by a sleep of HEADER_SIZE milliseconds.
+            /// of 1000 gives 100 polls, each followed by a sleep of 10 milliseconds.
             /// </summary>
             protected internal bool GetPacket()
             {                
@@ -69,7 +69,7 @@ namespace com.renvolor.RFIDLibrary
                         }
                         else
                         {
-                            Thread.Sleep(HEADER_SIZE);
+                            Thread.Sleep(10);
                             tries--;
                         }
                     }
@@ -120,7 +120,7 @@ namespace com.renvolor.RFIDLibrary
                         }
                         else
                         {
-                            Thread.Sleep(HEADER_SIZE);
+                            Thread.Sleep(10);
                             tries--;
                         }
                     }
@@ -226,7 +226,7 @@ namespace com.renvolor.RFIDLibrary
                     return false;
                 }
 
-                len = (short)(len - 6);
+                len = (short)(len - AVP_HEADERSIZE);
 
                 if (len != 2)
                 {
@@ -243,7 +243,7 @@ namespace com.renvolor.RFIDLibrary
                 }
 
 
-                if (type != 1)
+                if (type != (short)AVPCommands.AVP_COMMAND)
                 {
                     return false;
                 }
@@ -300,7 +300,7 @@ namespace com.renvolor.RFIDLibrary
 
                 // Subtracting the 6 header bytes leaves the payload size. Only 2 is accepted for a
                 // short.
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 if (avplen != 2)
                 {
@@ -362,7 +362,7 @@ namespace com.renvolor.RFIDLibrary
                     throw new CAENRFIDException("@ AVP_ERROR");
                 }
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 if (avplen != 4)
                 {
@@ -428,7 +428,7 @@ namespace com.renvolor.RFIDLibrary
                     throw new CAENRFIDException("@ AVP_ERROR");
                 }
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 if (avplen != 4)
                 {
@@ -493,7 +493,7 @@ namespace com.renvolor.RFIDLibrary
                     throw new CAENRFIDException("@ AVP_ERROR");
                 }
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 if (avplen != 4)
                 {
@@ -562,7 +562,7 @@ namespace com.renvolor.RFIDLibrary
                     throw new CAENRFIDException("@ AVP_ERROR");
                 }
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 if (avplen != 8)
                 {
@@ -630,7 +630,7 @@ namespace com.renvolor.RFIDLibrary
                     throw new CAENRFIDException("@ AVP_ERROR");
                 }
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 if (avplen != 8)
                 {
@@ -699,7 +699,7 @@ namespace com.renvolor.RFIDLibrary
                 }
                 
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 try
                 {
@@ -788,7 +788,7 @@ namespace com.renvolor.RFIDLibrary
                 }
 
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 try
                 {
@@ -809,7 +809,7 @@ namespace com.renvolor.RFIDLibrary
 
                 // The tag ID field (type 17) is not held to AVPSize, so a tag ID longer than the
                 // announced length is still accepted.
-                if (AVPType != 17)
+                if (AVPType != (short)AVPCommands.AVP_TAGID)
                 {
                     if (avplen > AVPSize)
                     {
@@ -865,7 +865,7 @@ namespace com.renvolor.RFIDLibrary
                 }
 
 
-                avplen = (short)(avplen - 6);
+                avplen = (short)(avplen - AVP_HEADERSIZE);
 
                 try
                 {

@@ -558,7 +558,7 @@ namespace com.renvolor.RFIDLibrary
                     return status; 
                 }
                 // This value is computed but not used below.
-                Length=(short) (Length-6);
+                Length=(short) (Length-AVP_HEADERSIZE);
 
                 short nlength;
                 try{ nlength = IBuffer.getShort();}
@@ -569,7 +569,7 @@ namespace com.renvolor.RFIDLibrary
                 }
                 // A status code must be exactly 2 bytes. Any other length gives "Internal Error!"
                 // without reading the code, which leaves the position just after the length field.
-                if (nlength != (short)2)
+                if (nlength != 2)
                 {
                     status = "Internal Error!";
                 }
