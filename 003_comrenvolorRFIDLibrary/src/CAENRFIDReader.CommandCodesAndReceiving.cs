@@ -553,7 +553,7 @@ namespace com.renvolor.RFIDLibrary
         #endregion
 
         #region ContinuousReader
-        delegate void mydelegate(CAENRFIDEventArgs e);
+        delegate void EventDelegate(CAENRFIDEventArgs e);
         #endregion
     }
 }

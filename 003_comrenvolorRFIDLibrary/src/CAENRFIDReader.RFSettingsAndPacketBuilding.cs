@@ -1275,14 +1275,14 @@ namespace com.renvolor.RFIDLibrary
             /// <returns></returns>
             public short AddCommand(short c)
             {
-                const short command_type = (short)0;
-                const short command_link = (short)8;
+                const short reserved = 0;
+                const short AVPLink = 8;
                 // The command AVP is always eight bytes: reserved word, link 8, type 1 and the
                 // command code, matching the 8 returned.
-                const short command_length = (short)1;
-                OBuffer.putShort(command_type);
-                OBuffer.putShort(command_link);
-                OBuffer.putShort(command_length);
+                const short AVPType = (short)AVPCommands.AVP_COMMAND;
+                OBuffer.putShort(reserved);
+                OBuffer.putShort(AVPLink);
+                OBuffer.putShort(AVPType);
                 OBuffer.putShort(c);
                 return (8);
             }
@@ -1305,9 +1305,9 @@ namespace com.renvolor.RFIDLibrary
                 Array.Copy(data2, 0, data, 0, data2.Length);
                 OBuffer = ByteBuffer.wrap(data);
                 OBuffer.position(size);
-                const short reserved = (short)0;
+                const short reserved = 0;
                 OBuffer.putShort(reserved);
-                const short AVPLink = (short)8;
+                const short AVPLink = 8;
                 OBuffer.putShort(AVPLink);
                 OBuffer.putShort(AVPType);
                 OBuffer.putShort(value);
@@ -1323,19 +1323,18 @@ namespace com.renvolor.RFIDLibrary
             {
                 int size = OBuffer.capacity();
                 byte[] data2 = OBuffer.array();
-                // The int AVP reuses HEADER_SIZE as its own size; the six bytes of reserved, link
-                // and type plus a four-byte int must equal it for the length to stay correct.
-                byte[] data = new byte[size + CAENRFIDReader.HEADER_SIZE];
+                // The six header bytes of reserved, link and type, then a four-byte int.
+                byte[] data = new byte[size + AVP_HEADERSIZE + 4];
                 Array.Copy(data2, 0, data, 0, data2.Length);
                 OBuffer = ByteBuffer.wrap(data);
                 OBuffer.position(size);
-                const short reserved = (short)0;
+                const short reserved = 0;
                 OBuffer.putShort(reserved);
-                short AVPLink = (short)CAENRFIDReader.HEADER_SIZE;
+                short AVPLink = AVP_HEADERSIZE + 4;
                 OBuffer.putShort(AVPLink);
                 OBuffer.putShort(AVPType);
                 OBuffer.putInt(value);
-                return (CAENRFIDReader.HEADER_SIZE);
+                return AVP_HEADERSIZE + 4;
             }
 
             /// <summary>
@@ -1351,21 +1350,21 @@ namespace com.renvolor.RFIDLibrary
                 // The size counts value.Length chars plus one terminating zero plus six header
                 // bytes; UTF8 bytes are written, so a non-ASCII source name produces more bytes
                 // than were reserved.
-                byte[] data = new byte[size + value.Length + 1 + 6];
+                byte[] data = new byte[size + value.Length + 1 + AVP_HEADERSIZE];
                 Array.Copy(data2, 0, data, 0, data2.Length);
                 OBuffer = ByteBuffer.wrap(data);
                 OBuffer.position(size);
-                const short reserved = (short)0;
+                const short reserved = 0;
                 OBuffer.putShort(reserved);
                 // The link field holds the whole AVP length, header included, e.g. "Source_0"
                 // gives 8 + 1 + 6 = 15.
-                short AVPLink = (short)(value.Length + 1 + 6);
+                short AVPLink = (short)(value.Length + 1 + AVP_HEADERSIZE);
                 OBuffer.putShort(AVPLink);
                 OBuffer.putShort(AVPType);
                 strbyte = System.Text.Encoding.UTF8.GetBytes(value);
                 OBuffer.put(strbyte);
                 OBuffer.put((byte)0);
-                return ((short)(value.Length + 1 + 6));
+                return ((short)(value.Length + 1 + AVP_HEADERSIZE));
             }
 
             /// <summary>
@@ -1380,17 +1379,17 @@ namespace com.renvolor.RFIDLibrary
                 byte[] data2 = OBuffer.array();
                 // A data AVP has no terminator: its length is the payload plus the six header
                 // bytes, e.g. an 8-byte mask gives 14.
-                byte[] data = new byte[size + value.Length + 6];
+                byte[] data = new byte[size + value.Length + AVP_HEADERSIZE];
                 Array.Copy(data2, 0, data, 0, data2.Length);
                 OBuffer = ByteBuffer.wrap(data);
                 OBuffer.position(size);
-                const short reserved = (short)0;
+                const short reserved = 0;
                 OBuffer.putShort(reserved);
-                short AVPLink = (short)(value.Length + 6);
+                short AVPLink = (short)(value.Length + AVP_HEADERSIZE);
                 OBuffer.putShort(AVPLink);
                 OBuffer.putShort(AVPType);
                 OBuffer.put(value);
-                return ((short)(value.Length + 6));
+                return ((short)(value.Length + AVP_HEADERSIZE));
             }
 
             /// <summary>

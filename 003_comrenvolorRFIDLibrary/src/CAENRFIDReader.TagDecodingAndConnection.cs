@@ -847,7 +847,7 @@ namespace com.renvolor.RFIDLibrary
                 global_rx_rowbuffer = null;
                 // The receive scratch buffers are made again with the same sizes as in the field
                 // declarations below.
-                m_in_array = new byte[10];//HEADER_SIZE
+                m_in_array = new byte[HEADER_SIZE];
                 m_in_tmp_buffer = new ByteBuffer();
                 m_tcp_read_buffer = new byte[1024];
                 this.InventoryWPID = 0;
@@ -1354,7 +1354,7 @@ namespace com.renvolor.RFIDLibrary
             #endregion
 
 
-            byte[] m_in_array = new byte[10];//HEADER_SIZE
+            byte[] m_in_array = new byte[HEADER_SIZE];
             ByteBuffer m_in_tmp_buffer = new ByteBuffer();               
             byte[] m_tcp_read_buffer = new byte[1024];
 

@@ -64,7 +64,7 @@ namespace com.renvolor.RFIDLibrary
 		/// </summary>
 		public event CAENRFIDEventHandler CAENRFIDEvent;
 
-		private mydelegate fireEventDelegate;
+		private EventDelegate fireEventDelegate;
 		private void fireCAENRFIDEvent(CAENRFIDEventArgs e)
 		{
 			// The event fires only when someone has subscribed and the arguments are not null.
