@@ -9,4 +9,4 @@ dotnet build EasyController.sln -nologo -v q
 mono stubs/ReaderStandIn/bin/Debug/net48/ReaderStandIn.exe "$port" < /dev/null &
 standin=$!
 trap 'kill $standin 2>/dev/null' EXIT
-mono 002_EasyControllerWin/bin/Debug/net48/EasyControllerWin.exe
+mono EasyControllerWin/bin/Debug/net48/EasyControllerWin.exe
