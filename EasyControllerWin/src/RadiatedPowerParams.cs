@@ -62,8 +62,8 @@ namespace EasyControllerWin
         }
         public string evaluateRadiatedPowerOutputAsString(int actual_power, Boolean is_eirp, Boolean is_dB)
         {
-            double gain = 0L;
-            double cableLoss = 0L;
+            double gain = 0;
+            double cableLoss = 0;
             // Short-circuits: if the gain fails to parse, the cable loss is never parsed.
             bool gainParsed = this.parse(this._gain.Text, out gain);
             if (!gainParsed || !this.parse(this._cableLoss.Text, out cableLoss)) {
@@ -74,7 +74,7 @@ namespace EasyControllerWin
             gain = ((this._gainUnits.SelectedIndex == 0) ? gain : (gain - 3.0));
             // Result is in the same unit as actual_power. Example: 1000 with gain 8 and loss 2
             // gives 1000 * 10^((8 - 2.14 - 2) / 10), about 2432.
-            double pow = (double)(actual_power * Math.Pow(10.0, (gain - 2.14 - cableLoss) / 10.0));
+            double pow = actual_power * Math.Pow(10.0, (gain - 2.14 - cableLoss) / 10.0);
             if (is_eirp)
             {
                 // Continuing the example: about 3989.
