@@ -151,7 +151,7 @@ namespace BaseUtils
                             // "_d" is also the default, e.g. "10,100_d,200" gives steps
                             // {10,100,200} and default 100.
                             entries = value[1].Split(',');
-                            ushort[] temp_pow = new ushort[entries.Length];
+                            ushort[] power_steps = new ushort[entries.Length];
                             for (int i = 0; i < entries.Length; i++)
                             {
                                 if (entries[i].EndsWith("_d"))
@@ -159,9 +159,9 @@ namespace BaseUtils
                                     entries[i] = entries[i].Replace("_d", "");
                                     reader.reader_powers.setDefaultPower(UInt16.Parse(entries[i]));
                                 }
-                                temp_pow[i] = UInt16.Parse(entries[i]);
+                                power_steps[i] = UInt16.Parse(entries[i]);
                             }
-                            reader.reader_powers.setPowerSteps(temp_pow);
+                            reader.reader_powers.setPowerSteps(power_steps);
                             break;
 
                         case "Protocol":
